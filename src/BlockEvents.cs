@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal enum BlockEvents {
+	GetAttack,
+	BeDestory,
+	Collapse,
+	BeFrozen
+}

@@ -1,0 +1,8 @@
+public enum BuildingTypes
+{
+    RoomNormal,
+    RoomCore,
+    Defense,
+    Abstacle,
+    Military
+}

@@ -1,0 +1,32 @@
+/*
+ * Finds enemies in a sphere around the origin and keeps the one nearest this transform. The strict
+ * comparison keeps the earlier collider on ties, and the length guard keeps Aggregate off an empty
+ * array.
+ */
+using UnityEngine;
+using System.Linq;
+
+public class DefenseAIArchibaldSearch : DefenseAISearch
+{
+	private Collider[] _colliders;
+	
+	protected override bool SearchTarget ()
+	{
+		_colliders = Physics.OverlapSphere (_origin.position, _radius, _layer);
+
+		if (_colliders.Length != 0) {
+
+			Collider minCrt = _colliders.Aggregate ((crtMin, next) => {
+				return Vector3.Distance(next.transform.position, transform.position) < 
+					Vector3.Distance(crtMin.transform.position, transform.position) 
+						? next : crtMin;
+			});
+
+			target = minCrt.gameObject;
+
+			return true;
+		}
+
+		return false;
+	}
+}

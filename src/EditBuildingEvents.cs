@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EditBuildingEvents
+{
+    Collapse,
+    SelectBuiding,
+    UpdateGridPos,
+    DestroyBuilding
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EditEvents
+{
+    CreateBuilding,
+    CreateGrid,
+    SaveResult,
+    CameraMove
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum GridDirection
+{
+    LEFT,
+    RIGHT
+}

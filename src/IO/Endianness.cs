@@ -1,0 +1,8 @@
+namespace IO
+{
+	public enum Endianness
+	{
+		LittleEndian,		
+		BigEndian
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+internal interface IWindowAnimation
+{
+    void EnterAnimation(EventDelegate.Callback onComplete);
+
+    void QuitAnimation(EventDelegate.Callback onComplete);
+
+    void ResetAnimation();
+}

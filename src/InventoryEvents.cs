@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal enum InventoryEvents
+{
+	UseInventory
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MilitaryEvents
+{
+	CreateUnit,
+    CreateMissile,
+    CreateMagic
+}

@@ -1,0 +1,6 @@
+public enum MoneyType
+{
+    MT_None,
+    MT_Rmb,
+    MT_Diamond
+}

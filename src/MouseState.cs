@@ -1,0 +1,8 @@
+public enum MouseState
+{
+    Click,
+    LongPress,
+    Drag,
+    Guide,
+    None
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+internal enum RecordEvents
+{
+    SpoilsGoldChange,
+    SpoilsCrystalChange,
+    SelfGoldChange,
+    SelfCrystalChange
+}

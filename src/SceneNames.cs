@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum SceneNames
+{
+    SceneBattlePre,
+    SceneBattlefield,
+    SceneCastleEdit,
+    SceneLevel,
+    ScenePreview
+}

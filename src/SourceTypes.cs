@@ -1,0 +1,5 @@
+public enum SourceTypes
+{
+    Crystal,
+    Gold
+}

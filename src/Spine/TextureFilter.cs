@@ -1,0 +1,11 @@
+namespace Spine {
+	public enum TextureFilter {
+		Nearest, 
+		Linear, 
+		MipMap, 
+		MipMapNearestNearest, 
+		MipMapLinearNearest, 
+		MipMapNearestLinear, 
+		MipMapLinearLinear
+	}
+}

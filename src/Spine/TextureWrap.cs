@@ -1,0 +1,5 @@
+namespace Spine {
+	public enum TextureWrap {
+		MirroredRepeat, ClampToEdge, Repeat
+	}
+}

@@ -1,0 +1,5 @@
+public enum Tags
+{
+    Room,
+    Defense
+}

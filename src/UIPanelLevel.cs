@@ -1,0 +1,6 @@
+using UnityEngine;
+using Core.MVC;
+
+public class UIPanelLevel : UIPanelBase {
+	
+}

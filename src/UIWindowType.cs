@@ -1,0 +1,6 @@
+public enum UIWindowType
+{
+    Normal,
+    Fixed,
+    PopUp
+}

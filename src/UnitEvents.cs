@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum UnitEvents
+{
+    Die,
+    GetAttack,
+    Repel,
+    SubAttackSpeed,
+    StopMove
+}

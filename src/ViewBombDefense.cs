@@ -1,0 +1,7 @@
+using UnityEngine;
+using Core.MVC;
+
+public class ViewBombDefense : ViewBuilding {
+
+	public ViewBombBlock theCore;
+}

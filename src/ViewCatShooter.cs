@@ -1,0 +1,68 @@
+using Core.MVC;
+using UnityEngine;
+public class ViewCatShooter : ViewUnit
+{
+	private UnitAIFall _aiFall;
+	private UnitAIFindDirection _aiDirection;
+	private UnitAIMove _aiMove;
+	public override void Init(Model model)
+	{
+		base.Init(model);
+		_aiFall = base.gameObject.Get<UnitAIFall>();
+		_aiDirection = base.gameObject.Get<UnitAIFindDirection>();
+		_aiMove = base.gameObject.Get<UnitAIMove>();
+		_aiAttack = base.gameObject.Get<UnitAIRangedAttack>();
+		ModelUnit modelUnit = model as ModelUnit;
+		_aiFall.Init("cat_drop");
+		_aiDirection.Init(attackPos, 245760, 0f);
+		_aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, 116736);
+		((UnitAIRangedAttack)_aiAttack).Init(attackPos, modelUnit.modelBullet, modelUnit.attackInterval, modelUnit.attackRange, "cat_attack_01");
+		_aiDie.SetDieAuido("cat_death");
+		_aiFall.AddFinishAction(_aiDirection.Active);
+		_aiDirection.AddFinishAction(FindDirectionFinish);
+		_aiMove.AddFinishAction(MoveFinish);
+		_aiAttack.AddFinishAction(AttackFinish);
+		_aiFall.Active();
+	}
+	private void FindDirectionFinish(int state)
+	{
+		_aiMove.Active(_aiDirection.direction);
+	}
+	private void MoveFinish(int state)
+	{
+		if (state == 1)
+		{
+			_aiFall.Active();
+		}
+		else
+		{
+			((UnitAIRangedAttack)_aiAttack).Active(_aiMove.target, _aiMove.attackPos);
+		}
+	}
+	private void AttackFinish(int state)
+	{
+		_aiDirection.Active(0);
+	}
+	protected override void DieHandle(params object[] obj)
+	{
+		base.DieHandle(obj);
+		_aiFall.Disabled();
+		_aiDirection.Disabled();
+		_aiMove.Disabled();
+		_aiAttack.Disabled();
+	}
+	public override void GameOver()
+	{
+		base.GameOver();
+		_aiFall.Disabled();
+		_aiDirection.Disabled();
+		_aiMove.Disabled();
+		_aiAttack.Disabled();
+	}
+	public override void RepelHandle(params object[] obj)
+	{
+		base.RepelHandle(obj);
+		_aiAttack.Disabled();
+		_aiMove.Active(_aiDirection.direction);
+	}
+}

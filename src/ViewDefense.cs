@@ -1,0 +1,7 @@
+using UnityEngine;
+using Core.MVC;
+
+public class ViewDefense : ViewBuilding {
+
+	public ViewCoreDefense theCore;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using Core.MVC;
+
+public class ViewTargetsDefense : ViewBuilding {
+
+	public ViewTargetsDefens theCore;
+}
