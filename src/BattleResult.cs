@@ -80,7 +80,7 @@ public class BattleResult : MonoBehaviour
             victory.SetActive(false);
             diamond.text = string.Empty;
             statisticStar.SetCount(0);
-            ManagerAudio.PlayAudio("battle_lost");
+            ManagerAudio.PlayAudio("battle_lose");
 
         }
         

@@ -9,6 +9,7 @@ public enum GameTarget
     GT_Item_Use_Limit,
     GT_Military_Count_Limit,
     GT_Military_Use_Limit,
+    GT_Item_Cost_Limit = GT_Military_Use_Limit,
     GT_Military_Life_Count,
     GT_End
 }

@@ -48,6 +48,7 @@ public class ManagerController
 		ctrBattle.Add(new CtrUnitBeAttacked());
 		ctrBattle.Add(new CtrGameOver());
 		ctrBattle.Add(new CtrExitGame());
+		ctrBattle.Add(new CtrSpoilsChange());
 		
 		// Preview gets its own instances, even of classes the battle list also uses, so releasing
 		// one scene does not touch the other scene's objects.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Core.MVC;
+using Core.CSV;
 
 public class MilitaryMenu : MonoBehaviour
 {

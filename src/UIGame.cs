@@ -108,7 +108,7 @@ public class UIGame : UIBaseWindow {
             hpBar.InitBoosBar(tem.life ,tem.life ,tem.icon); 
         }
 		
-		Core.MVC.NotifyManager.RaiseEvent(EventTypes.SelectMilitary, SmallLevel.Instance.selSmallLevel);
+		Core.MVC.NotifyManager.RaiseEvent(EventTypes.SelectMilitary, LevelManager.Instance.SelSmallLevel);
 	}	
 	
 	

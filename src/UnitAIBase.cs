@@ -14,6 +14,13 @@ public class UnitAIBase : MonoBehaviour
         win,     //  4
         idle,    //  5
     }
+    //任务结束时的状态
+    public enum State
+    {
+        Search = -1,
+        Move = 0,
+        Attack = 1
+    }
     //方向
     public enum UnitDirection
     {

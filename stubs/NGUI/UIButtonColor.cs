@@ -1,0 +1,4 @@
+/* Stands in for NGUI's UIButtonColor: base of UIButton. */
+public class UIButtonColor : UIWidgetContainer
+{
+}

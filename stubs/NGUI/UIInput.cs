@@ -1,0 +1,7 @@
+/* Stands in for NGUI's UIInput: the label that shows the typed text. */
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+    public UILabel label;
+}

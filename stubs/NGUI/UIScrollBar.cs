@@ -1,0 +1,4 @@
+/* Stands in for NGUI's UIScrollBar. */
+public class UIScrollBar : UISlider
+{
+}

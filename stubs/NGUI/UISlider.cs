@@ -1,0 +1,4 @@
+/* Stands in for NGUI's UISlider. */
+public class UISlider : UIProgressBar
+{
+}

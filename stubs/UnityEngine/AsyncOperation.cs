@@ -1,0 +1,9 @@
+/* Stand-in for UnityEngine.AsyncOperation: a background operation; the ones made here are already done. */
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get { return true; } }
+        public float progress { get { return 1f; } }
+    }
+}

@@ -1,0 +1,8 @@
+/* Stand-in for UnityEngine.AudioClip: a named sound; nothing is played here. */
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+}

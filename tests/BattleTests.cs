@@ -1,0 +1,584 @@
+/*
+ * The battle (jobs 4-10) as the program joins it: the level entered through EnterLevel, the battle
+ * scene's objects and windows built as the scene and prefabs would hold them, and the events the
+ * views and the camera raise. Battle.* builds those objects for other test classes too.
+ */
+using System;
+using System.Collections.Generic;
+using Core.Asset;
+using Core.MVC;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests : TestBase
+{
+    public static class Battle
+    {
+        public static T Slot<T>(GameObject go) where T : AttackSelect
+        {
+            T slot = Add<T>(go);
+            slot.lblCount = Add<UILabel>(Make("Count", go));
+            slot.texIcon = Add<UISprite>(Make("Icon", go));
+            slot.backGround = Make("Bg", go);
+            slot.selected = Make("Selected", go);
+            slot.selectedFrame = Make("Frame", go);
+            slot.objlock = Make("Lock", go);
+            return slot;
+        }
+
+        static UIProgressBar Bar(GameObject go)
+        {
+            UIProgressBar bar = Add<UIProgressBar>(go);
+            bar.foregroundWidget = Add<UISprite>(Make("Fg", go));
+            return bar;
+        }
+
+        // The game window with its goals, countdown, boss bar, attack table and unit picker.
+        public static UIGame BuildGameWindow()
+        {
+            GameObject win = new GameObject("UIGame");
+            UIGameTarget target = Add<UIGameTarget>(Make("TopRight/GameTarget", win));
+            target.targetList = new UITargetItem[3];
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject line = Make("Target" + i, target.gameObject);
+                target.targetList[i] = Add<UITargetItem>(line);
+                target.targetList[i].text = Add<UILabel>(Make("Text", line));
+                target.targetList[i].finish = Make("Finish", line);
+                Bar(Make("Bar", line));
+            }
+            Countdown countdown = Add<Countdown>(Make("Top/Countdown", win));
+            countdown.lblNum = Add<UILabel>(Make("Num", countdown.gameObject));
+            countdown.spTime = Add<UISprite>(Make("Time", countdown.gameObject));
+            BossHPBarControl boss = Add<BossHPBarControl>(Make("Top/BossHp", win));
+            boss.BarColorList = new Color[] { Color.red, Color.yellow, Color.green };
+            boss.HPBar = Bar(Make("Bar", boss.gameObject));
+            boss.HPBarBack = Bar(Make("Back", boss.gameObject));
+            boss.HPBarBackShade = Bar(Make("Shade", boss.gameObject));
+            boss.HPBackSprite = Add<UISprite>(Make("BackSprite", boss.gameObject));
+            boss.HPLabel = Add<UILabel>(Make("Label", boss.gameObject));
+            boss.HeadIcon = Add<UISprite>(Make("Head", boss.gameObject));
+            boss.ObjBarCount = Make("Count", boss.gameObject);
+            boss.OneInBarHPQuantity = 1000;
+            Make("TopLeft/PauseGame", win);
+            Make("BottomRight/StartGame", win);
+
+            GameObject table = Make("BottomLeft/AttackItem/Table", win);
+            AttackItemTable items = Add<AttackItemTable>(table);
+            items.itemList = new AttackItem[4];
+            items.missileList = new AttackItem[2];
+            for (int i = 0; i < 4; i++)
+            {
+                items.itemList[i] = Slot<AttackItem>(Make("Item" + i, table));
+            }
+            for (int i = 0; i < 2; i++)
+            {
+                items.missileList[i] = Slot<AttackItem>(Make("Missile" + i, table));
+            }
+
+            AttackItemSelect select = Add<AttackItemSelect>(Make("BottomLeft/SelectUI", win));
+            select.itemGrid = Add<UIGrid>(Make("BottomLeft/SelectUI/MilitoryList", win));
+            Make("BottomLeft/SelectUI/Label", win);
+            select.itemPrefab = Make("ItemPrefab", win);
+            Slot<AttackSelect>(select.itemPrefab);
+            select.itemPrefab.SetActive(false);
+
+            SpoilsSource spoils = Add<SpoilsSource>(Make("TopLeft/Spoils", win));
+            spoils.spoilsGold = Add<SpoilsItem>(Make("TopLeft/Spoils/Gold", win));
+            spoils.spoilsGold._countLabel = Add<UILabel>(Make("Count", spoils.spoilsGold.gameObject));
+            spoils.spoilsWater = Add<SpoilsItem>(Make("TopLeft/Spoils/Water", win));
+            spoils.spoilsWater._countLabel = Add<UILabel>(Make("Count", spoils.spoilsWater.gameObject));
+
+            UIGame game = Add<UIGame>(win);
+            game.attackItemTable = items;
+            game.attackItemSelect = select;
+            return game;
+        }
+
+        public static UIMessageBox BuildMessageBox()
+        {
+            GameObject box = new GameObject("MessageBox");
+            Add<UILabel>(Make("Text", box));
+            Add<UILabel>(Make("Button/Label", box));
+            return Add<UIMessageBox>(box);
+        }
+
+        public static UIShop BuildShop()
+        {
+            GameObject shop = new GameObject("Shop");
+            ShopTab tab = Add<ShopTab>(Make("Tabs/Tab", shop));
+            tab.lblCount = Add<UILabel>(Make("Count", tab.gameObject));
+            tab.texIcon = Add<UISprite>(Make("Icon", tab.gameObject));
+            tab.selectedFrame = Make("Frame", tab.gameObject);
+            ShopItem item = Add<ShopItem>(Make("Item", shop));
+            item.lblCount = Add<UILabel>(Make("Count", item.gameObject));
+            item.texIcon = Add<UISprite>(Make("Icon", item.gameObject));
+            item.moneyIcon = Add<UISprite>(Make("MoneyIcon", item.gameObject));
+            item.moneyText = Add<UILabel>(Make("Money", item.gameObject));
+            item.selectForm = Make("Form", item.gameObject);
+            Add<UILabel>(Make("Explain", shop));
+            Make("BtnBuy", shop);
+            Make("BtnClose", shop);
+            return Add<UIShop>(shop);
+        }
+
+        public static UIResult BuildResultWindow()
+        {
+            GameObject win = new GameObject("UIResult");
+            GameObject battle = Make("Battle", win);
+            Add<TweenPosition>(battle);
+            BattleStatisticStar stars = Add<BattleStatisticStar>(Make("StarWin", battle));
+            stars.winStars = new GameObject[] { Make("StarWin/S0", battle), Make("StarWin/S1", battle), Make("StarWin/S2", battle) };
+            Make("Victory", battle);
+            Make("Fail", battle);
+            Add<UILabel>(Make("jiangli/moneyIcon/moneyText", battle));
+            Add<TweenScale>(Make("jiangli/moneyIcon", battle));
+            Add<TweenScale>(Make("jiangli/ItemGrid", battle));
+            Add<UIGrid>(Make("jiangli/ItemGrid", battle));
+            foreach (string name in new[] { "BtnReturn", "NextLevel", "Restart", "GameTarget" })
+            {
+                Make(name, battle);
+            }
+            BattleResult result = Add<BattleResult>(battle);
+            result.itemPrefab = Make("RewardPrefab", win);
+            RewardItem reward = Add<RewardItem>(result.itemPrefab);
+            reward.lblCount = Add<UILabel>(Make("Count", result.itemPrefab));
+            reward.texIcon = Add<UISprite>(Make("Icon", result.itemPrefab));
+            result.itemPrefab.SetActive(false);
+            return Add<UIResult>(win);
+        }
+
+        static T Block<T>(GameObject root, string name, params float[] xy) where T : ViewBlock
+        {
+            GameObject go = Make(name, root);
+            T block = Add<T>(go);
+            block.points = Make("Points", go).transform;
+            for (int i = 0; i < xy.Length; i += 2)
+            {
+                Make("P" + i, block.points.gameObject).transform.localPosition = new Vector3(xy[i], xy[i + 1], 0);
+            }
+            return block;
+        }
+
+        static ViewWall Wall(GameObject root, string name, float x)
+        {
+            ViewWall wall = Block<ViewWall>(root, name, x, 1.5f, x, 2.5f);
+            wall.supportPoint = Make("Support", wall.gameObject).transform;
+            wall.supportPoint.localPosition = new Vector3(x, -0.5f, 0);
+            return wall;
+        }
+
+        // A 4 x 4 room: walls on columns 0 and 3, the core between them, the ceiling on row 3; it
+        // stands on the cells below its corners.
+        public static GameObject Room()
+        {
+            GameObject root = new GameObject("Room");
+            ViewRoom room = Add<ViewRoom>(root);
+            room.theCore = Block<ViewCoreRoom>(root, "Core", 1.5f, 1.5f, 2.5f, 1.5f);
+            room.theCeiling = Block<ViewCeiling>(root, "Ceiling", 0.5f, 3.5f, 1.5f, 3.5f, 2.5f, 3.5f, 3.5f, 3.5f);
+            room.wallLeft = Wall(root, "WallL", 0.5f);
+            room.wallRight = Wall(root, "WallR", 3.5f);
+            room.supportingPoints = Make("Support", root).transform;
+            Make("Support/L", root).transform.localPosition = new Vector3(0.5f, -0.5f, 0);
+            Make("Support/R", root).transform.localPosition = new Vector3(3.5f, -0.5f, 0);
+            return root;
+        }
+
+        public static GameObject Unit()
+        {
+            GameObject go = new GameObject("Unit");
+            go.AddComponent<CharacterController>();
+            SkeletonAnimation anim = Add<SkeletonAnimation>(Make("Anim", go));
+            UnitLifebar bar = Add<UnitLifebar>(Make("Lifebar", go));
+            bar._blood = Add<UISlider>(Make("Lifebar/Blood", go));
+            bar._blood.foregroundWidget = Add<UISprite>(Make("Lifebar/Blood/Fg", go));
+            ViewUnit view = Add<ViewUnit>(go);
+            view.lifebar = bar;
+            view.myAnimation = anim;
+            return go;
+        }
+
+        public static void Seed(string path, GameObject go)
+        {
+            AssetPrefabFactory.Instance.ReclaimAsset(path, go);
+        }
+
+        // Boots, builds the game window and message box, enters the level and, once the battlefield
+        // scene is in, seeds the prefabs and builds the scene's ManagerBattlefield.
+        public static ManagerBattlefield BuildField(int level, Action seed = null)
+        {
+            Boot();
+            BuildGameWindow();
+            BuildMessageBox();
+            LevelManager.Instance.ActiveLevel = level;
+            LevelManager.Instance.SelSmallLevel = level;
+            NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000 + level);
+            Frames(5);
+            GameObject cam = new GameObject("Camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>();
+            Seed("BackGround/Prefab/BackGround2", new GameObject("BackGround2"));
+            if (seed != null)
+            {
+                seed();
+            }
+            GameObject field = new GameObject("ManagerBattlefield");
+            Add<ObjectShake>(field);
+            return Add<ManagerBattlefield>(field);
+        }
+
+        public static UIGame Game()
+        {
+            return (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+        }
+
+        // Picks the first units of the list and starts the battle.
+        public static void Start(int units)
+        {
+            Transform list = Game().attackItemSelect.itemGrid.transform;
+            for (int i = 0; i < units; i++)
+            {
+                Click(list.GetChild(i).gameObject);
+            }
+            Click(GameUtility.FindDeepChild(Game().gameObject, "BottomRight/StartGame").gameObject);
+            Frames(1);
+        }
+
+        // A tap on the battlefield at a scene point: the camera looks at it and the screen centre is hit.
+        public static void Tap(float x, float y, EventTypes evt = EventTypes.ClickMouse)
+        {
+            Camera.main.transform.position = new Vector3(x, y, -10);
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            NotifyManager.RaiseEvent(evt, Input.mousePosition);
+        }
+
+        public static string Message()
+        {
+            return GameUtility.FindDeepChild<UILabel>(UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MessageBox).gameObject, "Text").text;
+        }
+    }
+
+    static ModelRoom CoreRoom()
+    {
+        return ModelBattlefield.Instance.modelCastle.modelRoomList.Find(r => r.GetRoomID == "10000");
+    }
+
+    static void Hit(Model target, int damage)
+    {
+        NotifyManager.RaiseEvent(EventTypes.UnitAttack, target, damage);
+    }
+
+    [Fact]
+    public void EnterLevelSetsUpTheBattleAndLoadsTheField()
+    {
+        Boot();
+        Battle.BuildGameWindow();
+        LevelManager.Instance.SelSmallLevel = 3;
+        NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1003);
+        Frames(5);
+
+        Assert.Equal("SceneBattlefield", Application.loadedLevelName);
+        ModelBattlefield battle = ModelBattlefield.Instance;
+        Assert.Equal("1003", battle.CurMapID);
+        Assert.Equal(3, battle.modelCastle.modelRoomList.Count);
+        Assert.Equal(5, battle.modelInventory.GetCount(10010003));
+        Assert.Equal(300000, battle.modelRecord.SpoilsGoldMax);
+        Assert.True(Battle.Game().gameObject.activeSelf);
+        Assert.Equal(3, Battle.Game().attackItemSelect.itemGrid.transform.childCount);
+
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30001);
+        Assert.Equal(30001, battle.AttackID);
+    }
+
+    [Fact]
+    public void PickedUnitsFillTheTableAndStartOpensTheBattle()
+    {
+        PlayerPrefs.SetInt("30001", 2);
+        ManagerBattlefield field = Battle.BuildField(10);
+        UIGame game = Battle.Game();
+        Transform list = game.attackItemSelect.itemGrid.transform;
+        AttackItem[] slots = game.attackItemTable.itemList;
+        Assert.Equal(5, list.childCount);
+
+        Click(list.GetChild(0).gameObject);
+        Click(list.GetChild(1).gameObject);
+        Assert.Equal(10010002, slots[1].GetId());
+        Assert.Equal(6, slots[1].GetCount());
+        Click(list.GetChild(1).gameObject);
+        Assert.False(slots[1].gameObject.activeSelf);
+        Assert.False(list.GetChild(1).GetComponent<AttackSelect>().IsSelect());
+
+        // Level 10 needs three units.
+        Click(list.GetChild(1).gameObject);
+        Click(GameUtility.FindDeepChild(game.gameObject, "BottomRight/StartGame").gameObject);
+        Assert.Equal("小兵不足三个！", Battle.Message());
+        Frames(1);
+        Assert.Equal(GameState.GS_Select_AttackItem, field.GetState);
+
+        Click(list.GetChild(2).gameObject);
+        Battle.Start(0);
+        Assert.Equal(GameState.GS_Game_Play, field.GetState);
+        Assert.False(game.attackItemSelect.gameObject.activeSelf);
+        Assert.Equal(10010001, ModelBattlefield.Instance.AttackID);
+        Assert.Equal("180", game.GetComponentInChildren<Countdown>().lblNum.text);
+        Assert.Equal(30001, game.attackItemTable.missileList[0].GetId());
+        Assert.Equal(2, game.attackItemTable.missileList[0].GetCount());
+    }
+
+    [Fact]
+    public void TapSendsTheChosenUnitOntoFreeGround()
+    {
+        GameObject unit = Battle.Unit();
+        Battle.BuildField(3, () =>
+        {
+            Battle.Seed("Military/Prefab/PenguinWarrior", unit);
+            Battle.Seed("Building/Prefab/BuildingBase", Battle.Room());
+        });
+        Battle.Start(2);
+
+        Battle.Tap(30, 5);
+        Assert.True(unit.activeSelf);
+        Assert.Equal("10010001", ((ModelUnit)unit.GetComponent<ViewUnit>().MyModel).UnitID);
+        Assert.Equal(30f, unit.transform.position.x);
+        Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
+        Assert.Equal(4, Battle.Game().attackItemTable.itemList[0].GetCount());
+
+        // The core room stands on x 49-52: no unit lands within two cells of it.
+        Battle.Tap(47.5f, 2);
+        Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
+    }
+
+    [Fact]
+    public void DeployRefusesWhatCannotBeSentAndOffersWhatIsMissing()
+    {
+        PlayerPrefs.SetInt("30001", 1);
+        PlayerPrefs.SetInt("60000", 1);
+        Battle.BuildShop();
+        Battle.BuildField(3, () => Battle.Seed("Building/Prefab/BuildingBase", Battle.Room()));
+        Battle.Start(2);
+
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30001);
+        Battle.Tap(50.5f, 1.5f);
+        Assert.Equal("超出投射范围", Battle.Message());
+        Assert.Equal(1, PlayerPrefs.GetInt("30001"));
+        UIManager.GetInstance().CloseMessageBox();
+        Battle.Tap(150, 2);
+        Assert.Equal("超出投射范围", Battle.Message());
+
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30002);
+        Battle.Tap(30, 5);
+        UIShop shop = (UIShop)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Shop);
+        Assert.True(shop.gameObject.activeSelf);
+        Assert.Equal(30002, shop.GetComponentInChildren<ShopItem>().GetItemId());
+
+        // The first unit runs out: tapping its slot offers the reinforcement, which adds 30% (rounded up).
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 10010001);
+        for (int i = 0; i < 5; i++)
+        {
+            Battle.Tap(20 + i, 5, EventTypes.GuideMouse);
+        }
+        AttackItem slot = Battle.Game().attackItemTable.itemList[0];
+        Assert.Equal(0, slot.GetCount());
+        Click(slot.gameObject);
+        Assert.StartsWith("是否使用天降萌兵道具", Battle.Message());
+        Click(GameUtility.FindDeepChild(UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MessageBox).gameObject, "Button").gameObject);
+        Assert.Equal(2, slot.GetCount());
+        Assert.Equal(0, PlayerPrefs.GetInt("60000"));
+        Assert.Equal(1, PlayerPrefs.GetInt("60004"));
+    }
+
+    [Fact]
+    public void BlocksLoseLifeAfterDefenseAndTheCoreRoomsFallEndsTheBattle()
+    {
+        GameObject room = Battle.Room();
+        ManagerBattlefield field = Battle.BuildField(3, () => Battle.Seed("Building/Prefab/BuildingBase", room));
+        List<object[]> raised = new List<object[]>();
+        EventHandle listen = objs => raised.Add(objs);
+        NotifyManager.AddEventHandler(EventTypes.CoreDestory, listen);
+        ModelRoom core = CoreRoom();
+
+        Hit(core.leftWall, 3);
+        Assert.Equal(499, core.leftWall.crtLife);
+        Hit(core.leftWall, 105);
+        Assert.Equal(399, core.leftWall.crtLife);
+        NotifyManager.RaiseEvent(EventTypes.MagicAttack, core.leftWall, 55);
+        Assert.Equal(349, core.leftWall.crtLife);
+        ModelUnit unit = new ModelUnit();
+        unit.Init("10010001", Vector3.zero);
+        NotifyManager.RaiseEvent(EventTypes.MagicAttack, unit, 50);
+        Assert.Equal(252, unit._life);
+
+        Hit(core.theCore, 100000);
+        NotifyManager.RemoveEventHandler(EventTypes.CoreDestory, listen);
+        Assert.Equal(new object[] { "10000", BuildingTypes.RoomCore }, raised[0]);
+        Assert.False(room.transform.Find("Core").gameObject.activeSelf);
+        Assert.True(ModelBattlefield.Instance.modelGrid.GetGridInfoByPos(new Vector3(50.5f, 1.5f, 0)).IsEmpty());
+        // Its walls stand on the ground, which is off the grid, so they stay.
+        Assert.True(room.transform.Find("WallL").gameObject.activeSelf);
+        Frames(1);
+        Assert.Equal(GameState.GS_Game_Over, field.GetState);
+    }
+
+    [Fact]
+    public void LostWallsDropTheCeilingAndTheBuildingOnIt()
+    {
+        GameObject lower = Battle.Room();
+        GameObject upper = Battle.Room();
+        Battle.BuildField(3, () =>
+        {
+            Battle.Seed("Building/Prefab/BuildingBase", lower);
+            Battle.Seed("Building/Prefab/CrystalCollection", upper);
+        });
+        ModelRoom core = CoreRoom();
+
+        Hit(core.leftWall, 100000);
+        Frames(10);
+        Assert.True(lower.transform.Find("Ceiling").gameObject.activeSelf);
+        Hit(core.rightWall, 100000);
+        Frames(10);
+
+        Assert.False(lower.transform.Find("Ceiling").gameObject.activeSelf);
+        Assert.True(lower.transform.Find("Core").gameObject.activeSelf);
+        Assert.False(upper.activeSelf);
+        Assert.Equal(1, ModelBattlefield.Instance.modelCastle.GetCastleDestoryCount("10002"));
+        Assert.False(ModelBattlefield.Instance.modelCastle.RoomCoreDestory);
+    }
+
+    [Fact]
+    public void PunchesAndMissilesHitEachBlockOfTheirAreaOnceAndIceFreezes()
+    {
+        List<GameObject> frost = new List<GameObject>();
+        Battle.BuildField(3, () =>
+        {
+            Battle.Seed("Building/Prefab/BuildingBase", Battle.Room());
+            for (int i = 0; i < 4; i++)
+            {
+                frost.Add(new GameObject("Frost"));
+                Add<ViewFrozenEffect>(frost[i]).eff = Add<ParticleSystem>(frost[i]);
+                Battle.Seed("Magic/prefab/FrozenEffect", frost[i]);
+            }
+        });
+        ModelRoom core = CoreRoom();
+
+        // Three cells wide, two high from the point: the left wall (on two of them) and the core.
+        NotifyManager.RaiseEvent(EventTypes.UnitPunchAttack, new Vector3(50.5f, 1.5f, 0), 105);
+        Assert.Equal(new[] { 400, 900, 500, 500 }, new[] { core.leftWall.crtLife, core.theCore.crtLife, core.rightWall.crtLife, core.theCeiling.crtLife });
+
+        ModelMissile bomb = new ModelMissile();
+        bomb.Init("30001", new Vector3(51, 2, 0));
+        NotifyManager.RaiseEvent(EventTypes.MissileExplode, new Vector3(51, 2, 0), bomb);
+        Assert.Equal(new[] { 105, 605, 205, 200 }, new[] { core.leftWall.crtLife, core.theCore.crtLife, core.rightWall.crtLife, core.theCeiling.crtLife });
+
+        ModelMissile ice = new ModelMissile();
+        ice.Init("30002", new Vector3(51, 2, 0));
+        NotifyManager.RaiseEvent(EventTypes.MissileExplode, new Vector3(51, 2, 0), ice);
+        Assert.Equal(605, core.theCore.crtLife);
+        Assert.True(frost.TrueForAll(f => f.activeSelf));
+        // Defense 5 is cut by half (to 3) for the next hits.
+        Hit(core.theCore, 13);
+        Assert.Equal(595, core.theCore.crtLife);
+    }
+
+    [Fact]
+    public void LootFromTheCoreRoomReachesTheRecordAndItsLabels()
+    {
+        Battle.BuildField(3);
+        UIGame game = Battle.Game();
+        Battle.Start(2);
+
+        Hit(CoreRoom().theCore, 255);
+        ModelRecord record = ModelBattlefield.Instance.modelRecord;
+        Assert.Equal(75000, record.SpoilsGoldGet);
+        Assert.Equal(75000, record.SpoilsCrystalGet);
+        Assert.Equal("225000", game.GetComponentInChildren<SpoilsSource>().spoilsGold._countLabel.text);
+        Assert.Equal("225000", game.GetComponentInChildren<SpoilsSource>().spoilsWater._countLabel.text);
+    }
+
+    [Fact]
+    public void GoalsTimeOutAndTheCountdownEndsTheBattleInDefeat()
+    {
+        UIResult result = Battle.BuildResultWindow();
+        ManagerBattlefield field = Battle.BuildField(10);
+        UIGame game = Battle.Game();
+        Battle.Start(3);
+        UILabel destroy = game.GameTarget.targetList[1].text;
+        Assert.Equal("在120秒内摧毁整体建筑   0%/60%", destroy.text);
+
+        ModelBattlefield.Instance.modelCastle.modelDefenseList[0].theCore.GetAttack(100000);
+        Assert.EndsWith("   9%/60%", destroy.text);
+        Frames(121, 1f);
+        Assert.EndsWith("   超时", destroy.text);
+        Assert.Equal(GameState.GS_Game_Play, field.GetState);
+
+        Frames(62, 1f);
+        Assert.Equal("0", game.GetComponentInChildren<Countdown>().lblNum.text);
+        Assert.Equal(GameState.GS_Game_Over, field.GetState);
+        Frames(3, 1f);
+        Assert.True(result.gameObject.activeSelf);
+        Assert.True(GameUtility.FindDeepChild(result.gameObject, "Battle/Fail").gameObject.activeSelf);
+        Assert.Equal(-1, PlayerPrefs.GetInt("10", -1));
+    }
+
+    [Fact]
+    public void BossBarFollowsTheBossLife()
+    {
+        Battle.BuildField(9);
+        BossHPBarControl bar = GameUtility.FindDeepChild<BossHPBarControl>(Battle.Game().gameObject, "Top/BossHp");
+        Assert.Equal("3", bar.HPLabel.text);
+        Assert.Equal("icon_GeBulin", bar.HeadIcon.spriteName);
+        Battle.Start(3);
+
+        ModelUnit boss = ModelBattlefield.Instance.modelCastle.modelMilitoryList[0];
+        NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, boss, 1505);
+        Assert.Equal(0.5f, bar.HPBar.value, 3);
+        Frames(30);
+        Assert.Equal("2", bar.HPLabel.text);
+    }
+
+    [Fact]
+    public void WonBattleEndsOnceSavesStarsAndRewardsAndUnlocksTheNextLevel()
+    {
+        GameObject unit = Battle.Unit();
+        UIResult result = Battle.BuildResultWindow();
+        ManagerBattlefield field = Battle.BuildField(1, () => Battle.Seed("Military/Prefab/PenguinWarrior", unit));
+        Battle.Start(2);
+        Battle.Tap(30, 5);
+
+        // Four of the six buildings: the core room and three towers (66% of the castle, 2 stars).
+        foreach (ModelDefense defense in ModelBattlefield.Instance.modelCastle.modelDefenseList.GetRange(0, 3))
+        {
+            Hit(defense.theCore, 100000);
+        }
+        Hit(CoreRoom().theCore, 100000);
+        Frames(1);
+        Assert.Equal(GameState.GS_Game_Over, field.GetState);
+        Spine.AnimationState pose = unit.GetComponentInChildren<SkeletonAnimation>().state;
+        Assert.Equal("win", pose.GetCurrent(0).animation.name);
+        pose.SetAnimation(0, "idle", true);
+        NotifyManager.RaiseEvent(EventTypes.TimeOut);
+        Frames(1);
+        Assert.Equal("idle", pose.GetCurrent(0).animation.name);
+
+        Frames(25);
+        Assert.True(result.gameObject.activeSelf);
+        Assert.True(GameUtility.FindDeepChild(result.gameObject, "Battle/Victory").gameObject.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("1"));
+        Assert.Equal(15, PlayerPrefs.GetInt("50000"));
+        Assert.Equal(1, PlayerPrefs.GetInt("30001"));
+        Assert.Equal(2, LevelManager.Instance.ActiveLevel);
+        Assert.Equal("+15", GameUtility.FindDeepChild<UILabel>(result.gameObject, "Battle/jiangli/moneyIcon/moneyText").text);
+    }
+
+    [Fact]
+    public void ReturnMapDropsTheBattleAndLoadsTheLevelMap()
+    {
+        Battle.BuildField(3);
+        NotifyManager.RaiseEvent(EventTypes.ReturnMap);
+        Frames(5);
+
+        Assert.Equal("SceneLevel", Application.loadedLevelName);
+        Assert.Null(ModelBattlefield.Instance.modelCastle);
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30001);
+        Assert.Equal(0, ModelBattlefield.Instance.AttackID);
+    }
+}

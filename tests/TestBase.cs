@@ -1,0 +1,94 @@
+/*
+ * Shared start of every test: a clean engine, empty PlayerPrefs and fresh scene controllers, with
+ * builders for the few objects a scene would hold. Frames run through the stand-in's frame entry.
+ */
+using System;
+using System.Reflection;
+using Core.CSV;
+using Core.Managers;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class TestBase : IDisposable
+{
+    protected TestBase()
+    {
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        CoroutineManager.Init(new GameObject("Coroutines").AddComponent<UIPanelManager>());
+        ManagerController.Instance.Init();
+    }
+
+    public virtual void Dispose()
+    {
+        ManagerController.Instance.ReleaseCTR(0);
+        ManagerController.Instance.ReleaseCTR(1);
+        ManagerController.Instance.ReleaseCTR(4);
+        Engine.Reset();
+    }
+
+    protected static void Frames(int n, float dt = 0.1f)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Engine.RunFrame(dt);
+        }
+    }
+
+    // Creates (or finds) the nested children of a path such as "Center/Button" and returns the last.
+    protected static GameObject Make(string path, GameObject parent = null)
+    {
+        Transform node = parent == null ? null : parent.transform;
+        foreach (string name in path.Split('/'))
+        {
+            Transform child = node == null ? null : node.Find(name);
+            if (child == null)
+            {
+                child = new GameObject(name).transform;
+                child.parent = node;
+            }
+            node = child;
+        }
+        return node.gameObject;
+    }
+
+    protected static T Add<T>(GameObject go) where T : Component
+    {
+        return go.AddComponent<T>();
+    }
+
+    protected static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick");
+    }
+
+    protected static void LoadTables()
+    {
+        if (CSVManager.GetInstance().GetCsv<TemplateCastleMap>() != null)
+        {
+            return;
+        }
+        bool done = false;
+        CSVTemplate.Init(() => done = true);
+        for (int i = 0; i < 50 && !done; i++)
+        {
+            Frames(1);
+        }
+    }
+
+    protected static LevelManager Levels()
+    {
+        return new GameObject("Levels").AddComponent<LevelManager>();
+    }
+
+    // The start as the example host does it; ManagerMain's once-per-process flag is cleared first.
+    protected static GameObject Boot()
+    {
+        typeof(ManagerMain).GetField("_isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        GameObject main = Program.CreateScene();
+        Frames(10);
+        return main;
+    }
+}
