@@ -21,7 +21,7 @@ public class CtrGuidance : Controller
 	private static readonly Dictionary<int, WindowID> _startWindows = new Dictionary<int, WindowID>
 	{
 		{ 1, WindowID.WindowID_Guidance3 },		// the goals
-		{ 2, WindowID.WindowID_Guidance5 },		// three bombs
+		{ 2, WindowID.WindowID_Guidance5 },		// bombs
 		{ 4, WindowID.WindowID_Guidance12 },
 		{ 5, WindowID.WindowID_Guidance6 },		// a unit of the table, then a tower's range
 		{ 9, WindowID.WindowID_Guidance7 },		// the first boss
@@ -38,6 +38,7 @@ public class CtrGuidance : Controller
 		AddEventHandler(EventTypes.MissileExplode, MissileExplodeHandler);
 		AddEventHandler(EventTypes.ClickMouse, DeployHandler);
 		AddEventHandler(EventTypes.LongPress, DeployHandler);
+		AddEventHandler(EventTypes.GuideMouse, DeployHandler);
 	}
 
 	private void SelectMilitaryHandler(params object[] objs)
@@ -52,12 +53,15 @@ public class CtrGuidance : Controller
 		int unitId = NewMilitary(level);
 		if (_selectWindows.TryGetValue(level, out id))
 		{
-			UIManager.GetInstance().ShowWindow(id);
+			Show<UIBaseWindow>(id);
 		}
 		else if (unitId != 0)
 		{
-			UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance11);
-			((UIGuidance11)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Guidance11)).NewMilitary(unitId);
+			UIGuidance11 win = Show<UIGuidance11>(WindowID.WindowID_Guidance11);
+			if (win != null)
+			{
+				win.NewMilitary(unitId);
+			}
 		}
 	}
 
@@ -72,27 +76,30 @@ public class CtrGuidance : Controller
 
 		WindowID id;
 		int unitId = NewMilitary(level);
-		if (_startWindows.TryGetValue(level, out id))
+		UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+		// The bomb lesson throws three of the first missile.
+		if (!_startWindows.TryGetValue(level, out id))
 		{
-			UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
-			if (id == WindowID.WindowID_Guidance5 && game.attackItemTable.missileList[0].GetCount() < 3)
+			UIGuidance9 win = unitId == 0 ? null : Show<UIGuidance9>(WindowID.WindowID_Guidance9);
+			if (win != null)
 			{
-				return;
+				TemplateMilitary unit = CSVManager.GetInstance().GetData<TemplateMilitary>(unitId);
+				win.SetIconAndText(unit.icon, unit.discription);
 			}
-			UIManager.GetInstance().ShowWindow(id);
-			if (id == WindowID.WindowID_Guidance7)
+		}
+		else if (id == WindowID.WindowID_Guidance7)
+		{
+			UIGuidance7 win = Show<UIGuidance7>(id);
+			if (win != null)
 			{
 				TemplateMilitary boss = CSVManager.GetInstance().GetData<TemplateMilitary>(ModelBattlefield.Instance.modelCastle.GetBossId());
-				UIGuidance7 win = (UIGuidance7)UIManager.GetInstance().GetGameWindow(id);
 				win.SetIcon(boss.icon);
 				win.SetWindowText(boss.discription);
 			}
 		}
-		else if (unitId != 0)
+		else if (id != WindowID.WindowID_Guidance5 || game.attackItemTable.missileList[0].GetCount() >= 3)
 		{
-			TemplateMilitary unit = CSVManager.GetInstance().GetData<TemplateMilitary>(unitId);
-			UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance9);
-			((UIGuidance9)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Guidance9)).SetIconAndText(unit.icon, unit.discription);
+			Show<UIBaseWindow>(id);
 		}
 	}
 
@@ -117,7 +124,14 @@ public class CtrGuidance : Controller
 			return;
 		}
 		_runOutShown = true;
-		UIManager.GetInstance().ShowWindow(WindowID.WindowID_Guidance10);
+		Show<UIBaseWindow>(WindowID.WindowID_Guidance10);
+	}
+
+	// Shows a window and hands it back; null when its prefab is not there.
+	private static T Show<T>(WindowID id) where T : UIBaseWindow
+	{
+		UIManager.GetInstance().ShowWindow(id);
+		return UIManager.GetInstance().GetGameWindow(id) as T;
 	}
 
 	// The unit that the previous level's castle unlocks is new on this level; 0 when there is none.

@@ -189,7 +189,7 @@ public class ManagerBattleCamera : MonoBehaviour
 	// 单点触控：单人移动，长按，拖放单位物体
 	private void OneTouchBegin()
 	{
-		_mouseState = MouseState.Click;
+		_mouseState = MouseState.None;
 		NotifyManager.RaiseEvent(EventTypes.MouseStateChange,_mouseState);
 		_oldTime = Time.time;
 		_isOneTouchBegin = true;

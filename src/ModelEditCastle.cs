@@ -2,8 +2,8 @@
  * The castle being edited: its castle-map row, the buildings on the editor grid (each a ModelEditRoom
  * that ViewEditCastle builds a view for), the selected one and the attacker's inventory.
  * A layout is valid when no two buildings share a grid point, each stands on the ground row (y 0) or
- * on a building right below it, and exactly one is the core room; castle units are not checked.
- * Save writes a valid castle as a castle-map table text (header and one row) to
+ * above another building of its column, and exactly one is the core room; castle units are not checked.
+ * Save writes a valid castle into its row and, as a castle-map table text (header and that row), to
  * <persistentDataPath>/TemplateCastleMap<id>.csv; Load reads that file into the table before it lays
  * out the row. An id with no row loads as an empty castle under that id (0 before any load).
  */
@@ -19,9 +19,9 @@ public class ModelEditCastle : Model
 {
     private static ModelEditCastle _instance;
 
-    // 建筑
+    // The buildings and castle units on the grid.
     public List<ModelEditRoom> rooms;
-    // 兵力: unit id -> count
+    // The attacker's inventory: unit id -> count.
     public Dictionary<int, int> inventory;
 
     private TemplateCastleMap _castleMap;
@@ -107,14 +107,14 @@ public class ModelEditCastle : Model
         return room;
     }
 
-    // Selects the building on the grid point (a building before a castle unit), or none.
+    // Selects the last placed building on the grid point, else a castle unit there, else none.
     public void Select(int x, int y)
     {
         _selected = null;
         _dragging = false;
         foreach (ModelEditRoom room in rooms)
         {
-            if (room.gridX == x && room.gridY == y && (_selected == null || !_selected.isBuilding))
+            if (room.gridX == x && room.gridY == y && (room.isBuilding || _selected == null))
             {
                 _selected = room;
             }
@@ -201,7 +201,7 @@ public class ModelEditCastle : Model
         }
     }
 
-    public bool CanStand(ModelEditRoom room, int x, int y)
+    private bool CanStand(ModelEditRoom room, int x, int y)
     {
         if (!room.isBuilding)
         {
@@ -218,7 +218,7 @@ public class ModelEditCastle : Model
             {
                 return false;
             }
-            if (other.gridY == y - 1)
+            if (other.gridY < y)
             {
                 supported = true;
             }
@@ -226,7 +226,7 @@ public class ModelEditCastle : Model
         return supported;
     }
 
-    public bool IsValid()
+    private bool IsValid()
     {
         int cores = 0;
         foreach (ModelEditRoom room in rooms)

@@ -30,9 +30,9 @@ public class ModelMilitary : Model {
 			{
 				CreateUnit(id, pos);
 			}
-			else
+			else if (!CreateMissile(id, pos))
 			{
-				CreateMissile(id, pos);
+				return;
 			}
 
 			ModelBattlefield.Instance.modelInventory.UseInventory(id);
@@ -52,7 +52,7 @@ public class ModelMilitary : Model {
 		Refresh(MilitaryEvents.CreateUnit, unit);
 	}
 
-	public void CreateMissile(int id, Vector3 pos)
+	public bool CreateMissile(int id, Vector3 pos)
 	{
 		ModelMissile mis = new ModelMissile();
 		mis.Init(id.ToString(), pos);
@@ -68,12 +68,13 @@ public class ModelMilitary : Model {
 		if (tanTheta.ToString() == float.NaN.ToString())
 		{
 			UIManager.GetInstance().ShowErrorMessage("超出投射范围");
-			return;
+			return false;
 		}
 
 		_missileCount++;
 
 		Refresh(MilitaryEvents.CreateMissile, mis);
+		return true;
 	}
 
 	private void CreateMagic(int id, Vector3 pos)

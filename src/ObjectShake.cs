@@ -24,8 +24,8 @@ public class ObjectShake : MonoBehaviour
 
     public void Init(float shake, float shakeAmount)
     {
-        // Calling Init mid-shake records the displaced position as the new resting point.
-        originalPos = camTransform.localPosition;
+        if (!bEnable)
+            originalPos = camTransform.localPosition;
         bEnable = true;
         _shake = shake;
         _shakeAmount = shakeAmount;

@@ -96,6 +96,8 @@ public class UIGame : UIBaseWindow {
 		attackItemTable.SetRemoveItemFun (RemoveAttackItem);
         attackItemSelect.Init(ModelBattlefield.Instance.modelInventory);
         gameTarget.Init(ModelBattlefield.Instance.modelInventory);
+        GetComponentInChildren<SpoilsSource>().Init();
+        GetComponentInChildren<SelfSource>().Init();
 		gameTarget.gameObject.SetActive (true);
 		attackItemSelect.ItemTable =  attackItemTable;
 		countdown.gameObject.SetActive (false);

@@ -1,9 +1,10 @@
 /*
  * Shows and hides the windows by WindowID. It lives on the "UIRoot" object, kept across scene loads
- * and made again when it is gone. A window registers itself when it wakes; one not yet registered
- * is loaded from Resources "UserInterface/Prefab/UI<name>" (WindowID_MainMenu -> UIMainMenu) under
- * the root. HideOther hides the other shown normal windows, NeedBack shows again the window it
- * covered when it is hidden. The back key runs the return logic of the top shown non-fixed window.
+ * and made again when it is gone. A window registers itself, hidden, when it wakes; one not yet
+ * registered is loaded from Resources "UserInterface/Prefab/UI<name>" (WindowID_MainMenu ->
+ * UIMainMenu) under the root. HideOther hides the other shown normal windows, NeedBack shows again
+ * the window it covered when it is hidden. The back key runs the return logic of the top shown
+ * window that is not fixed.
  */
 using System;
 using System.Collections.Generic;
@@ -41,6 +42,7 @@ public class UIManager : MonoBehaviour
     public void AddWindow(UIBaseWindow window)
     {
         _allWindows[window.windowID] = window;
+        window.gameObject.SetActive(false);
         if (window.transform.parent == null)
         {
             DontDestroyOnLoad(window.gameObject);
@@ -217,7 +219,6 @@ public class UIManager : MonoBehaviour
         }
         GameObject go = Instantiate(prefab) as GameObject;
         go.transform.parent = transform;
-        go.SetActive(false);
         return GetGameWindow(id);
     }
 }

@@ -88,11 +88,25 @@ public class BattleTests : TestBase
             spoils.spoilsGold._countLabel = Add<UILabel>(Make("Count", spoils.spoilsGold.gameObject));
             spoils.spoilsWater = Add<SpoilsItem>(Make("TopLeft/Spoils/Water", win));
             spoils.spoilsWater._countLabel = Add<UILabel>(Make("Count", spoils.spoilsWater.gameObject));
+            SelfSource self = Add<SelfSource>(Make("TopLeft/Self", win));
+            self.selfGold = SelfItem(Make("TopLeft/Self/Gold", win));
+            self.selfWater = SelfItem(Make("TopLeft/Self/Water", win));
 
             UIGame game = Add<UIGame>(win);
             game.attackItemTable = items;
             game.attackItemSelect = select;
             return game;
+        }
+
+        static SelfItem SelfItem(GameObject go)
+        {
+            SelfItem item = Add<SelfItem>(go);
+            item.crtCount = Add<UILabel>(Make("Count", go));
+            item.contain = Add<UISprite>(Make("Contain", go));
+            item.icon = Add<UISprite>(Make("Icon", go));
+            Add<TweenScale>(item.icon.gameObject);
+            item.timeMax = 1;
+            return item;
         }
 
         public static UIMessageBox BuildMessageBox()
@@ -328,24 +342,24 @@ public class BattleTests : TestBase
     [Fact]
     public void TapSendsTheChosenUnitOntoFreeGround()
     {
-        GameObject unit = Battle.Unit();
-        Battle.BuildField(3, () =>
+        GameObject unit = null;
+        Battle.BuildField(8, () =>
         {
-            Battle.Seed("Military/Prefab/PenguinWarrior", unit);
+            Battle.Seed("Military/Prefab/PenguinWarrior", unit = Battle.Unit());
             Battle.Seed("Building/Prefab/BuildingBase", Battle.Room());
         });
-        Battle.Start(2);
+        Battle.Start(3);
 
         Battle.Tap(30, 5);
         Assert.True(unit.activeSelf);
         Assert.Equal("10010001", ((ModelUnit)unit.GetComponent<ViewUnit>().MyModel).UnitID);
         Assert.Equal(30f, unit.transform.position.x);
-        Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
-        Assert.Equal(4, Battle.Game().attackItemTable.itemList[0].GetCount());
+        Assert.Equal(5, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
+        Assert.Equal(5, Battle.Game().attackItemTable.itemList[0].GetCount());
 
         // The core room stands on x 49-52: no unit lands within two cells of it.
         Battle.Tap(47.5f, 2);
-        Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
+        Assert.Equal(5, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
     }
 
     [Fact]
@@ -354,8 +368,8 @@ public class BattleTests : TestBase
         PlayerPrefs.SetInt("30001", 1);
         PlayerPrefs.SetInt("60000", 1);
         Battle.BuildShop();
-        Battle.BuildField(3, () => Battle.Seed("Building/Prefab/BuildingBase", Battle.Room()));
-        Battle.Start(2);
+        Battle.BuildField(8, () => Battle.Seed("Building/Prefab/BuildingBase", Battle.Room()));
+        Battle.Start(3);
 
         NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30001);
         Battle.Tap(50.5f, 1.5f);
@@ -373,7 +387,7 @@ public class BattleTests : TestBase
 
         // The first unit runs out: tapping its slot offers the reinforcement, which adds 30% (rounded up).
         NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 10010001);
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 6; i++)
         {
             Battle.Tap(20 + i, 5, EventTypes.GuideMouse);
         }
@@ -384,14 +398,14 @@ public class BattleTests : TestBase
         Click(GameUtility.FindDeepChild(UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MessageBox).gameObject, "Button").gameObject);
         Assert.Equal(2, slot.GetCount());
         Assert.Equal(0, PlayerPrefs.GetInt("60000"));
-        Assert.Equal(1, PlayerPrefs.GetInt("60004"));
+        Assert.Equal(1, PlayerPrefs.GetInt("60009"));
     }
 
     [Fact]
     public void BlocksLoseLifeAfterDefenseAndTheCoreRoomsFallEndsTheBattle()
     {
-        GameObject room = Battle.Room();
-        ManagerBattlefield field = Battle.BuildField(3, () => Battle.Seed("Building/Prefab/BuildingBase", room));
+        GameObject room = null;
+        ManagerBattlefield field = Battle.BuildField(8, () => Battle.Seed("Building/Prefab/BuildingBase", room = Battle.Room()));
         List<object[]> raised = new List<object[]>();
         EventHandle listen = objs => raised.Add(objs);
         NotifyManager.AddEventHandler(EventTypes.CoreDestory, listen);
@@ -422,12 +436,12 @@ public class BattleTests : TestBase
     [Fact]
     public void LostWallsDropTheCeilingAndTheBuildingOnIt()
     {
-        GameObject lower = Battle.Room();
-        GameObject upper = Battle.Room();
-        Battle.BuildField(3, () =>
+        GameObject lower = null;
+        GameObject upper = null;
+        Battle.BuildField(8, () =>
         {
-            Battle.Seed("Building/Prefab/BuildingBase", lower);
-            Battle.Seed("Building/Prefab/CrystalCollection", upper);
+            Battle.Seed("Building/Prefab/BuildingBase", lower = Battle.Room());
+            Battle.Seed("Building/Prefab/CrystalCollection", upper = Battle.Room());
         });
         ModelRoom core = CoreRoom();
 
@@ -448,7 +462,7 @@ public class BattleTests : TestBase
     public void PunchesAndMissilesHitEachBlockOfTheirAreaOnceAndIceFreezes()
     {
         List<GameObject> frost = new List<GameObject>();
-        Battle.BuildField(3, () =>
+        Battle.BuildField(8, () =>
         {
             Battle.Seed("Building/Prefab/BuildingBase", Battle.Room());
             for (int i = 0; i < 4; i++)
@@ -482,9 +496,9 @@ public class BattleTests : TestBase
     [Fact]
     public void LootFromTheCoreRoomReachesTheRecordAndItsLabels()
     {
-        Battle.BuildField(3);
+        Battle.BuildField(8);
         UIGame game = Battle.Game();
-        Battle.Start(2);
+        Battle.Start(3);
 
         Hit(CoreRoom().theCore, 255);
         ModelRecord record = ModelBattlefield.Instance.modelRecord;
@@ -492,6 +506,8 @@ public class BattleTests : TestBase
         Assert.Equal(75000, record.SpoilsCrystalGet);
         Assert.Equal("225000", game.GetComponentInChildren<SpoilsSource>().spoilsGold._countLabel.text);
         Assert.Equal("225000", game.GetComponentInChildren<SpoilsSource>().spoilsWater._countLabel.text);
+        Frames(15);
+        Assert.Equal("75000", game.GetComponentInChildren<SelfSource>().selfGold.crtCount.text);
     }
 
     [Fact]
@@ -522,6 +538,8 @@ public class BattleTests : TestBase
     [Fact]
     public void BossBarFollowsTheBossLife()
     {
+        // Level 9 replayed: no tutorial over the battle.
+        PlayerPrefs.SetInt("AC_Small_Level", 10);
         Battle.BuildField(9);
         BossHPBarControl bar = GameUtility.FindDeepChild<BossHPBarControl>(Battle.Game().gameObject, "Top/BossHp");
         Assert.Equal("3", bar.HPLabel.text);
@@ -538,14 +556,14 @@ public class BattleTests : TestBase
     [Fact]
     public void WonBattleEndsOnceSavesStarsAndRewardsAndUnlocksTheNextLevel()
     {
-        GameObject unit = Battle.Unit();
+        GameObject unit = null;
         UIResult result = Battle.BuildResultWindow();
-        ManagerBattlefield field = Battle.BuildField(1, () => Battle.Seed("Military/Prefab/PenguinWarrior", unit));
-        Battle.Start(2);
+        ManagerBattlefield field = Battle.BuildField(7, () => Battle.Seed("Military/Prefab/PenguinWarrior", unit = Battle.Unit()));
+        Battle.Start(3);
         Battle.Tap(30, 5);
 
-        // Four of the six buildings: the core room and three towers (66% of the castle, 2 stars).
-        foreach (ModelDefense defense in ModelBattlefield.Instance.modelCastle.modelDefenseList.GetRange(0, 3))
+        // Five of the eight buildings: the core room and four towers (62% of the castle, 2 stars).
+        foreach (ModelDefense defense in ModelBattlefield.Instance.modelCastle.modelDefenseList.GetRange(0, 4))
         {
             Hit(defense.theCore, 100000);
         }
@@ -562,17 +580,17 @@ public class BattleTests : TestBase
         Frames(25);
         Assert.True(result.gameObject.activeSelf);
         Assert.True(GameUtility.FindDeepChild(result.gameObject, "Battle/Victory").gameObject.activeSelf);
-        Assert.Equal(2, PlayerPrefs.GetInt("1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("7"));
         Assert.Equal(15, PlayerPrefs.GetInt("50000"));
         Assert.Equal(1, PlayerPrefs.GetInt("30001"));
-        Assert.Equal(2, LevelManager.Instance.ActiveLevel);
+        Assert.Equal(8, LevelManager.Instance.ActiveLevel);
         Assert.Equal("+15", GameUtility.FindDeepChild<UILabel>(result.gameObject, "Battle/jiangli/moneyIcon/moneyText").text);
     }
 
     [Fact]
     public void ReturnMapDropsTheBattleAndLoadsTheLevelMap()
     {
-        Battle.BuildField(3);
+        Battle.BuildField(8);
         NotifyManager.RaiseEvent(EventTypes.ReturnMap);
         Frames(5);
 

@@ -2,8 +2,9 @@
  * Job 17, the castle editor, as its scene joins it: ManagerEdit builds the view, model and CtrEdit;
  * MilitaryMenu, UIEditScene and ManagerEditCamera sit on objects built here; input arrives as the
  * EditorEvents a scene raises. Castle 9999 has no table row, so it starts empty and its save file
- * is this test's own.
+ * is this test's own. The building prefabs that ViewEditCastle instantiates are blank objects here.
  */
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Core.CSV;
@@ -20,17 +21,47 @@ public class EditorTests : TestBase
     public EditorTests()
     {
         LoadTables();
-        File.Delete(ModelEditCastle.SavePath(NewCastle.ToString()));
+        DeleteSaves();
         _result = Add<UILabel>(Make("UI/Result"));
         _result.text = string.Empty;
+        foreach (TemplateRoom room in CSVManager.GetInstance().GetCsv<TemplateRoom>().Values)
+        {
+            Prefab("Building/Prefab/", room.prefabName);
+        }
+        foreach (TemplateDefense defense in CSVManager.GetInstance().GetCsv<TemplateDefense>().Values)
+        {
+            Prefab("Building/Prefab/", defense.prefabName);
+        }
+        foreach (TemplateMilitary unit in CSVManager.GetInstance().GetCsv<TemplateMilitary>().Values)
+        {
+            Prefab("Military/Prefab/", unit.prefab);
+        }
         Add<ManagerEdit>(new GameObject("Edit"));
         Frames(1);
     }
 
+    private static void Prefab(string folder, string name)
+    {
+        GameObject prefab = new GameObject(name);
+        UnityEngine.Object.DontDestroyOnLoad(prefab);
+        Engine.AddResource(folder + name, prefab);
+    }
+
+    private static ViewEditRoom[] Views()
+    {
+        return GameObject.Find("ViewEidtCastle").GetComponentsInChildren<ViewEditRoom>();
+    }
+
     public override void Dispose()
     {
-        File.Delete(ModelEditCastle.SavePath(NewCastle.ToString()));
+        DeleteSaves();
         base.Dispose();
+    }
+
+    private static void DeleteSaves()
+    {
+        File.Delete(ModelEditCastle.SavePath(NewCastle.ToString()));
+        File.Delete(ModelEditCastle.SavePath("1000"));
     }
 
     private static ModelEditCastle Model
@@ -77,10 +108,10 @@ public class EditorTests : TestBase
         itemOfPrefab.count = Add<UILabel>(Make("Count", prefab));
         itemOfPrefab.icon = Add<UISprite>(Make("Icon", prefab));
         prefab.SetActive(false);
-        MilitaryMenu menu = menuObj.AddComponent<MilitaryMenu>();
+        MilitaryMenu menu = Add<MilitaryMenu>(menuObj);
         menu.itemPrefab = prefab;
         menu.itemGrid = Add<UIGrid>(Make("Grid", menuObj));
-        // The scene's buttons.
+        // The scene's buttons and castle id input.
         GameObject ui = Make("UI");
         UIEditScene scene = Add<UIEditScene>(ui);
         scene.btnSave = Make("Save", ui);
@@ -91,30 +122,31 @@ public class EditorTests : TestBase
         scene.input = Add<UIInput>(Make("Input", ui));
         scene.input.label = Add<UILabel>(Make("Input/Label", ui));
         Frames(1);
+        // The first item is the first attacker of the unit table.
+        MilitaryItem item = menu.itemGrid.transform.GetChild(0).GetComponent<MilitaryItem>();
+        Assert.Equal("icon_PenguinWarrior", item.icon.spriteName);
+        const int penguin = 10010001;
 
-        // Load castle 1000 by id: the table row's buildings at its grid points, its counts in the menu.
+        // Load castle 1000 by id: the table row's buildings at their grid points, its counts in the menu.
         scene.input.label.text = "1000";
         Click(scene.btnLoadCastal);
-        TemplateCastleMap map = CSVManager.GetInstance().GetData<TemplateCastleMap>(1000);
-        Assert.Equal(map.buildingId.Split(';').Length, Model.rooms.Count);
-        ModelEditRoom first = Model.rooms[0];
-        Assert.Equal(map.gridX.Split(';')[0], first.gridX.ToString());
-        int[] inventory = map.inventory.ToIntArray();
-        MilitaryItem item = menu.itemGrid.transform.GetChild(0).GetComponent<MilitaryItem>();
-        int unit = inventory[0];
-        Assert.Equal(inventory[1], Model.inventory[unit]);
+        Assert.Equal("20000@0,0 10000@4,0 10001@8,0 20010@0,4 10002@4,4 20050@8,4", Layout());
+        Assert.Equal(ViewEditRoom.PointToPos(8, 4), Views()[5].transform.position);
+        Assert.Equal("Building/Prefab/TimboTower", Model.rooms[5].prefabPath);
+        Assert.Equal("5", item.count.text);
+        Assert.Equal(5, Model.inventory[penguin]);
 
-        // Move a building one step right and delete it.
-        int x = first.gridX;
-        int y = first.gridY;
-        Drag(x, y, 1, 0);
-        Assert.Equal(x + 1, first.gridX);
-        Assert.Equal(y, first.gridY);
+        // Drag the core room one grid step right, then delete it: its view goes too.
+        Drag(4, 0, 1, 0);
+        Assert.Equal("20000@0,0 10000@5,0 10001@8,0 20010@0,4 10002@4,4 20050@8,4", Layout());
+        ViewEditRoom core = Views()[1];
+        Assert.Equal(ViewEditRoom.PointToPos(5, 0), core.transform.position);
         NotifyManager.RaiseEvent(EditorEvents.EditDeleteBuiding);
-        Assert.DoesNotContain(first, Model.rooms);
+        Frames(1);
+        Assert.Equal("20000@0,0 10001@8,0 20010@0,4 10002@4,4 20050@8,4", Layout());
+        Assert.True(core == null);
 
         // Counts: a click adds one, a click with Ctrl held takes one away.
-        // TODO item id
         Click(item.gameObject);
         Click(item.gameObject);
         Input.SetKey(KeyCode.LeftControl, true);
@@ -122,34 +154,40 @@ public class EditorTests : TestBase
         Click(item.gameObject);
         Input.SetKey(KeyCode.LeftControl, false);
         Frames(1);
+        Assert.Equal("6", item.count.text);
+        Assert.Equal(6, Model.inventory[penguin]);
 
         // Clean: no building, every count 0.
         Click(scene.btnClean);
+        Frames(1);
         Assert.Empty(Model.rooms);
+        Assert.Empty(Views());
         Assert.Equal("0", item.count.text);
+        Assert.Equal(0, Model.inventory[penguin]);
 
-        // A new castle: a core room and a room on top of it, with 3 units.
+        // A new castle: a gold mine placed on the core room is refused, and so is one floating.
         NotifyManager.RaiseEvent(EventTypes.LoadCastle, NewCastle);
         NotifyManager.RaiseEvent(EditorEvents.ClickBuildingIcon, (int)RoomIDs.BuildingBase);
         NotifyManager.RaiseEvent(EditorEvents.ClickBuildingIcon, (int)RoomIDs.GoldCollection);
-        Assert.Equal("建筑摆放不合理，无法保存数据", Save());      // the two overlap
-        Drag(0, 0, 0, 1);
-        Drag(0, 1, 2, 0);
-        Assert.Equal("建筑摆放不合理，无法保存数据", Save());      // the room floats
+        Assert.Equal("建筑摆放不合理，无法保存数据", Save());
+        Drag(0, 0, 2, 1);
+        Assert.Equal("10000@0,0 10003@2,1", Layout());
+        Assert.Equal("建筑摆放不合理，无法保存数据", Save());
         Assert.False(File.Exists(ModelEditCastle.SavePath(NewCastle.ToString())));
-        Drag(2, 1, -2, 0);
-        for (int i = 0; i < 3; i++)
-        {
-            Click(item.gameObject);
-        }
+        // Standing on the core room with 3 units it saves.
+        Drag(2, 1, -2, 3);
+        Click(item.gameObject);
+        Click(item.gameObject);
+        Click(item.gameObject);
         Assert.Equal("数据已保存", Save());
         Frames(31);
         Assert.Equal(string.Empty, _result.text);
 
-        // Load it back after a clear: the saved layout and counts.
-        NotifyManager.RaiseEvent(EditorEvents.EditClear);
-        NotifyManager.RaiseEvent(EventTypes.LoadCastle, NewCastle);
-        Assert.Equal("10000@0,0 10003@0,1", Layout());
+        // Load it back after a clean: the saved layout and counts.
+        Click(scene.btnClean);
+        scene.input.label.text = NewCastle.ToString();
+        Click(scene.btnLoadCastal);
+        Assert.Equal("10000@0,0 10003@0,4", Layout());
         Assert.Equal("3", item.count.text);
 
         // Clearing the game record empties PlayerPrefs; the saved castle stays.
@@ -169,5 +207,30 @@ public class EditorTests : TestBase
         Assert.True(cam.transform.position.x < 0);
         NotifyManager.RaiseEvent(EditorEvents.CameraMove, new Vector2(100000, 0));
         Assert.Equal(-49.3f + 1.02f * 30, cam.transform.position.x, 3);
+    }
+
+    [Fact]
+    public void LayoutNeedsOneCoreAndASaveKeepsTheRowsOtherColumns()
+    {
+        // No core room, then two: refused. A castle unit may stand anywhere.
+        NotifyManager.RaiseEvent(EventTypes.LoadCastle, NewCastle);
+        Assert.Equal("建筑摆放不合理，无法保存数据", Save());
+        NotifyManager.RaiseEvent(EditorEvents.ClickBuildingIcon, (int)RoomIDs.BuildingBase);
+        NotifyManager.RaiseEvent(EditorEvents.ClickBuildingIcon, (int)RoomIDs.BuildingBase);
+        Drag(0, 0, 4, 0);
+        Assert.Equal("建筑摆放不合理，无法保存数据", Save());
+        NotifyManager.RaiseEvent(EditorEvents.EditDeleteBuiding);
+        NotifyManager.RaiseEvent(EditorEvents.ClickBuildingIcon, 10030001);
+        NotifyManager.RaiseEvent(EditorEvents.EditDragBuiding, new Vector3(3, 5));
+        Assert.Equal("Military/Prefab/GeBulin", Model.rooms[1].prefabPath);
+        Assert.Equal("数据已保存", Save());
+
+        // Castle 1000 saved as loaded is the table's own header and row, rewards and goals included.
+        NotifyManager.RaiseEvent(EventTypes.LoadCastle, 1000);
+        Assert.Equal("数据已保存", Save());
+        string[] table = Resources.Load<TextAsset>("Config/TemplateCastleMap").text.Split('\n');
+        string[] saved = File.ReadAllText(ModelEditCastle.SavePath("1000")).Split('\n');
+        Assert.Equal(table[0].TrimEnd('\r'), saved[0]);
+        Assert.Equal(table[1].TrimEnd('\r'), saved[1]);
     }
 }

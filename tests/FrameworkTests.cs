@@ -52,6 +52,8 @@ public class FrameworkTests : TestBase
         ModelBlock second = Block(100);
 
         view.Init(first);
+        // Handed out again (active) and set on another model, as pooled views are.
+        bar.SetActive(true);
         view.Init(second);
         first.GetAttack(50);
         Assert.Equal(1f, slider.value);

@@ -17,7 +17,9 @@ public abstract class TestBase : IDisposable
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        CoroutineManager.Init(new GameObject("Coroutines").AddComponent<UIPanelManager>());
+        GameObject host = new GameObject("Coroutines");
+        UnityEngine.Object.DontDestroyOnLoad(host);
+        CoroutineManager.Init(host.AddComponent<UIPanelManager>());
         ManagerController.Instance.Init();
     }
 
@@ -26,7 +28,9 @@ public abstract class TestBase : IDisposable
         ManagerController.Instance.ReleaseCTR(0);
         ManagerController.Instance.ReleaseCTR(1);
         ManagerController.Instance.ReleaseCTR(4);
+        Exception[] errors = Engine.Errors.ToArray();
         Engine.Reset();
+        Assert.Empty(errors);
     }
 
     protected static void Frames(int n, float dt = 0.1f)

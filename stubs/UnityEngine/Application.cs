@@ -11,7 +11,6 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
         public static string loadedLevelName { get { return _loadedLevelName; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
         public static string persistentDataPath

@@ -10,8 +10,5 @@ namespace UnityEngine
             return null;
         }
 
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-        }
     }
 }

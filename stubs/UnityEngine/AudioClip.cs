@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public float length { get; set; }
     }
 }

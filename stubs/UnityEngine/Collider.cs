@@ -6,6 +6,5 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public float radius { get; set; } = 0.5f;
-        public bool isTrigger { get; set; }
     }
 }

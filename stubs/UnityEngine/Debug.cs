@@ -22,6 +22,7 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
+            Engine.Errors.Add(exception);
             Console.Error.WriteLine("Exception: " + exception);
         }
     }

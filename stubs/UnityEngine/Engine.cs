@@ -30,6 +30,17 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
+        // Script exceptions logged since the last Reset (Unity logs them and goes on).
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        internal static readonly Dictionary<string, Object> _resources = new Dictionary<string, Object>();
+
+        // Puts an asset where the built project's Resources folder would hold it (a prefab built by the host).
+        public static void AddResource(string path, Object asset)
+        {
+            _resources[path] = asset;
+        }
+
         public static void RunFrame(float deltaTime)
         {
             _frame++;
@@ -86,6 +97,8 @@ namespace UnityEngine
             _coroutines.Clear();
             _frame = 0;
             _levelToLoad = null;
+            _resources.Clear();
+            Errors.Clear();
             Application._loadedLevelName = "";
             QuitRequested = false;
             Time.Reset();

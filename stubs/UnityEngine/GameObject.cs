@@ -24,14 +24,6 @@ namespace UnityEngine
             Engine._objects.Add(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         public string tag { get; set; }
         public int layer { get; set; }
         public Transform transform { get { return _transform; } }

@@ -79,18 +79,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = Instantiate(original);
-            Transform t = copy is GameObject go ? go.transform : (copy as Component)?.transform;
-            if (!ReferenceEquals(t, null))
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return copy;
-        }
-
         public static Object Instantiate(Object original)
         {
             if (IsNull(original))

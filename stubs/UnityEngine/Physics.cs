@@ -56,15 +56,10 @@ namespace UnityEngine
                 if (t <= maxDistance)
                 {
                     Vector3 point = origin + dir * t;
-                    hits.Add(new RaycastHit { _collider = c, point = point, distance = t, normal = (point - c.transform.position).normalized });
+                    hits.Add(new RaycastHit { _collider = c, point = point, distance = t });
                 }
             }
             return hits.ToArray();
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -87,9 +82,5 @@ namespace UnityEngine
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(origin, direction, out RaycastHit hit, maxDistance, layerMask);
-        }
     }
 }

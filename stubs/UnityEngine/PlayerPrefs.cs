@@ -33,7 +33,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        private static void Save()
         {
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }
@@ -53,17 +53,6 @@ namespace UnityEngine
             Set(key, value.ToString());
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float,
-                System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
@@ -72,14 +61,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Set(key, value);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-            {
-                Save();
-            }
         }
 
         public static void DeleteAll()

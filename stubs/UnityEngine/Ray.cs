@@ -19,9 +19,5 @@ namespace UnityEngine
             set { _direction = value.normalized; }
         }
 
-        public Vector3 GetPoint(float distance)
-        {
-            return origin + _direction * distance;
-        }
     }
 }

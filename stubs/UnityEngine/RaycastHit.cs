@@ -6,10 +6,8 @@ namespace UnityEngine
         internal Collider _collider;
 
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get { return _collider; } }
         public Transform transform { get { return _collider == null ? null : _collider.transform; } }
-        public Rigidbody rigidbody { get { return _collider == null ? null : _collider.GetComponent<Rigidbody>(); } }
     }
 }

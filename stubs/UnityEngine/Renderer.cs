@@ -7,8 +7,6 @@ namespace UnityEngine
         private Material _material;
         private bool _ownMaterial;
 
-        public bool enabled { get; set; } = true;
-
         public Material sharedMaterial
         {
             get { return _material; }

@@ -21,6 +21,11 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
+            Object added;
+            if (Engine._resources.TryGetValue(path, out added))
+            {
+                return systemTypeInstance.IsInstanceOfType(added) ? added : null;
+            }
             string full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             string dir = Path.GetDirectoryName(full);
             if (!Directory.Exists(dir))

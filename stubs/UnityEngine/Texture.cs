@@ -3,7 +3,5 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public int width { get; set; }
-        public int height { get; set; }
     }
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public void SetParent(Transform newParent)
+        private void SetParent(Transform newParent)
         {
             if (ReferenceEquals(newParent, _parent))
             {
@@ -57,11 +57,6 @@ namespace UnityEngine
             {
                 newParent._children.Add(this);
             }
-        }
-
-        public Transform root
-        {
-            get { return ReferenceEquals(_parent, null) ? this : _parent.root; }
         }
 
         public int childCount { get { return _children.Count; } }
@@ -136,12 +131,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return _localRotation.eulerAngles; }
-            set { _localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 localScale
         {
             get { return _localScale; }
@@ -149,8 +138,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public void LookAt(Vector3 worldPosition)
         {
@@ -161,9 +148,5 @@ namespace UnityEngine
             }
         }
 
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
-        }
     }
 }

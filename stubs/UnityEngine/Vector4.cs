@@ -16,8 +16,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Vector4 zero { get { return new Vector4(0f, 0f, 0f, 0f); } }
-
         public override string ToString()
         {
             return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);

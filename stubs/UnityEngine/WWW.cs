@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 _task = _client.GetByteArrayAsync(url);
@@ -34,9 +33,7 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return _task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
 
         public string error
         {

@@ -1,0 +1,326 @@
+/*
+ * The battle's scene components (jobs 19-22, 28) on the objects a scene and its prefabs would hold:
+ * the battle camera, the range indicator, a tower's defence AI, a unit's AI and the castle shake.
+ * The engine's mouse messages, grounding and touches are driven with the values the components read.
+ */
+using System;
+using System.Collections.Generic;
+using Core.MVC;
+using UnityEngine;
+using Xunit;
+using static BattleTests;
+
+public class AITests : TestBase
+{
+    private readonly List<KeyValuePair<Enum, object[]>> _raised = new List<KeyValuePair<Enum, object[]>>();
+    private readonly List<KeyValuePair<Enum, EventHandle>> _handlers = new List<KeyValuePair<Enum, EventHandle>>();
+
+    void Listen(params Enum[] evts)
+    {
+        foreach (Enum evt in evts)
+        {
+            EventHandle h = objs => _raised.Add(new KeyValuePair<Enum, object[]>(evt, objs));
+            NotifyManager.AddEventHandler(evt, h);
+            _handlers.Add(new KeyValuePair<Enum, EventHandle>(evt, h));
+        }
+    }
+
+    int Count(Enum evt)
+    {
+        return _raised.FindAll(r => r.Key.Equals(evt)).Count;
+    }
+
+    object Last(Enum evt)
+    {
+        return _raised.FindLast(r => r.Key.Equals(evt)).Value[0];
+    }
+
+    public override void Dispose()
+    {
+        _handlers.ForEach(h => NotifyManager.RemoveEventHandler(h.Key, h.Value));
+        base.Dispose();
+    }
+
+    // The scene's indicator manager: its shape prefabs are set before it wakes.
+    static IndicatorManager Indicator()
+    {
+        GameObject go = new GameObject("Indicators");
+        go.SetActive(false);
+        IndicatorManager ind = Add<IndicatorManager>(go);
+        ind.rangeIndicator = Make("Circle").transform;
+        ind.rangeIndicatorCone = Make("Cone").transform;
+        ind.rangeIndicatorRect = Make("Rect").transform;
+        ind.rangeIndicator.gameObject.SetActive(false);
+        ind.rangeIndicatorCone.gameObject.SetActive(false);
+        ind.rangeIndicatorRect.gameObject.SetActive(false);
+        go.SetActive(true);
+        return ind;
+    }
+
+    // Archer tower prefab: the core (grid point, fire point 2 above it, body collider on the Defens
+    // layer) carries the attack with its turret and ballista.
+    static ViewArcherTower Tower()
+    {
+        GameObject root = new GameObject("ArcherTower");
+        ViewArcherTower tower = Add<ViewArcherTower>(root);
+        tower.supportingPoints = Make("Support", root).transform;
+        Make("Support/P", root).transform.localPosition = new Vector3(1, -1, 0);
+        GameObject core = Make("Core", root);
+        core.transform.localPosition = new Vector3(1, 1, 0);
+        tower.theCore = Add<ViewCoreDefense>(core);
+        tower.theCore.points = Make("Points/P", core).transform.parent;
+        tower.theCore.firePos = Make("Fire", core).transform;
+        tower.theCore.firePos.localPosition = new Vector3(0, 2, 0);
+        GameObject body = Make("Body", core);
+        body.layer = LayerMask.NameToLayer("Defens");
+        Add<Collider>(body).radius = 2;
+        DefenseAIArcherAttack attack = Add<DefenseAIArcherAttack>(core);
+        attack.turret = Make("Turret", core).transform;
+        attack.ballista = Make("Turret/Ballista", core).transform;
+        return tower;
+    }
+
+    static GameObject Arrow()
+    {
+        GameObject go = new GameObject("Arrow");
+        ViewDefenseBullet bullet = Add<ViewDefenseBullet>(go);
+        bullet.ball = Make("Ball", go);
+        bullet.HitEff = Make("Hit", go);
+        bullet.eff = Add<ParticleSystem>(Make("Eff", go));
+        return go;
+    }
+
+    // A unit prefab; it carries its AI components switched off, as Init expects.
+    static T Unit<T>(bool grounded, params Type[] ai) where T : ViewUnit
+    {
+        GameObject go = new GameObject("Unit");
+        foreach (Type t in ai)
+        {
+            ((Behaviour)go.AddComponent(t)).enabled = false;
+        }
+        go.layer = LayerMask.NameToLayer("Military");
+        Add<CharacterController>(go).isGrounded = grounded;
+        SkeletonAnimation anim = Add<SkeletonAnimation>(Make("MyAnimal", go));
+        Make("MyAnimal/AttackEffect", go);
+        UnitLifebar bar = Add<UnitLifebar>(Make("Lifebar", go));
+        bar._blood = Add<UISlider>(Make("Lifebar/Blood", go));
+        bar._blood.foregroundWidget = Add<UISprite>(Make("Lifebar/Blood/Fg", go));
+        T view = Add<T>(go);
+        view.lifebar = bar;
+        view.myAnimation = anim;
+        view.attackPos = Make("AttackPos", go).transform;
+        return view;
+    }
+
+    static string Anim(ViewUnit unit)
+    {
+        return unit.myAnimation.state.GetCurrent(0).animation.name;
+    }
+
+    // Level 3 started with its archer tower at x 45 (core at 46, 1) and the penguin prefab that
+    // makeUnit builds (after the scene load, which drops older objects).
+    static ViewArcherTower Field(Func<ViewUnit> makeUnit, out ViewUnit unit)
+    {
+        ViewArcherTower tower = null;
+        ViewUnit built = null;
+        Battle.BuildField(3, () =>
+        {
+            tower = Tower();
+            Battle.Seed("Building/Prefab/ArcherTower", tower.gameObject);
+            Battle.Seed("Bullet/Prefab/Arrow", Arrow());
+            Battle.Seed("Bullet/Prefab/Arrow", Arrow());
+            Battle.Seed("Military/Prefab/DeathEff", new GameObject("DeathEff"));
+            if (makeUnit != null)
+            {
+                built = makeUnit();
+                Battle.Seed("Military/Prefab/PenguinWarrior", built.gameObject);
+            }
+        });
+        Indicator();
+        Battle.Start(2);
+        unit = built;
+        return tower;
+    }
+
+    static void Fingers(GameObject cam, string message, params Vector2[] fingers)
+    {
+        Input.touches.Clear();
+        foreach (Vector2 f in fingers)
+        {
+            Input.touches.Add(new Touch { position = f });
+        }
+        Input.mousePosition = fingers[0];
+        if (message != null)
+        {
+            cam.SendMessage(message);
+        }
+    }
+
+    void FramesUntil(Enum evt, int max = 60)
+    {
+        for (int i = 0; i < max && Count(evt) == 0; i++)
+        {
+            Frames(1);
+        }
+    }
+
+    [Fact]
+    public void CameraPansZoomsRaisesTouchEventsAndRunsItsMovesInsideTheBounds()
+    {
+        Battle.BuildField(3);
+        Indicator();
+        GameObject cam = Camera.main.gameObject;
+        ManagerBattleCamera mbc = Add<ManagerBattleCamera>(cam);
+        mbc.scrollFar = -40;
+        mbc.scrollNear = -10;
+        cam.transform.position = new Vector3(0, 0, -20);
+        Listen(EventTypes.ClickMouse, EventTypes.LongPress, EventTypes.MouseStateChange,
+            EventTypes.CameraMoveToLeft, EventTypes.CameraMoveToRight, EventTypes.CameraMoveToFarthest);
+
+        // Dragging right pans left (100 px at z -20 is 3.2 units), down to the left edge of the box at z -20 (x -28.9); no click.
+        Vector2 centre = new Vector2(640, 360);
+        Fingers(cam, "OnMouseDown", centre);
+        Fingers(cam, "OnMouseDrag", new Vector2(740, 360));
+        Assert.Equal(MouseState.Drag, Last(EventTypes.MouseStateChange));
+        Assert.InRange(cam.transform.position.x, -3.5f, -3f);
+        Fingers(cam, "OnMouseDrag", new Vector2(100000, 360));
+        Fingers(cam, "OnMouseUp", new Vector2(100000, 360));
+        Assert.Equal(-28.9f, cam.transform.position.x, 3);
+        Assert.Equal(0, Count(EventTypes.ClickMouse));
+        Assert.Equal(MouseState.None, Last(EventTypes.MouseStateChange));
+
+        // A tap clicks; a finger held past a second clicks once and then repeats long presses.
+        Fingers(cam, "OnMouseDown", centre);
+        Fingers(cam, "OnMouseUp", centre);
+        Assert.Equal((Vector3)centre, Last(EventTypes.ClickMouse));
+        Fingers(cam, "OnMouseDown", centre);
+        Frames(11);
+        Fingers(cam, "OnMouseDrag", centre);
+        Assert.Equal(MouseState.LongPress, Last(EventTypes.MouseStateChange));
+        Frames(3);
+        Fingers(cam, "OnMouseDrag", centre);
+        Fingers(cam, "OnMouseUp", centre);
+        Assert.Equal(2, Count(EventTypes.ClickMouse));
+        Assert.Equal(1, Count(EventTypes.LongPress));
+
+        // Pinching out zooms in to scrollNear, pinching in out to scrollFar, where the box is x +-8.5.
+        Fingers(cam, null, new Vector2(600, 360), new Vector2(680, 360));
+        Frames(1);
+        Fingers(cam, null, new Vector2(500, 360), new Vector2(780, 360));
+        Frames(1);
+        Assert.Equal(-10f, cam.transform.position.z);
+        Fingers(cam, null, new Vector2(600, 360), new Vector2(680, 360));
+        Frames(1);
+        Input.touches.Clear();
+        Assert.Equal(new Vector3(-8.5f, 0, -40), cam.transform.position);
+
+        // The scripted moves, sent by name as the preview and the start send them.
+        Camera.main.SendMessage("MoveToRight");
+        FramesUntil(EventTypes.CameraMoveToRight);
+        Assert.Equal(8.5f, cam.transform.position.x, 3);
+        Camera.main.SendMessage("MoveToLeft");
+        FramesUntil(EventTypes.CameraMoveToLeft);
+        Assert.Equal(-8.5f, cam.transform.position.x, 3);
+        Camera.main.SendMessage("MoveToNear");
+        Assert.Equal(-10f, cam.transform.position.z);
+        Camera.main.SendMessage("MovePreview");
+        FramesUntil(EventTypes.CameraMoveToFarthest);
+        Assert.Equal(1, Count(EventTypes.CameraMoveToFarthest));
+        Assert.Equal(new Vector3(-8.5f, 0, -40), cam.transform.position);
+    }
+
+    [Fact]
+    public void TappedTowerShowsItsRangeUntilASecondAfterTheTouchEnds()
+    {
+        ViewArcherTower tower = Field(null, out ViewUnit none);
+        Transform circle = IndicatorManager.GetInstance().rangeIndicator;
+
+        Battle.Tap(46, 1);
+        Assert.True(circle.gameObject.activeSelf);
+        Assert.Equal(tower.theCore.firePos.position, circle.position);
+        Assert.Equal(new Vector3(24, 24, 1), circle.localScale);
+
+        NotifyManager.RaiseEvent(EventTypes.MouseStateChange, MouseState.None);
+        Frames(9);
+        Assert.True(circle.gameObject.activeSelf);
+        Frames(2);
+        Assert.False(circle.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TowerSearchesAimsAndFiresAtAUnitInRangeAndSearchesAgainWhenItLeaves()
+    {
+        ViewArcherTower tower = Field(() => Unit<ViewUnit>(true), out ViewUnit unit);
+        DefenseAIArcherAttack attack = tower.theCore.GetComponent<DefenseAIArcherAttack>();
+        DefenseAIArcherSearch search = tower.theCore.GetComponent<DefenseAIArcherSearch>();
+        Battle.Tap(40, 2);
+        ModelUnit model = (ModelUnit)unit.MyModel;
+
+        for (int i = 0; i < 60 && model._life == 300; i++)
+        {
+            Frames(1);
+        }
+        // An arrow of 40 against defence 2.
+        Assert.Equal(262, model._life);
+        Assert.True(attack.enabled);
+        Assert.False(search.enabled);
+        Assert.True(Quaternion.Angle(attack.ballista.rotation, Quaternion.identity) > 10);
+
+        unit.transform.position = new Vector3(20, 2, 0);
+        Frames(20);
+        Assert.False(attack.enabled);
+        Assert.True(search.enabled);
+    }
+
+    [Fact]
+    public void UnitFallsWalksToTheTowerAttacksItPosesAtGameOverAndDies()
+    {
+        ViewArcherTower tower = Field(() => Unit<ViewPenguinWarrior>(false, typeof(UnitAIFall), typeof(UnitAIFindDirection),
+            typeof(UnitAIMove), typeof(UnitAIMeleeAttack), typeof(UnitAIFlee)), out ViewUnit unit);
+        ModelBlock core = (ModelBlock)tower.theCore.MyModel;
+        Battle.Tap(40, 2);
+
+        Frames(1);
+        Assert.Equal("drop", Anim(unit));
+        Assert.True(unit.transform.position.y < 2);
+        unit.GetComponent<CharacterController>().isGrounded = true;
+        Frames(1);
+        Assert.Equal("move", Anim(unit));
+        for (int i = 0; i < 60 && core.crtLife == 600; i++)
+        {
+            Frames(1);
+        }
+        Assert.Equal("attack", Anim(unit));
+        Assert.InRange(core.crtLife, 600 - 27, 599);
+        Assert.InRange(unit.transform.position.x, 42f, 44f);
+
+        ManagerBattlefield.Instance.NextState = GameState.GS_Game_Over;
+        Frames(1);
+        Assert.Equal("idle", Anim(unit));
+        Assert.False(unit.GetComponent<UnitAIMeleeAttack>().enabled);
+        Assert.False(unit.GetComponent<UnitAIMove>().enabled);
+
+        Vector3 pos = unit.transform.position;
+        NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked, unit.MyModel, 1000);
+        Assert.False(unit.isAlive);
+        Assert.False(unit.gameObject.activeSelf);
+        GameObject eff = GameObject.Find("DeathEff");
+        Assert.Equal(pos, eff.transform.position);
+    }
+
+    [Fact]
+    public void CastleShakesAndSettlesBackEvenWhenHitAgainMidShake()
+    {
+        ManagerBattlefield field = Battle.BuildField(3);
+        Vector3 rest = new Vector3(1, 2, 0);
+        field.transform.localPosition = rest;
+
+        field.EnableShake();
+        Frames(2);
+        Assert.NotEqual(rest, field.transform.localPosition);
+        Assert.InRange(Vector3.Distance(rest, field.transform.localPosition), 0f, 0.7f);
+        field.EnableShake();
+        Frames(10);
+        Assert.Equal(rest, field.transform.localPosition);
+    }
+}

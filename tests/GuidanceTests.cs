@@ -1,0 +1,300 @@
+/*
+ * Tutorial, comics and preview (jobs 14-16) as the program joins them: guidance windows opened by
+ * CtrGuidance on SelectMilitary/StartGame, the comics around the first level, and the preview rows
+ * moved on by CtrGamePreview, TextManager and the camera. Windows are built as their prefabs would be.
+ */
+using System;
+using Core.MVC;
+using UnityEngine;
+using Xunit;
+
+public class GuidanceTests : TestBase
+{
+    // Builds a window's children, then the window (its Awake registers and hides it).
+    static T Win<T>(params string[] paths) where T : UIBaseWindow
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        foreach (string path in paths)
+        {
+            Make(path, go);
+        }
+        T win = Add<T>(go);
+        return win;
+    }
+
+    static GameObject Child(Component win, string path)
+    {
+        return GameUtility.FindDeepChild(win.gameObject, path).gameObject;
+    }
+
+    static T Shown<T>(WindowID id) where T : UIBaseWindow
+    {
+        T win = (T)UIManager.GetInstance().GetGameWindow(id);
+        Assert.True(win.gameObject.activeSelf, id + " shown");
+        return win;
+    }
+
+    static void Until(Func<bool> done, int frames = 400)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            Frames(1);
+        }
+        Assert.True(done());
+    }
+
+    // A window that fades its "background" child in (UIPreview, UIPreviewEnd).
+    static T Fade<T>() where T : UIBaseWindow
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        Add<TweenAlpha>(Make("background", go)).duration = 2f;
+        T win = Add<T>(go);
+        return win;
+    }
+
+    // The comic with its tweens wired to AniFinish, as the prefab wires them.
+    static T Comic<T>() where T : UIManhua1
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        TweenAlpha back = Add<TweenAlpha>(Make("back", go));
+        Make("Button", go);
+        TweenScale[] images = new TweenScale[6];
+        for (int i = 0; i < 6; i++)
+        {
+            images[i] = Add<TweenScale>(Make(i == 0 ? "Image1" : "image" + (i + 1), go));
+        }
+        T win = Add<T>(go);
+        EventDelegate.Set(back.onFinished, win.AniFinish);
+        foreach (TweenScale image in images)
+        {
+            EventDelegate.Set(image.onFinished, win.AniFinish);
+        }
+        return win;
+    }
+
+    // The battlefield scene once a level is entered: camera, prefabs, ManagerBattlefield.
+    static void Field(Action seed)
+    {
+        Frames(5);
+        GameObject cam = new GameObject("Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        BattleTests.Battle.Seed("BackGround/Prefab/BackGround2", new GameObject("BackGround2"));
+        if (seed != null)
+        {
+            seed();
+        }
+        GameObject field = new GameObject("ManagerBattlefield");
+        Add<ObjectShake>(field);
+        Add<ManagerBattlefield>(field);
+    }
+
+    // Level 0 entered for the first time: the comic comes first and its skip button enters the battle.
+    static void FirstLevel(Action seed = null)
+    {
+        UIManhua1 comic = Comic<UIManhua1>();
+        Boot();
+        BattleTests.Battle.BuildGameWindow();
+        BattleTests.Battle.BuildMessageBox();
+        NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000);
+        Click(Child(Shown<UIManhua1>(WindowID.WindowID_Manhua1), "Button"));
+        Field(seed);
+    }
+
+    [Fact]
+    public void FirstLevelGuidesThePickTheStartAndTheFirstDeploy()
+    {
+        Guidance1 g1 = Win<Guidance1>("Right/First/Button", "BottomLeft/Second", "BottomLeft/Third/Button", "BottomRight/Four", "BottomLeft/SelectUI");
+        UIGuidance2 g2 = Win<UIGuidance2>("Center/First/Button");
+        GameObject unit = null;
+        FirstLevel(() => BattleTests.Battle.Seed("Military/Prefab/PenguinWarrior", unit = BattleTests.Battle.Unit()));
+
+        Shown<Guidance1>(WindowID.WindowID_Guidance1);
+        Click(Child(g1, "Right/First/Button"));
+        Click(g1.transform.Find("MilitoryList(Clone)").GetChild(0).gameObject);
+        Assert.Equal(10010001, BattleTests.Battle.Game().attackItemTable.itemList[0].GetId());
+        Click(Child(g1, "BottomLeft/Third/Button"));
+        Click(g1.transform.Find("StartGame(Clone)").gameObject);
+        Frames(1);
+        Assert.Equal(GameState.GS_Game_Play, ManagerBattlefield.Instance.GetState);
+        Assert.False(g1.gameObject.activeSelf);
+
+        Shown<UIGuidance2>(WindowID.WindowID_Guidance2);
+        Click(Child(g2, "Center/First/Button"));
+        Assert.False(g2.gameObject.activeSelf);
+        Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
+        Assert.Equal(51f, unit.transform.position.x);
+    }
+
+    [Fact]
+    public void NewUnitIsPointedAtOnItsLevelUntilTheLevelIsWon()
+    {
+        PlayerPrefs.SetInt("AC_Small_Level", 1);
+        UIGuidance11 g11 = Win<UIGuidance11>("BottomLeft/SelectUI", "BottomLeft/First", "BottomLeft/Second/Button");
+        UIGuidance3 g3 = Win<UIGuidance3>("Center/Button", "TopRight");
+        BattleTests.Battle.BuildField(1);
+
+        // The bear, unlocked by level 0, is the second of the list.
+        Shown<UIGuidance11>(WindowID.WindowID_Guidance11);
+        Click(g11.transform.Find("BottomLeft/SelectUI/MilitoryList(Clone)").GetChild(1).gameObject);
+        Assert.Equal(10010002, BattleTests.Battle.Game().attackItemTable.itemList[0].GetId());
+        Click(Child(g11, "BottomLeft/Second/Button"));
+        Assert.False(g11.gameObject.activeSelf);
+
+        BattleTests.Battle.Start(0);
+        Shown<UIGuidance3>(WindowID.WindowID_Guidance3);
+        Assert.NotNull(g3.transform.Find("TopRight/GameTarget(Clone)"));
+        Click(Child(g3, "Center/Button"));
+
+        PlayerPrefs.SetInt("AC_Small_Level", 2);
+        NotifyManager.RaiseEvent(EventTypes.SelectMilitary, 1);
+        Assert.False(g11.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BombLessonGoesOnAfterEachExplosion()
+    {
+        PlayerPrefs.SetInt("AC_Small_Level", 2);
+        PlayerPrefs.SetInt("30001", 3);
+        UIGuidance5 g5 = Win<UIGuidance5>("Center/Second/Button", "BottomLeft", "Center/Third/Button", "Center/Four/Button");
+        BattleTests.Battle.BuildField(2);
+        Transform bomb = BattleTests.Battle.Game().attackItemTable.missileList[0].transform;
+        bomb.name = "missile1";
+        bomb.parent = bomb.parent.parent;
+        BattleTests.Battle.Start(2);
+
+        Shown<UIGuidance5>(WindowID.WindowID_Guidance5);
+        ModelMissile missile = new ModelMissile();
+        missile.Init("30001", Vector3.zero);
+        Click(g5.transform.Find("missile1(Clone)").gameObject);
+        Assert.Equal(30001, ModelBattlefield.Instance.AttackID);
+        foreach (string step in new[] { "Second", "Third", "Four" })
+        {
+            Assert.True(Child(g5, "Center/" + step).activeSelf);
+            Click(Child(g5, "Center/" + step + "/Button"));
+            NotifyManager.RaiseEvent(EventTypes.MissileExplode, Vector3.zero, missile);
+        }
+        Assert.Equal(0, PlayerPrefs.GetInt("30001"));
+        Assert.False(g5.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void FirstUnitToRunOutOnItsLevelShowsTheReinforcement()
+    {
+        PlayerPrefs.SetInt("AC_Small_Level", 4);
+        UIGuidance10 g10 = Win<UIGuidance10>("BottomLeft/AttackItem", "BottomLeft/Point1");
+        BattleTests.Battle.BuildField(4);
+        BattleTests.Battle.Start(2);
+
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.False(g10.gameObject.activeSelf);
+            BattleTests.Battle.Tap(20 + i, 5, EventTypes.GuideMouse);
+        }
+        Shown<UIGuidance10>(WindowID.WindowID_Guidance10);
+        Click(g10.transform.Find("BottomLeft/AttackItem/Table(Clone)").GetChild(0).gameObject);
+        Assert.StartsWith("是否使用天降萌兵道具", BattleTests.Battle.Message());
+        Assert.False(g10.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ComicPlaysItsImagesInTurnThenTheFirstBattleStarts()
+    {
+        UIManhua1 comic = Comic<UIManhua1>();
+        Boot();
+        BattleTests.Battle.BuildGameWindow();
+        NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000);
+        Shown<UIManhua1>(WindowID.WindowID_Manhua1);
+        Assert.False(BattleTests.Battle.Game().gameObject.activeSelf);
+
+        GameObject first = Child(comic, "Image1"), second = Child(comic, "image2");
+        Until(() => first.activeSelf);
+        Assert.False(second.activeSelf);
+        Until(() => second.activeSelf);
+        Until(() => BattleTests.Battle.Game().gameObject.activeSelf);
+        Assert.Equal("SceneBattlefield", Application.loadedLevelName);
+        Assert.True(Child(comic, "image6").activeSelf);
+        Assert.Equal("1000", ModelBattlefield.Instance.CurMapID);
+    }
+
+    [Fact]
+    public void FirstWinOfTheFirstLevelPlaysTheSecondComicBeforeTheEnd()
+    {
+        UIManhua2 comic = Comic<UIManhua2>();
+        FirstLevel();
+        ModelRoom core = ModelBattlefield.Instance.modelCastle.modelRoomList.Find(r => r.GetRoomID == "10000");
+        NotifyManager.RaiseEvent(EventTypes.UnitAttack, core.theCore, 100000);
+        Frames(1);
+        Shown<UIManhua2>(WindowID.WindowID_Manhua2);
+        Assert.NotEqual(GameState.GS_Game_Over, ManagerBattlefield.Instance.GetState);
+
+        Click(Child(comic, "Button"));
+        Frames(1);
+        Assert.False(comic.gameObject.activeSelf);
+        Assert.Equal(GameState.GS_Game_Over, ManagerBattlefield.Instance.GetState);
+    }
+
+    [Fact]
+    public void PreviewRunsItsRowsAndEndsInTheLevelScene()
+    {
+        Fade<UIPreview>();
+        UIPreviewEnd end = Fade<UIPreviewEnd>();
+        UIMainMenu menu = Win<UIMainMenu>("Start", "Edit");
+        Boot();
+        Click(Child(menu, "Start"));
+        Frames(5);
+        Assert.Equal("ScenePreview", Application.loadedLevelName);
+
+        // The preview scene: camera, castle, ManagerBattlefield, PreviewManager with its talk bubble.
+        GameObject cam = new GameObject("Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        ManagerBattleCamera camera = Add<ManagerBattleCamera>(cam);
+        camera.scrollNear = -40;
+        camera.scrollFar = -45;
+        GameObject core = new GameObject("BuildingBase(Clone)");
+        core.transform.position = new Vector3(50, 2, 0);
+        new GameObject("ArcherTower(Clone)");
+        GameObject unit = BattleTests.Battle.Unit();
+        UnityEngine.Object.DestroyImmediate(unit.GetComponent<ViewUnit>());
+        ViewPenguinWarrior penguin = Add<ViewPenguinWarrior>(unit);
+        penguin.lifebar = unit.GetComponentInChildren<UnitLifebar>();
+        penguin.myAnimation = unit.GetComponentInChildren<SkeletonAnimation>();
+        penguin.attackPos = unit.transform;
+        Make("MyAnimal/AttackEffect", unit);
+        unit.name = "PenguinWarrior(Clone)";
+        BattleTests.Battle.Seed("Military/Prefab/PenguinWarrior", unit);
+        BattleTests.Battle.Seed("BackGround/Prefab/BackGround3", new GameObject("BackGround3"));
+        Add<ManagerBattlefield>(new GameObject("ManagerBattlefield"));
+        GameObject manager = new GameObject("PreviewManager");
+        manager.SetActive(false);
+        TextManager text = Add<TextManager>(manager);
+        text.bubble = Make("Bubble", manager);
+        text.bubble.SetActive(false);
+        text.label = Add<UILabel>(Make("Bubble/Label", manager));
+        Add<PreviewManager>(manager);
+        manager.SetActive(true);
+
+        // The fade raises the talk, the camera turns left, and the first row talks by the core room.
+        Until(() => text.bubble.activeSelf);
+        Assert.Equal(-8.5f, cam.transform.position.x, 3);
+        Assert.Equal("有人来攻城了，快保护指挥中心！", text.label.text);
+        Assert.Equal(new Vector3(100, 12, 0), text.bubble.transform.position);
+        Assert.Equal(15, text.label.fontSize);
+
+        Click(text.bubble);
+        Until(() => text.bubble.activeSelf);
+        Assert.Equal("冲啊，拆掉他们的城堡！", text.label.text);
+        Assert.True(unit.activeSelf);
+        Click(text.bubble);
+        Until(() => text.bubble.activeSelf);
+        Assert.Equal("箭塔准备，放箭！", text.label.text);
+        Assert.True(cam.transform.position.x > 0);
+
+        // The last row sends the units back; the first one home ends the preview.
+        Click(text.bubble);
+        Until(() => end.gameObject.activeSelf);
+        Assert.InRange(unit.transform.position.x, 19f, 21f);
+        Until(() => Application.loadedLevelName == "SceneLevel");
+    }
+}
