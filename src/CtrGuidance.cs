@@ -76,8 +76,6 @@ public class CtrGuidance : Controller
 
 		WindowID id;
 		int unitId = NewMilitary(level);
-		UIGame game = (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
-		// The bomb lesson throws three of the first missile.
 		if (!_startWindows.TryGetValue(level, out id))
 		{
 			UIGuidance9 win = unitId == 0 ? null : Show<UIGuidance9>(WindowID.WindowID_Guidance9);
@@ -97,7 +95,9 @@ public class CtrGuidance : Controller
 				win.SetWindowText(boss.discription);
 			}
 		}
-		else if (id != WindowID.WindowID_Guidance5 || game.attackItemTable.missileList[0].GetCount() >= 3)
+		// The bomb lesson throws three of the first missile, so it waits until the player holds three.
+		else if (id != WindowID.WindowID_Guidance5
+			|| ((UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game)).attackItemTable.missileList[0].GetCount() >= 3)
 		{
 			Show<UIBaseWindow>(id);
 		}

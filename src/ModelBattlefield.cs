@@ -3,6 +3,7 @@
  * (the castle's spoils: what its core rooms hold) and the grid of one castle map. DestorySelf drops it.
  */
 using Core.MVC;
+using UnityEngine;
 
 public class ModelBattlefield : Model
 {
@@ -42,6 +43,11 @@ public class ModelBattlefield : Model
 
 		modelInventory = new ModelInventory();
 		modelInventory.Init(mapId);
+		// A level whose reinforcement was used (AttackItemTable) keeps the extra units.
+		if (PlayerPrefs.GetInt((int.Parse(mapId) - 1000 + 60001).ToString()) > 0)
+		{
+			modelInventory.UpdateInventoryCount();
+		}
 
 		modelMilitary = new ModelMilitary();
 		modelMilitary.Init();

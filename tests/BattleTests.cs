@@ -378,6 +378,7 @@ public class BattleTests : TestBase
         UIManager.GetInstance().CloseMessageBox();
         Battle.Tap(150, 2);
         Assert.Equal("超出投射范围", Battle.Message());
+        Assert.Equal(1, PlayerPrefs.GetInt("30001"));
 
         NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30002);
         Battle.Tap(30, 5);
@@ -399,6 +400,8 @@ public class BattleTests : TestBase
         Assert.Equal(2, slot.GetCount());
         Assert.Equal(0, PlayerPrefs.GetInt("60000"));
         Assert.Equal(1, PlayerPrefs.GetInt("60009"));
+        ModelBattlefield.Instance.Init("1008");
+        Assert.Equal(8, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
     }
 
     [Fact]

@@ -18,8 +18,7 @@ public class GuidanceTests : TestBase
         {
             Make(path, go);
         }
-        T win = Add<T>(go);
-        return win;
+        return Add<T>(go);
     }
 
     static GameObject Child(Component win, string path)
@@ -48,8 +47,7 @@ public class GuidanceTests : TestBase
     {
         GameObject go = new GameObject(typeof(T).Name);
         Add<TweenAlpha>(Make("background", go)).duration = 2f;
-        T win = Add<T>(go);
-        return win;
+        return Add<T>(go);
     }
 
     // The comic with its tweens wired to AniFinish, as the prefab wires them.
