@@ -4,7 +4,6 @@
  */
 using System.Collections.Generic;
 using Core.Asset;
-using Core.Managers;
 using Core.MVC;
 using UnityEngine;
 using Xunit;
@@ -99,9 +98,6 @@ public class FrameworkTests : TestBase
     [Fact]
     public void SceneLoadEndsWithChangeSceneFinish()
     {
-        GameObject host = new GameObject("Main");
-        Object.DontDestroyOnLoad(host);
-        CoroutineManager.Init(Add<UIPanelManager>(host));
         GameObject old = new GameObject("OldScene");
         List<object> finished = new List<object>();
         EventHandle record = objs => finished.Add(old == null ? objs[0] : null);

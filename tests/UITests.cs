@@ -234,11 +234,26 @@ public class UITests : TestBase
         Frames(1);
         Assert.True(music.isPlaying);
 
-        // "%" picks the first clip of a set; an effect is looked up only while sound is on.
+        // "%" picks the first clip of a set; a clip repeats only after 0.2 s; an effect is looked up only
+        // while sound is on.
+        AudioSource effects = Add<AudioSource>(new GameObject("Listener"));
+        Add<AudioListener>(effects.gameObject);
         ManagerAudio.PlayAudio("cat_attack_%");
+        Assert.Equal("cat_attack_01", effects.clip.name);
+        effects.Stop();
+        Frames(1);
+        ManagerAudio.PlayAudio("cat_attack_01");
+        Assert.False(effects.isPlaying);
+        Frames(2);
+        ManagerAudio.PlayAudio("cat_attack_01");
+        Assert.True(effects.isPlaying);
         Assert.Throws<KeyNotFoundException>(() => ManagerAudio.PlayAudio("no_clip"));
         Click(Child(set, "Center/BtnSound"));
+        effects.Stop();
+        Frames(3);
+        ManagerAudio.PlayAudio("cat_attack_01");
         ManagerAudio.PlayAudio("no_clip");
+        Assert.False(effects.isPlaying);
 
         Click(Child(set, "Center/Return"));
         Frames(12);

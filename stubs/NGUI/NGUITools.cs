@@ -1,10 +1,26 @@
-/* Stands in for NGUITools: adding children, activation, and sounds (there is no audio here). */
+/* Stands in for NGUITools: adding children, activation, and sounds (played on an AudioSource beside the
+   scene's AudioListener; the stand-in makes no sound). */
 using UnityEngine;
 
 public static class NGUITools
 {
     public static AudioSource PlaySound(AudioClip clip)
     {
+        foreach (GameObject go in Engine._objects.ToArray())
+        {
+            AudioListener listener = go.GetComponent<AudioListener>();
+            if (clip != null && listener != null && listener.isActiveAndEnabled)
+            {
+                AudioSource source = go.GetComponent<AudioSource>();
+                if (source == null)
+                {
+                    source = go.AddComponent<AudioSource>();
+                }
+                source.clip = clip;
+                source.Play();
+                return source;
+            }
+        }
         return null;
     }
 
