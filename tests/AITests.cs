@@ -177,7 +177,8 @@ public class AITests : TestBase
         Listen(EventTypes.ClickMouse, EventTypes.LongPress, EventTypes.MouseStateChange,
             EventTypes.CameraMoveToLeft, EventTypes.CameraMoveToRight, EventTypes.CameraMoveToFarthest);
 
-        // Dragging right pans left (100 px at z -20 is 3.2 units), down to the left edge of the box at z -20 (x -28.9); no click.
+        // Dragging right pans left (100 px at z -20 is 3.2 units), at most to the box's edge there
+        // (x -28.9); a drag is no click.
         Vector2 centre = new Vector2(640, 360);
         Fingers(cam, "OnMouseDown", centre);
         Fingers(cam, "OnMouseDrag", new Vector2(740, 360));
@@ -232,7 +233,7 @@ public class AITests : TestBase
     [Fact]
     public void TappedTowerShowsItsRangeUntilASecondAfterTheTouchEnds()
     {
-        ViewArcherTower tower = Field(null, out ViewUnit none);
+        ViewArcherTower tower = Field(null, out _);
         Transform circle = IndicatorManager.GetInstance().rangeIndicator;
 
         Battle.Tap(46, 1);
