@@ -22,18 +22,10 @@ public class UIBaseWindow : MonoBehaviour
 
     public virtual void InitWindowOnAwake()
     {
-        if (windowData == null)
-        {
-            windowData = new UIWindowData();
-        }
     }
 
     public virtual void InitWindowData()
     {
-        if (windowData == null)
-        {
-            windowData = new UIWindowData();
-        }
     }
 
     public virtual void ShowWindow()
