@@ -23,21 +23,21 @@ public class ServiceTests : TestBase
         using (TcpClient peer = server.AcceptTcpClient())
         {
             NetworkStream stream = peer.GetStream();
-            stream.Write(new byte[] { 5, 0, 0xAA, 0xBB, 0xCC, 4, 0, 0x11 }, 0, 8);
-            Pump();
             List<byte[]> frames = (List<byte[]>)typeof(ManagerSocket).GetField("dataList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(socket);
+            stream.Write(new byte[] { 5, 0, 0xAA, 0xBB, 0xCC, 4, 0, 0x11 }, 0, 8);
+            Until(() => frames.Count == 1);
+            Pump();
             Assert.Single(frames);
             Assert.Equal(new byte[] { 0xAA, 0xBB, 0xCC }, frames[0]);
 
             stream.Write(new byte[] { 0x22, 1, 0 }, 0, 3);
-            Pump();
-            Assert.Equal(2, frames.Count);
+            Until(() => frames.Count == 2);
             Assert.Equal(new byte[] { 0x11, 0x22 }, frames[1]);
 
             stream.Write(new byte[] { 1, 0 }, 0, 2);
             Pump();
             stream.Write(new byte[] { 3, 0, 0x33 }, 0, 3);
-            Pump();
+            Until(() => frames.Count == 3);
             Assert.Equal(new byte[] { 0x33 }, frames[2]);
 
             socket.Send(new byte[] { 1, 2, 3 });
@@ -54,6 +54,15 @@ public class ServiceTests : TestBase
         Frames(1);
     }
 
+    private static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++)
+        {
+            Pump();
+        }
+        Assert.True(done());
+    }
+
     [Fact]
     public void HttpAndResourcesReadAFileByUrlAndShareOneWwwPerUrl()
     {
@@ -68,10 +77,7 @@ public class ServiceTests : TestBase
         host.StartCoroutine(ManagerHttp.GetBytes(file, b => bytes = b));
         host.StartCoroutine(ManagerResource.GetInstance().LoadWWW("file://" + file, w => first = w));
         host.StartCoroutine(ManagerResource.GetInstance().LoadWWW("file://" + file, w => second = w));
-        for (int i = 0; i < 50 && (text == null || bytes == null || second == null); i++)
-        {
-            Pump();
-        }
+        Until(() => text != null && bytes != null && second != null);
         Assert.Equal("hello", text);
         Assert.Equal(5, bytes.Length);
         Assert.Same(first, second);
