@@ -337,6 +337,7 @@ public class BattleTests : TestBase
         Assert.Equal("180", game.GetComponentInChildren<Countdown>().lblNum.text);
         Assert.Equal(30001, game.attackItemTable.missileList[0].GetId());
         Assert.Equal(2, game.attackItemTable.missileList[0].GetCount());
+        Assert.False(game.attackItemTable.missileList[0].IsLock());
     }
 
     [Fact]
