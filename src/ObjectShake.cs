@@ -25,7 +25,9 @@ public class ObjectShake : MonoBehaviour
     public void Init(float shake, float shakeAmount)
     {
         if (!bEnable)
+        {
             originalPos = camTransform.localPosition;
+        }
         bEnable = true;
         _shake = shake;
         _shakeAmount = shakeAmount;

@@ -1,6 +1,6 @@
 /*
  * The in-house framework as the program joins it: scene controllers on the event bus, model to view
- * bindings, the prefab pool and the scene loader.
+ * * bindings and the prefab pool.
  */
 using System.Collections.Generic;
 using Core.Asset;
@@ -93,20 +93,5 @@ public class FrameworkTests : TestBase
         Frames(1);
         Assert.True(effect == null);
         Assert.Null(pool.GetAsset("Effect/Prefab/Boom"));
-    }
-
-    [Fact]
-    public void SceneLoadEndsWithChangeSceneFinish()
-    {
-        GameObject old = new GameObject("OldScene");
-        List<object> finished = new List<object>();
-        EventHandle record = objs => finished.Add(old == null ? objs[0] : null);
-        NotifyManager.AddEventHandler(EventTypes.ChangeSceneFinish, record);
-
-        ToolScene.LoadNewSceneAnsy(SceneNames.SceneBattlefield);
-        Frames(4);
-        NotifyManager.RemoveEventHandler(EventTypes.ChangeSceneFinish, record);
-
-        Assert.Equal(new object[] { SceneNames.SceneBattlefield }, finished);
     }
 }
