@@ -1,6 +1,6 @@
 /*
  * The in-house framework as the program joins it: scene controllers on the event bus, model to view
- * * bindings and the prefab pool.
+ * bindings and the prefab pool.
  */
 using System.Collections.Generic;
 using Core.Asset;
