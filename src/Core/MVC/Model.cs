@@ -1,6 +1,7 @@
 /*
  * Base of the models. Refresh calls the handlers that views bound to this model instance for the
- * event (a snapshot, so handlers may unbind); RaiseEvent goes out on NotifyManager.
+ * event (a snapshot, so handlers may unbind); RaiseEvent goes out on NotifyManager, whose handler
+ * table is one such model that no view watches.
  */
 using System;
 using System.Collections.Generic;
@@ -31,7 +32,7 @@ namespace Core.MVC
             }
         }
 
-        protected void Refresh(Enum evt, params object[] objs)
+        protected internal void Refresh(Enum evt, params object[] objs)
         {
             List<EventHandle> list;
             if (!_bindings.TryGetValue(evt, out list))
