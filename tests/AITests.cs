@@ -99,7 +99,7 @@ public class AITests : TestBase
             ((Behaviour)go.AddComponent(t)).enabled = false;
         }
         go.layer = LayerMask.NameToLayer("Military");
-        Add<CharacterController>(go).isGrounded = grounded;
+        Add<CharacterController>(go);
         SkeletonAnimation anim = Add<SkeletonAnimation>(Make("MyAnimal", go));
         Make("MyAnimal/AttackEffect", go);
         UnitLifebar bar = Add<UnitLifebar>(Make("Lifebar", go));
@@ -284,9 +284,12 @@ public class AITests : TestBase
         Frames(1);
         Assert.Equal("drop", Anim(unit));
         Assert.True(unit.transform.position.y < 2);
-        unit.GetComponent<CharacterController>().isGrounded = true;
-        Frames(1);
+        for (int i = 0; i < 30 && Anim(unit) == "drop"; i++)
+        {
+            Frames(1);
+        }
         Assert.Equal("move", Anim(unit));
+        Assert.Equal(0.5f, unit.transform.position.y, 3);
         for (int i = 0; i < 60 && core.crtLife == 600; i++)
         {
             Frames(1);

@@ -231,7 +231,6 @@ public class BattleTests : TestBase
             GameObject cam = new GameObject("Camera");
             cam.tag = "MainCamera";
             cam.AddComponent<Camera>();
-            Seed("BackGround/Prefab/BackGround2", new GameObject("BackGround2"));
             if (seed != null)
             {
                 seed();

@@ -77,7 +77,6 @@ public class GuidanceTests : TestBase
         GameObject cam = new GameObject("Camera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
-        BattleTests.Battle.Seed("BackGround/Prefab/BackGround2", new GameObject("BackGround2"));
         if (seed != null)
         {
             seed();
@@ -262,7 +261,6 @@ public class GuidanceTests : TestBase
         Make("MyAnimal/AttackEffect", unit);
         unit.name = "PenguinWarrior(Clone)";
         BattleTests.Battle.Seed("Military/Prefab/PenguinWarrior", unit);
-        BattleTests.Battle.Seed("BackGround/Prefab/BackGround3", new GameObject("BackGround3"));
         Add<ManagerBattlefield>(new GameObject("ManagerBattlefield"));
         GameObject manager = new GameObject("PreviewManager");
         manager.SetActive(false);

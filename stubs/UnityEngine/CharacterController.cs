@@ -1,21 +1,51 @@
-/* Stand-in for UnityEngine.CharacterController: Move shifts the transform; nothing blocks it but the ground,
-   which is there while isGrounded is true (set by a test; true by default). */
+/* Stand-in for UnityEngine.CharacterController: a collider of `radius` around its transform, so its bottom
+   is `radius` below it. Move shifts the transform; only a fall is stopped, on the top of a collider below
+   the controller; isGrounded says that its bottom rests on such a top. */
 namespace UnityEngine
 {
     public sealed class CharacterController : Collider
     {
-        public bool isGrounded { get; set; } = true;
+        private const float Skin = 0.01f;
+
+        public bool isGrounded
+        {
+            get
+            {
+                float bottom = transform.position.y - radius;
+                float top;
+                return Below(transform.position, bottom, out top) && bottom - top <= Skin;
+            }
+        }
 
         public CollisionFlags Move(Vector3 motion)
         {
+            Vector3 pos = transform.position + motion;
+            float top;
             CollisionFlags flags = CollisionFlags.None;
-            if (isGrounded && motion.y < 0f)
+            if (motion.y < 0f && Below(pos, transform.position.y - radius, out top) && pos.y - radius < top)
             {
-                motion.y = 0f;
+                pos.y = top + radius;
                 flags = CollisionFlags.Below;
             }
-            transform.position += motion;
+            transform.position = pos;
             return flags;
+        }
+
+        // The highest top of another collider under the point that is not above the given bottom.
+        private bool Below(Vector3 point, float bottom, out float top)
+        {
+            bool found = false;
+            top = 0f;
+            foreach (Collider c in Physics.Colliders(Physics.AllLayers))
+            {
+                float t;
+                if (!ReferenceEquals(c, this) && c.Top(point, out t) && t <= bottom + Skin && (!found || t > top))
+                {
+                    top = t;
+                    found = true;
+                }
+            }
+            return found;
         }
     }
 }

@@ -62,6 +62,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
+            FillEmptyLists(c);
             if (activeInHierarchy)
             {
                 Engine.Activate(c);

@@ -154,6 +154,23 @@ namespace UnityEngine
             }
         }
 
+        // As Unity's deserialization leaves them, a script's serialized list and array fields start empty.
+        internal static void FillEmptyLists(Component c)
+        {
+            for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if ((f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                        && f.GetValue(c) == null && !f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType)
+                        && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+                    {
+                        f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+                    }
+                }
+            }
+        }
+
         private static bool Serializable(Type t)
         {
             if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t))

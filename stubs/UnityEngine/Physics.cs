@@ -1,6 +1,6 @@
 /* Stand-in for UnityEngine.Physics: nothing is simulated; queries test the enabled colliders on active
-   objects as spheres (Collider.radius around the transform position). A ray starting inside a collider
-   does not hit it, as in Unity. */
+   objects by their shapes (Collider: a sphere of radius around the transform position; BoxCollider: a box).
+   A ray starting inside a collider does not hit it, as in Unity. */
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +13,7 @@ namespace UnityEngine
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
-        private static List<Collider> Colliders(int layerMask)
+        internal static List<Collider> Colliders(int layerMask)
         {
             List<Collider> list = new List<Collider>();
             foreach (GameObject go in Engine._objects)
@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
         {
-            return Colliders(layerMask).FindAll(c => Vector3.Distance(position, c.transform.position) <= radius + c.radius).ToArray();
+            return Colliders(layerMask).FindAll(c => c.Distance(position) <= radius).ToArray();
         }
 
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -44,19 +44,10 @@ namespace UnityEngine
             List<RaycastHit> hits = new List<RaycastHit>();
             foreach (Collider c in Colliders(layerMask))
             {
-                Vector3 m = origin - c.transform.position;
-                float b = Vector3.Dot(m, dir);
-                float outside = m.sqrMagnitude - c.radius * c.radius;
-                float disc = b * b - outside;
-                if (outside <= 0f || b > 0f || disc < 0f)
+                float t;
+                if (c.Hit(origin, dir, out t) && t <= maxDistance)
                 {
-                    continue;
-                }
-                float t = -b - (float)Math.Sqrt(disc);
-                if (t <= maxDistance)
-                {
-                    Vector3 point = origin + dir * t;
-                    hits.Add(new RaycastHit { _collider = c, point = point, distance = t });
+                    hits.Add(new RaycastHit { _collider = c, point = origin + dir * t, distance = t });
                 }
             }
             return hits.ToArray();

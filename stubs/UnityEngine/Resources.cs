@@ -1,5 +1,6 @@
 /* Stand-in for UnityEngine.Resources: loads files under <base directory>/Resources/. Text-like files become
-   TextAsset; anything else (no prefab format exists here) or a missing file is null, as in Unity. */
+   TextAsset, a .prefab file the prefab's GameObject (see Prefab), a sound file an AudioClip; a loaded asset
+   is kept and given again until Engine.Reset. A missing file is null, as in Unity. */
 using System;
 using System.IO;
 
@@ -8,6 +9,7 @@ namespace UnityEngine
     public sealed class Resources
     {
         private static readonly string[] _textExtensions = { ".txt", ".csv", ".json", ".xml", ".bytes" };
+        private static readonly string[] _audioExtensions = { ".wav", ".ogg", ".mp3" };
 
         public static Object Load(string path)
         {
@@ -34,13 +36,30 @@ namespace UnityEngine
             }
             foreach (string file in Directory.GetFiles(dir, Path.GetFileName(full) + ".*"))
             {
-                if (Path.GetFileNameWithoutExtension(file) == Path.GetFileName(full)
-                    && Array.IndexOf(_textExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
+                string extension = Path.GetExtension(file).ToLowerInvariant();
+                if (Path.GetFileNameWithoutExtension(file) != Path.GetFileName(full))
                 {
-                    TextAsset asset = new TextAsset(File.ReadAllBytes(file));
-                    asset.name = Path.GetFileName(full);
-                    return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+                    continue;
                 }
+                if (Array.IndexOf(_textExtensions, extension) >= 0)
+                {
+                    added = new TextAsset(File.ReadAllBytes(file));
+                }
+                else if (extension == ".prefab")
+                {
+                    added = Prefab.Read(File.ReadAllText(file));
+                }
+                else if (Array.IndexOf(_audioExtensions, extension) >= 0)
+                {
+                    added = new AudioClip();
+                }
+                else
+                {
+                    continue;
+                }
+                added.name = Path.GetFileName(full);
+                Engine._resources[path] = added;
+                return systemTypeInstance.IsInstanceOfType(added) ? added : null;
             }
             return null;
         }
