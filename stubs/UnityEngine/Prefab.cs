@@ -2,7 +2,8 @@
    JSON object tree: { "name", "active" (default true), "layer" (a name or number), "tag", "components":
    [ { "type": "ClassName", "fields": { ... } } ], "children": [ ... ] }. A "Transform" entry sets the
    object's own transform. A field value is a number, string, boolean or list (a list of numbers fills a
-   struct such as Vector3 or Color field by field); "@Path/From/Root" ("@" alone is the root) is an object
+   struct such as Vector3 or Color field by field), or an object that fills a class such as an EventDelegate
+   by its fields; "@Path/From/Root" ("@" alone is the root) is an object
    of the same prefab and gives its GameObject, Transform or component of the field's type. The result is
    an asset: not live, never awoken, not found by GameObject.Find. */
 using System;
@@ -116,7 +117,7 @@ namespace UnityEngine
             return found;
         }
 
-        private static void Set(Component target, string name, JsonElement value, GameObject root)
+        private static void Set(object target, string name, JsonElement value, GameObject root)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
@@ -163,6 +164,15 @@ namespace UnityEngine
                 Array array = Array.CreateInstance(element, list.Count);
                 list.CopyTo(array, 0);
                 return array;
+            }
+            if (v.ValueKind == JsonValueKind.Object)
+            {
+                object value = Activator.CreateInstance(type, true);
+                foreach (JsonProperty field in v.EnumerateObject())
+                {
+                    Set(value, field.Name, field.Value, root);
+                }
+                return value;
             }
             if (type.IsEnum)
             {
