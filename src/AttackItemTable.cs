@@ -155,13 +155,16 @@ public class AttackItemTable : UIView
                             PlayerPrefs.SetInt(60000.ToString(), allCount);//更新个数
                             PlayerPrefs.SetInt(prefsLevel.ToString(), 1);//第一次使用标签  数量为0时表示没有数量时已经使用过此道具
                             (_myModel as ModelInventory).UpdateInventoryCount();
+                            int leftCount = 0;
                             for (int i = 0; i < itemList.Length; i++)
                             {
                                 if (itemList[i].gameObject.activeSelf)
                                 {
                                     itemList[i].SetCount((_myModel as ModelInventory).GetCount(itemList[i].GetId()));
+                                    leftCount += itemList[i].GetCount();
                                 }
                             }
+                            (_myModel as ModelInventory).MilitaryTotalCount = leftCount;
                         }
                     });
             }

@@ -22,13 +22,13 @@ public static class CSVTemplate
 
     private static IEnumerator LoadAll(Action done)
     {
-        yield return Load<TemplateCastleMap>(null);
-        yield return Load<TemplateRoom>(null);
-        yield return Load<TemplateDefense>(null);
-        yield return Load<TemplateMilitary>(null);
-        yield return Load<TemplateMissile>(null);
-        yield return Load<TemplateBullet>(null);
-        yield return Load<TemplateShop>(null);
+        yield return CoroutineManager.StartCoroutine(Load<TemplateCastleMap>(null));
+        yield return CoroutineManager.StartCoroutine(Load<TemplateRoom>(null));
+        yield return CoroutineManager.StartCoroutine(Load<TemplateDefense>(null));
+        yield return CoroutineManager.StartCoroutine(Load<TemplateMilitary>(null));
+        yield return CoroutineManager.StartCoroutine(Load<TemplateMissile>(null));
+        yield return CoroutineManager.StartCoroutine(Load<TemplateBullet>(null));
+        yield return CoroutineManager.StartCoroutine(Load<TemplateShop>(null));
         done();
     }
 

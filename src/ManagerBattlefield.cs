@@ -36,6 +36,7 @@ public class ManagerBattlefield : MonoBehaviour
 	public void Init()
 	{
 		_viewBattle = new GameObject("ViewBattlefield");	
+		_viewBattle.transform.parent = transform;
 		ViewBattlefield view = _viewBattle.AddComponent<ViewBattlefield>();
 		view.Init(ModelBattlefield.Instance);
 		

@@ -189,11 +189,12 @@ public class ModelInventory : Model
 		}
 	}
 	
+	// The units still to be sent: the inventory is exhausted once as many more have been used.
 	public int MilitaryTotalCount
 	{
 		set
 		{
-			_totalCount = value;
+			_totalCount = _useCount + value;
 		}
 	}
 

@@ -147,13 +147,15 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The loading window covers the change: every shown window is hidden first, with no way back.
+    /// The loading window covers the change: every shown window is hidden first, even one still
+    /// animating in, with no way back.
     /// </summary>
     public void SceneChangeBegin()
     {
         _backWindows.Clear();
         foreach (UIBaseWindow window in _shownWindows.ToArray())
         {
+            window.IsLock = false;
             HideWindow(window.windowID);
         }
         ShowWindow(WindowID.WindowID_Loading);

@@ -7,4 +7,9 @@ public class UIPanelLoading : UIPanelBase
         base.Show();
     }
 
+    // The Loading scene's panel goes on to the scene that LoadingScene named.
+    void Start()
+    {
+        NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, LoadingStr.LoadingName);
+    }
 }

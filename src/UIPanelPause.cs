@@ -23,6 +23,7 @@ public class UIPanelPause : UIPanelBase
     //重新开始游戏
     public void RestartGame()
     {
+        Time.timeScale = 1;
         ManagerBattlefield.Instance.Restart();
         NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.SceneBattlefield);
     }
@@ -30,6 +31,7 @@ public class UIPanelPause : UIPanelBase
     //返回地图
     public void ReturnMap()
     {
+        Time.timeScale = 1;
         NotifyManager.RaiseEvent(EventTypes.ReturnMap);
     }
 }

@@ -35,7 +35,7 @@ public abstract class UnitAIAttack : UnitAIBase
         _subStartTime = Time.time;
         _subAttackSpeed = true;
         _subContinueTime = time;
-        _subValue = _interval + _interval * percent;
+        _subValue = _interval * percent;
         _animation.timeScale = 1 - percent;
     }
 

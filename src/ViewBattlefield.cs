@@ -1,7 +1,8 @@
 /*
  * The battle's scene objects: a view for each of the castle's rooms, defences and units, and for each
  * unit and missile the attacker sends in (ModelMilitary's CreateUnit and CreateMissile), each taken
- * from its prefab. A prefab that cannot be had is skipped.
+ * from its prefab. A prefab that cannot be had is skipped. The buildings stand under this object, a
+ * child of ManagerBattlefield, so that the castle shakes with it.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -54,6 +55,7 @@ public class ViewBattlefield : View
 		ViewBuilding view = CreateView<ViewBuilding>(building.prefabPath, building);
 		if (view != null)
 		{
+			view.transform.parent = transform;
 			_buildings.Add(view);
 		}
 	}

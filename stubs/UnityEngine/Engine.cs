@@ -450,10 +450,6 @@ namespace UnityEngine
             {
                 co._frame = _inFrame && !_endOfFrame ? _frame - 1 : _frame;
             }
-            else if (wait is IEnumerator nested)
-            {
-                co._child = StartCoroutine(co._owner, nested);
-            }
         }
 
         private static bool Ready(Coroutine co)
