@@ -1,7 +1,8 @@
 /*
  * Takes the castle editor's events and applies them to ModelEditCastle.Instance. Arguments:
  * ClickBuildingIcon(int id) places that building on grid point (0, 0) and selects it;
- * EditSelectBuiding(Vector3 worldPos) selects the building on that grid point (none if it is empty);
+ * EditSelectBuiding(Vector3 worldPos) selects the building whose area holds that grid point (none if
+ * it is empty);
  * EditDragBuiding(Vector3 worldDelta) moves the selected one by the whole grid steps of the deltas
  * summed since the drag began; EditDragEnd ends the drag; EditSave; EditInventoryNum(string
  * "unitId;count;...") sets the inventory; EditClear removes every building; EditDeleteBuiding removes

@@ -1,6 +1,9 @@
 /*
- * Shifts the editor camera on CameraMove events by a screen drag converted to world units, bounded
- * by the same z-dependent box as the battle camera.
+ * Takes the editor's mouse (OnMouseDown, OnMouseDrag, OnMouseUp) and the Delete key: a press selects
+ * what stands at the pressed point, a drag moves the selected building by the world delta or else
+ * pans, a release ends the drag, Delete removes the selected building. Shifts the editor camera on
+ * CameraMove events by a screen drag converted to world units, bounded by the same z-dependent box
+ * as the battle camera.
  */
 using UnityEngine;
 using Core.MVC;
@@ -15,6 +18,7 @@ public class ManagerEditCamera : MonoBehaviour
 	public float scrollSpeed = 800.0f;
 	
 	private Vector3 _camPos;
+	private Vector3 _oldMousePos;
 	
 	void Awake()
 	{
@@ -54,7 +58,36 @@ public class ManagerEditCamera : MonoBehaviour
 		return pos;
 	}
 
+	private void OnMouseDown()
+	{
+		_oldMousePos = Input.mousePosition;
+		NotifyManager.RaiseEvent(EditorEvents.EditSelectBuiding, _oldMousePos.ToScenePos());
+	}
+
+	private void OnMouseDrag()
+	{
+		Vector3 mousePos = Input.mousePosition;
+		if (ModelEditCastle.Instance.IsSelected)
+		{
+			NotifyManager.RaiseEvent(EditorEvents.EditDragBuiding, mousePos.ToScenePos() - _oldMousePos.ToScenePos());
+		}
+		else
+		{
+			NotifyManager.RaiseEvent(EditorEvents.CameraMove, (Vector2)(mousePos - _oldMousePos));
+		}
+		_oldMousePos = mousePos;
+	}
+
+	private void OnMouseUp()
+	{
+		NotifyManager.RaiseEvent(EditorEvents.EditDragEnd);
+	}
+
 	void LateUpdate()
 	{
+		if (Input.GetKeyDown(KeyCode.Delete))
+		{
+			NotifyManager.RaiseEvent(EditorEvents.EditDeleteBuiding);
+		}
 	}
 }

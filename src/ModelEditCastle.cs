@@ -24,6 +24,9 @@ public class ModelEditCastle : Model
     // The attacker's inventory: unit id -> count.
     public Dictionary<int, int> inventory;
 
+    // A building covers BuildingSize x BuildingSize grid points from its own (rooms are 4 cells wide).
+    private const int BuildingSize = 4;
+
     private TemplateCastleMap _castleMap;
     private ModelEditRoom _selected;
 
@@ -107,14 +110,21 @@ public class ModelEditCastle : Model
         return room;
     }
 
-    // Selects the last placed building on the grid point, else a castle unit there, else none.
+    public bool IsSelected
+    {
+        get { return _selected != null; }
+    }
+
+    // Selects the last placed building whose area holds the grid point, else a castle unit on it, else none.
     public void Select(int x, int y)
     {
         _selected = null;
         _dragging = false;
         foreach (ModelEditRoom room in rooms)
         {
-            if (room.gridX == x && room.gridY == y && (room.isBuilding || _selected == null))
+            int size = room.isBuilding ? BuildingSize : 1;
+            if (x >= room.gridX && x < room.gridX + size && y >= room.gridY && y < room.gridY + size
+                && (room.isBuilding || _selected == null))
             {
                 _selected = room;
             }

@@ -1,7 +1,7 @@
 /*
  * Job 17, the castle editor, as its scene joins it: ManagerEdit builds the view, model and CtrEdit;
- * MilitaryMenu, UIEditScene and ManagerEditCamera sit on objects built here; input arrives as the
- * EditorEvents a scene raises. Castle 9999 has no table row, so it starts empty and its save file
+ * MilitaryMenu, UIEditScene and the camera with ManagerEditCamera sit on objects built here; the
+ * mouse arrives as the host delivers it to the camera. Castle 9999 has no table row, so it starts empty and its save file
  * is this test's own. The building prefabs that ViewEditCastle instantiates are blank objects here.
  */
 using System;
@@ -17,6 +17,7 @@ public class EditorTests : TestBase
     private const int NewCastle = 9999;
 
     private readonly UILabel _result;
+    private readonly GameObject _camera;
 
     public EditorTests()
     {
@@ -37,6 +38,11 @@ public class EditorTests : TestBase
             Prefab("Military/Prefab/", unit.prefab);
         }
         Add<ManagerEdit>(new GameObject("Edit"));
+        _camera = new GameObject("Camera");
+        _camera.tag = "MainCamera";
+        Add<Camera>(_camera);
+        _camera.transform.position = new Vector3(15, 4, -30);
+        Add<ManagerEditCamera>(_camera);
         Frames(1);
     }
 
@@ -79,15 +85,26 @@ public class EditorTests : TestBase
         return string.Join(" ", list.ToArray());
     }
 
-    // Clicks a grid point and drags what is there by whole grid steps (in small moves), then lets go.
-    private static void Drag(int x, int y, int dx, int dy)
+    // Presses the middle of a grid point and drags by whole grid steps (in small moves), then lets go.
+    private void Drag(int x, int y, int dx, int dy)
     {
-        NotifyManager.RaiseEvent(EditorEvents.EditSelectBuiding, ViewEditRoom.PointToPos(x, y) + new Vector3(0.5f, 0.5f));
-        for (int i = 0; i < 4; i++)
+        Mouse("OnMouseDown", x + 0.5f, y + 0.5f);
+        for (int i = 1; i <= 4; i++)
         {
-            NotifyManager.RaiseEvent(EditorEvents.EditDragBuiding, new Vector3(dx * 0.25f, dy * 0.25f));
+            Mouse("OnMouseDrag", x + 0.5f + (dx + 0.2f * Math.Sign(dx)) * i / 4, y + 0.5f + (dy + 0.2f * Math.Sign(dy)) * i / 4);
         }
-        NotifyManager.RaiseEvent(EditorEvents.EditDragEnd);
+        Mouse("OnMouseUp", x + dx, y + dy);
+    }
+
+    // Puts the mouse over an editor grid point and sends the camera the host's mouse message.
+    private void Mouse(string message, float x, float y)
+    {
+        Camera cam = _camera.GetComponent<Camera>();
+        Vector3 origin = cam.ScreenToWorldPoint(new Vector3(0, 0, 30));
+        float unit = cam.ScreenToWorldPoint(new Vector3(1, 0, 30)).x - origin.x;
+        Vector3 world = ViewEditRoom.PointToPos(0, 0) + new Vector3(x, y);
+        Input.mousePosition = new Vector3((world.x - origin.x) / unit, (world.y - origin.y) / unit);
+        _camera.SendMessage(message);
     }
 
     private string Save()
@@ -136,15 +153,20 @@ public class EditorTests : TestBase
         Assert.Equal("5", item.count.text);
         Assert.Equal(5, Model.inventory[penguin]);
 
-        // Drag the core room one grid step right, then delete it: its view goes too.
-        Drag(4, 0, 1, 0);
-        Assert.Equal("20000@0,0 10000@5,0 10001@8,0 20010@0,4 10002@4,4 20050@8,4", Layout());
-        ViewEditRoom core = Views()[1];
-        Assert.Equal(ViewEditRoom.PointToPos(5, 0), core.transform.position);
-        NotifyManager.RaiseEvent(EditorEvents.EditDeleteBuiding);
-        Frames(1);
-        Assert.Equal("20000@0,0 10001@8,0 20010@0,4 10002@4,4 20050@8,4", Layout());
-        Assert.True(core == null);
+        // Pressed by its middle, the crystal room is dragged to free ground, then onto the room beside it
+        // (refused), and the Delete key removes it with its view.
+        Drag(6, 6, 8, -4);
+        Assert.Equal("20000@0,0 10000@4,0 10001@8,0 20010@0,4 10002@12,0 20050@8,4", Layout());
+        ViewEditRoom crystal = Views()[4];
+        Assert.Equal(ViewEditRoom.PointToPos(12, 0), crystal.transform.position);
+        Assert.Equal("数据已保存", Save());
+        Drag(13, 1, -4, 0);
+        Assert.Equal("建筑摆放不合理，无法保存数据", Save());
+        Input.SetKey(KeyCode.Delete, true);
+        Frames(2);
+        Input.SetKey(KeyCode.Delete, false);
+        Assert.Equal("20000@0,0 10000@4,0 10001@8,0 20010@0,4 20050@8,4", Layout());
+        Assert.True(crystal == null);
 
         // Counts: a click adds one, a click with Ctrl held takes one away.
         Click(item.gameObject);
@@ -196,17 +218,13 @@ public class EditorTests : TestBase
         Assert.False(PlayerPrefs.HasKey("50000"));
         Assert.True(File.Exists(ModelEditCastle.SavePath(NewCastle.ToString())));
 
-        // Pan: a drag to the right moves the camera left, as far as the bound for its depth.
-        GameObject cam = new GameObject("Camera");
-        cam.tag = "MainCamera";
-        Add<Camera>(cam);
-        cam.transform.position = new Vector3(0, 0, -30);
-        Add<ManagerEditCamera>(cam);
-        Frames(1);
-        NotifyManager.RaiseEvent(EditorEvents.CameraMove, new Vector2(50, 0));
-        Assert.True(cam.transform.position.x < 0);
-        NotifyManager.RaiseEvent(EditorEvents.CameraMove, new Vector2(100000, 0));
-        Assert.Equal(-49.3f + 1.02f * 30, cam.transform.position.x, 3);
+        // Pan: a drag to the right from empty ground moves the camera left, as far as the bound for its depth.
+        Mouse("OnMouseDown", -20, 0);
+        Mouse("OnMouseDrag", -19, 0);
+        Assert.Equal(14f, _camera.transform.position.x, 3);
+        Mouse("OnMouseDrag", 2000, 0);
+        Mouse("OnMouseUp", 2000, 0);
+        Assert.Equal(-49.3f + 1.02f * 30, _camera.transform.position.x, 3);
     }
 
     [Fact]

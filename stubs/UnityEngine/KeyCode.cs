@@ -9,6 +9,7 @@ namespace UnityEngine
         Return = 13,
         Escape = 27,
         Space = 32,
+        Delete = 127,
         A = 97,
         D = 100,
         S = 115,
