@@ -1,7 +1,7 @@
 /*
- * The battle's scene components (jobs 19-22, 28) on the objects a scene and its prefabs would hold:
- * the battle camera, the range indicator, a tower's defence AI, a unit's AI and the castle shake.
- * The engine's mouse messages, grounding and touches are driven with the values the components read.
+ * The battle's scene components (jobs 19-22, 28) on the objects a scene would hold and the shipped
+ * prefabs: the battle camera, the range indicator, a tower's defence AI, a unit's AI and the castle
+ * shake. The engine's mouse messages and touches are driven with the values the components read.
  */
 using System;
 using System.Collections.Generic;
@@ -57,89 +57,25 @@ public class AITests : TestBase
         return ind;
     }
 
-    // Archer tower prefab: the core (grid point, fire point 2 above it, body collider on the Defens
-    // layer) carries the attack with its turret and ballista.
-    static ViewArcherTower Tower()
-    {
-        GameObject root = new GameObject("ArcherTower");
-        ViewArcherTower tower = Add<ViewArcherTower>(root);
-        tower.supportingPoints = Make("Support", root).transform;
-        Make("Support/P", root).transform.localPosition = new Vector3(1, -1, 0);
-        GameObject core = Make("Core", root);
-        core.transform.localPosition = new Vector3(1, 1, 0);
-        tower.theCore = Add<ViewCoreDefense>(core);
-        tower.theCore.points = Make("Points/P", core).transform.parent;
-        tower.theCore.firePos = Make("Fire", core).transform;
-        tower.theCore.firePos.localPosition = new Vector3(0, 2, 0);
-        GameObject body = Make("Body", core);
-        body.layer = LayerMask.NameToLayer("Defens");
-        Add<Collider>(body).radius = 2;
-        DefenseAIArcherAttack attack = Add<DefenseAIArcherAttack>(core);
-        attack.turret = Make("Turret", core).transform;
-        attack.ballista = Make("Turret/Ballista", core).transform;
-        return tower;
-    }
-
-    static GameObject Arrow()
-    {
-        GameObject go = new GameObject("Arrow");
-        ViewDefenseBullet bullet = Add<ViewDefenseBullet>(go);
-        bullet.ball = Make("Ball", go);
-        bullet.HitEff = Make("Hit", go);
-        bullet.eff = Add<ParticleSystem>(Make("Eff", go));
-        return go;
-    }
-
-    // A unit prefab; it carries its AI components switched off, as Init expects.
-    static T Unit<T>(bool grounded, params Type[] ai) where T : ViewUnit
-    {
-        GameObject go = new GameObject("Unit");
-        foreach (Type t in ai)
-        {
-            ((Behaviour)go.AddComponent(t)).enabled = false;
-        }
-        go.layer = LayerMask.NameToLayer("Military");
-        Add<CharacterController>(go);
-        SkeletonAnimation anim = Add<SkeletonAnimation>(Make("MyAnimal", go));
-        Make("MyAnimal/AttackEffect", go);
-        UnitLifebar bar = Add<UnitLifebar>(Make("Lifebar", go));
-        bar._blood = Add<UISlider>(Make("Lifebar/Blood", go));
-        bar._blood.foregroundWidget = Add<UISprite>(Make("Lifebar/Blood/Fg", go));
-        T view = Add<T>(go);
-        view.lifebar = bar;
-        view.myAnimation = anim;
-        view.attackPos = Make("AttackPos", go).transform;
-        return view;
-    }
-
     static string Anim(ViewUnit unit)
     {
         return unit.myAnimation.state.GetCurrent(0).animation.name;
     }
 
-    // Level 3 started with its archer tower at x 45 (core at 46, 1) and the penguin prefab that
-    // makeUnit builds (after the scene load, which drops older objects).
-    static ViewArcherTower Field(Func<ViewUnit> makeUnit, out ViewUnit unit)
+    // Level 3 started: its archer tower's core fills cells 45-46 of rows 0-3 and fires from (46, 4).
+    static ViewArcherTower Field()
     {
-        ViewArcherTower tower = null;
-        ViewUnit built = null;
-        Battle.BuildField(3, () =>
-        {
-            tower = Tower();
-            Battle.Seed("Building/Prefab/ArcherTower", tower.gameObject);
-            Battle.Seed("Bullet/Prefab/Arrow", Arrow());
-            Battle.Seed("Bullet/Prefab/Arrow", Arrow());
-            Battle.Seed("Military/Prefab/DeathEff", new GameObject("DeathEff"));
-            if (makeUnit != null)
-            {
-                built = makeUnit();
-                Battle.Seed("Military/Prefab/PenguinWarrior", built.gameObject);
-            }
-        });
+        Battle.BuildField(3);
         Indicator();
         Battle.Start(2);
-        unit = built;
-        return tower;
+        return GameObject.Find("ArcherTower(Clone)").GetComponent<ViewArcherTower>();
+    }
+
+    // A penguin dropped at the point.
+    static ViewUnit Drop(float x, float y)
+    {
+        Battle.Tap(x, y);
+        return GameObject.Find("PenguinWarrior(Clone)").GetComponent<ViewUnit>();
     }
 
     static void Fingers(GameObject cam, string message, params Vector2[] fingers)
@@ -233,7 +169,7 @@ public class AITests : TestBase
     [Fact]
     public void TappedTowerShowsItsRangeUntilASecondAfterTheTouchEnds()
     {
-        ViewArcherTower tower = Field(null, out _);
+        ViewArcherTower tower = Field();
         Transform circle = IndicatorManager.GetInstance().rangeIndicator;
 
         Battle.Tap(46, 1);
@@ -251,10 +187,11 @@ public class AITests : TestBase
     [Fact]
     public void TowerSearchesAimsAndFiresAtAUnitInRangeAndSearchesAgainWhenItLeaves()
     {
-        ViewArcherTower tower = Field(() => Unit<ViewUnit>(true), out ViewUnit unit);
+        ViewArcherTower tower = Field();
         DefenseAIArcherAttack attack = tower.theCore.GetComponent<DefenseAIArcherAttack>();
         DefenseAIArcherSearch search = tower.theCore.GetComponent<DefenseAIArcherSearch>();
-        Battle.Tap(40, 2);
+        // In the archer's reach (12) and, for its first seconds' walk, out of the hailstone tower's above it.
+        ViewUnit unit = Drop(35, 2);
         ModelUnit model = (ModelUnit)unit.MyModel;
 
         for (int i = 0; i < 60 && model._life == 300; i++)
@@ -276,10 +213,8 @@ public class AITests : TestBase
     [Fact]
     public void UnitFallsWalksToTheTowerAttacksItPosesAtGameOverAndDies()
     {
-        ViewArcherTower tower = Field(() => Unit<ViewPenguinWarrior>(false, typeof(UnitAIFall), typeof(UnitAIFindDirection),
-            typeof(UnitAIMove), typeof(UnitAIMeleeAttack), typeof(UnitAIFlee)), out ViewUnit unit);
-        ModelBlock core = (ModelBlock)tower.theCore.MyModel;
-        Battle.Tap(40, 2);
+        ModelBlock core = (ModelBlock)Field().theCore.MyModel;
+        ViewUnit unit = Drop(40, 2);
 
         Frames(1);
         Assert.Equal("drop", Anim(unit));
@@ -308,7 +243,7 @@ public class AITests : TestBase
         NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked, unit.MyModel, 1000);
         Assert.False(unit.isAlive);
         Assert.False(unit.gameObject.activeSelf);
-        GameObject eff = GameObject.Find("DeathEff");
+        GameObject eff = GameObject.Find("DeathEff(Clone)");
         Assert.Equal(pos, eff.transform.position);
     }
 

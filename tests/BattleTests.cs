@@ -3,9 +3,7 @@
  * scene's objects and windows built as the scene and prefabs would hold them, and the events the
  * views and the camera raise. Battle.* builds those objects for other test classes too.
  */
-using System;
 using System.Collections.Generic;
-using Core.Asset;
 using Core.MVC;
 using UnityEngine;
 using Xunit;
@@ -162,64 +160,9 @@ public class BattleTests : TestBase
             return Add<UIResult>(win);
         }
 
-        static T Block<T>(GameObject root, string name, params float[] xy) where T : ViewBlock
-        {
-            GameObject go = Make(name, root);
-            T block = Add<T>(go);
-            block.points = Make("Points", go).transform;
-            for (int i = 0; i < xy.Length; i += 2)
-            {
-                Make("P" + i, block.points.gameObject).transform.localPosition = new Vector3(xy[i], xy[i + 1], 0);
-            }
-            return block;
-        }
-
-        static ViewWall Wall(GameObject root, string name, float x)
-        {
-            ViewWall wall = Block<ViewWall>(root, name, x, 1.5f, x, 2.5f);
-            wall.supportPoint = Make("Support", wall.gameObject).transform;
-            wall.supportPoint.localPosition = new Vector3(x, -0.5f, 0);
-            return wall;
-        }
-
-        // A 4 x 4 room: walls on columns 0 and 3, the core between them, the ceiling on row 3; it
-        // stands on the cells below its corners.
-        public static GameObject Room()
-        {
-            GameObject root = new GameObject("Room");
-            ViewRoom room = Add<ViewRoom>(root);
-            room.theCore = Block<ViewCoreRoom>(root, "Core", 1.5f, 1.5f, 2.5f, 1.5f);
-            room.theCeiling = Block<ViewCeiling>(root, "Ceiling", 0.5f, 3.5f, 1.5f, 3.5f, 2.5f, 3.5f, 3.5f, 3.5f);
-            room.wallLeft = Wall(root, "WallL", 0.5f);
-            room.wallRight = Wall(root, "WallR", 3.5f);
-            room.supportingPoints = Make("Support", root).transform;
-            Make("Support/L", root).transform.localPosition = new Vector3(0.5f, -0.5f, 0);
-            Make("Support/R", root).transform.localPosition = new Vector3(3.5f, -0.5f, 0);
-            return root;
-        }
-
-        public static GameObject Unit()
-        {
-            GameObject go = new GameObject("Unit");
-            go.AddComponent<CharacterController>();
-            SkeletonAnimation anim = Add<SkeletonAnimation>(Make("Anim", go));
-            UnitLifebar bar = Add<UnitLifebar>(Make("Lifebar", go));
-            bar._blood = Add<UISlider>(Make("Lifebar/Blood", go));
-            bar._blood.foregroundWidget = Add<UISprite>(Make("Lifebar/Blood/Fg", go));
-            ViewUnit view = Add<ViewUnit>(go);
-            view.lifebar = bar;
-            view.myAnimation = anim;
-            return go;
-        }
-
-        public static void Seed(string path, GameObject go)
-        {
-            AssetPrefabFactory.Instance.ReclaimAsset(path, go);
-        }
-
         // Boots, builds the game window and message box, enters the level and, once the battlefield
-        // scene is in, seeds the prefabs and builds the scene's ManagerBattlefield.
-        public static ManagerBattlefield BuildField(int level, Action seed = null)
+        // scene is in, builds the scene's camera and ManagerBattlefield (which builds the castle).
+        public static ManagerBattlefield BuildField(int level)
         {
             Boot();
             BuildGameWindow();
@@ -231,10 +174,6 @@ public class BattleTests : TestBase
             GameObject cam = new GameObject("Camera");
             cam.tag = "MainCamera";
             cam.AddComponent<Camera>();
-            if (seed != null)
-            {
-                seed();
-            }
             GameObject field = new GameObject("ManagerBattlefield");
             Add<ObjectShake>(field);
             return Add<ManagerBattlefield>(field);
@@ -342,16 +281,11 @@ public class BattleTests : TestBase
     [Fact]
     public void TapSendsTheChosenUnitOntoFreeGround()
     {
-        GameObject unit = null;
-        Battle.BuildField(8, () =>
-        {
-            Battle.Seed("Military/Prefab/PenguinWarrior", unit = Battle.Unit());
-            Battle.Seed("Building/Prefab/BuildingBase", Battle.Room());
-        });
+        Battle.BuildField(8);
         Battle.Start(3);
 
         Battle.Tap(30, 5);
-        Assert.True(unit.activeSelf);
+        GameObject unit = GameObject.Find("PenguinWarrior(Clone)");
         Assert.Equal("10010001", ((ModelUnit)unit.GetComponent<ViewUnit>().MyModel).UnitID);
         Assert.Equal(30f, unit.transform.position.x);
         Assert.Equal(5, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
@@ -368,7 +302,7 @@ public class BattleTests : TestBase
         PlayerPrefs.SetInt("30001", 1);
         PlayerPrefs.SetInt("60000", 1);
         Battle.BuildShop();
-        Battle.BuildField(8, () => Battle.Seed("Building/Prefab/BuildingBase", Battle.Room()));
+        Battle.BuildField(8);
         Battle.Start(3);
 
         NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30001);
@@ -407,8 +341,8 @@ public class BattleTests : TestBase
     [Fact]
     public void BlocksLoseLifeAfterDefenseAndTheCoreRoomsFallEndsTheBattle()
     {
-        GameObject room = null;
-        ManagerBattlefield field = Battle.BuildField(8, () => Battle.Seed("Building/Prefab/BuildingBase", room = Battle.Room()));
+        ManagerBattlefield field = Battle.BuildField(8);
+        GameObject room = GameObject.Find("BuildingBase(Clone)");
         List<object[]> raised = new List<object[]>();
         EventHandle listen = objs => raised.Add(objs);
         NotifyManager.AddEventHandler(EventTypes.CoreDestory, listen);
@@ -439,13 +373,9 @@ public class BattleTests : TestBase
     [Fact]
     public void LostWallsDropTheCeilingAndTheBuildingOnIt()
     {
-        GameObject lower = null;
-        GameObject upper = null;
-        Battle.BuildField(8, () =>
-        {
-            Battle.Seed("Building/Prefab/BuildingBase", lower = Battle.Room());
-            Battle.Seed("Building/Prefab/CrystalCollection", upper = Battle.Room());
-        });
+        Battle.BuildField(8);
+        GameObject lower = GameObject.Find("BuildingBase(Clone)");
+        GameObject upper = GameObject.Find("CrystalCollection(Clone)");
         ModelRoom core = CoreRoom();
 
         Hit(core.leftWall, 100000);
@@ -464,17 +394,7 @@ public class BattleTests : TestBase
     [Fact]
     public void PunchesAndMissilesHitEachBlockOfTheirAreaOnceAndIceFreezes()
     {
-        List<GameObject> frost = new List<GameObject>();
-        Battle.BuildField(8, () =>
-        {
-            Battle.Seed("Building/Prefab/BuildingBase", Battle.Room());
-            for (int i = 0; i < 4; i++)
-            {
-                frost.Add(new GameObject("Frost"));
-                Add<ViewFrozenEffect>(frost[i]).eff = Add<ParticleSystem>(frost[i]);
-                Battle.Seed("Magic/prefab/FrozenEffect", frost[i]);
-            }
-        });
+        Battle.BuildField(8);
         ModelRoom core = CoreRoom();
 
         // Three cells wide, two high from the point: the left wall (on two of them) and the core.
@@ -490,7 +410,7 @@ public class BattleTests : TestBase
         ice.Init("30002", new Vector3(51, 2, 0));
         NotifyManager.RaiseEvent(EventTypes.MissileExplode, new Vector3(51, 2, 0), ice);
         Assert.Equal(605, core.theCore.crtLife);
-        Assert.True(frost.TrueForAll(f => f.activeSelf));
+        Assert.True(GameObject.Find("FrozenEffect(Clone)").GetComponent<ViewFrozenEffect>().eff.isPlaying);
         // Defense 5 is cut by half (to 3) for the next hits.
         Hit(core.theCore, 13);
         Assert.Equal(595, core.theCore.crtLife);
@@ -523,8 +443,9 @@ public class BattleTests : TestBase
         UILabel destroy = game.GameTarget.targetList[1].text;
         Assert.Equal("在120秒内摧毁整体建筑   0%/60%", destroy.text);
 
+        // The archer tower falls, and the tower standing on it with it: 2 of the 11 buildings.
         ModelBattlefield.Instance.modelCastle.modelDefenseList[0].theCore.GetAttack(100000);
-        Assert.EndsWith("   9%/60%", destroy.text);
+        Assert.EndsWith("   18%/60%", destroy.text);
         Frames(121, 1f);
         Assert.EndsWith("   超时", destroy.text);
         Assert.Equal(GameState.GS_Game_Play, field.GetState);
@@ -559,11 +480,11 @@ public class BattleTests : TestBase
     [Fact]
     public void WonBattleEndsOnceSavesStarsAndRewardsAndUnlocksTheNextLevel()
     {
-        GameObject unit = null;
         UIResult result = Battle.BuildResultWindow();
-        ManagerBattlefield field = Battle.BuildField(7, () => Battle.Seed("Military/Prefab/PenguinWarrior", unit = Battle.Unit()));
+        ManagerBattlefield field = Battle.BuildField(7);
         Battle.Start(3);
         Battle.Tap(30, 5);
+        GameObject unit = GameObject.Find("PenguinWarrior(Clone)");
 
         // Five of the eight buildings: the core room and four towers (62% of the castle, 2 stars).
         foreach (ModelDefense defense in ModelBattlefield.Instance.modelCastle.modelDefenseList.GetRange(0, 4))

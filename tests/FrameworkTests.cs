@@ -1,8 +1,9 @@
 /*
  * The in-house framework as the program joins it: scene controllers on the event bus, model to view
- * bindings and the prefab pool.
+ * bindings, the prefab pool and the prefabs that ship in Resources.
  */
 using System.Collections.Generic;
+using System.IO;
 using Core.Asset;
 using Core.MVC;
 using UnityEngine;
@@ -93,5 +94,20 @@ public class FrameworkTests : TestBase
         Frames(1);
         Assert.True(effect == null);
         Assert.Null(pool.GetAsset("Effect/Prefab/Boom"));
+    }
+
+    // As the editor and the windows take them, outside any battle: each wakes and runs with no script error.
+    [Fact]
+    public void EveryShippedPrefabWakesAndRunsWithoutAScriptError()
+    {
+        Boot();
+        string root = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+        foreach (string file in Directory.GetFiles(root, "*.prefab", SearchOption.AllDirectories))
+        {
+            string path = Path.ChangeExtension(Path.GetRelativePath(root, file), null).Replace('\\', '/');
+            Object.Instantiate(Resources.Load<GameObject>(path));
+        }
+        Frames(3);
+        Assert.Empty(Engine.Errors);
     }
 }

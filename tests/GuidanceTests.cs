@@ -70,24 +70,20 @@ public class GuidanceTests : TestBase
         return win;
     }
 
-    // The battlefield scene once a level is entered: camera, prefabs, ManagerBattlefield.
-    static void Field(Action seed)
+    // The battlefield scene once a level is entered: camera and ManagerBattlefield.
+    static void Field()
     {
         Frames(5);
         GameObject cam = new GameObject("Camera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
-        if (seed != null)
-        {
-            seed();
-        }
         GameObject field = new GameObject("ManagerBattlefield");
         Add<ObjectShake>(field);
         Add<ManagerBattlefield>(field);
     }
 
     // Level 0 entered for the first time: the comic comes first and its skip button enters the battle.
-    static void FirstLevel(Action seed = null)
+    static void FirstLevel()
     {
         UIManhua1 comic = Comic<UIManhua1>();
         Boot();
@@ -95,7 +91,7 @@ public class GuidanceTests : TestBase
         BattleTests.Battle.BuildMessageBox();
         NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000);
         Click(Child(Shown<UIManhua1>(WindowID.WindowID_Manhua1), "Button"));
-        Field(seed);
+        Field();
     }
 
     [Fact]
@@ -103,8 +99,7 @@ public class GuidanceTests : TestBase
     {
         Guidance1 g1 = Win<Guidance1>("Right/First/Button", "BottomLeft/Second", "BottomLeft/Third/Button", "BottomRight/Four", "BottomLeft/SelectUI");
         UIGuidance2 g2 = Win<UIGuidance2>("Center/First/Button");
-        GameObject unit = null;
-        FirstLevel(() => BattleTests.Battle.Seed("Military/Prefab/PenguinWarrior", unit = BattleTests.Battle.Unit()));
+        FirstLevel();
 
         Shown<Guidance1>(WindowID.WindowID_Guidance1);
         Click(Child(g1, "Right/First/Button"));
@@ -120,7 +115,7 @@ public class GuidanceTests : TestBase
         Click(Child(g2, "Center/First/Button"));
         Assert.False(g2.gameObject.activeSelf);
         Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
-        Assert.Equal(51f, unit.transform.position.x);
+        Assert.Equal(51f, GameObject.Find("PenguinWarrior(Clone)").transform.position.x);
     }
 
     [Fact]
@@ -242,25 +237,13 @@ public class GuidanceTests : TestBase
         Frames(5);
         Assert.Equal("ScenePreview", Application.loadedLevelName);
 
-        // The preview scene: camera, castle, ManagerBattlefield, PreviewManager with its talk bubble.
+        // The preview scene: camera, ManagerBattlefield (with the castle), PreviewManager with its talk bubble.
         GameObject cam = new GameObject("Camera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         ManagerBattleCamera camera = Add<ManagerBattleCamera>(cam);
         camera.scrollNear = -40;
         camera.scrollFar = -45;
-        GameObject core = new GameObject("BuildingBase(Clone)");
-        core.transform.position = new Vector3(50, 2, 0);
-        new GameObject("ArcherTower(Clone)");
-        GameObject unit = BattleTests.Battle.Unit();
-        UnityEngine.Object.DestroyImmediate(unit.GetComponent<ViewUnit>());
-        ViewPenguinWarrior penguin = Add<ViewPenguinWarrior>(unit);
-        penguin.lifebar = unit.GetComponentInChildren<UnitLifebar>();
-        penguin.myAnimation = unit.GetComponentInChildren<SkeletonAnimation>();
-        penguin.attackPos = unit.transform;
-        Make("MyAnimal/AttackEffect", unit);
-        unit.name = "PenguinWarrior(Clone)";
-        BattleTests.Battle.Seed("Military/Prefab/PenguinWarrior", unit);
         Add<ManagerBattlefield>(new GameObject("ManagerBattlefield"));
         GameObject manager = new GameObject("PreviewManager");
         manager.SetActive(false);
@@ -275,13 +258,13 @@ public class GuidanceTests : TestBase
         Until(() => text.bubble.activeSelf);
         Assert.Equal(-8.5f, cam.transform.position.x, 3);
         Assert.Equal("有人来攻城了，快保护指挥中心！", text.label.text);
-        Assert.Equal(new Vector3(100, 12, 0), text.bubble.transform.position);
+        Assert.Equal(new Vector3(99, 10, 0), text.bubble.transform.position);
         Assert.Equal(15, text.label.fontSize);
 
         Click(text.bubble);
         Until(() => text.bubble.activeSelf);
         Assert.Equal("冲啊，拆掉他们的城堡！", text.label.text);
-        Assert.True(unit.activeSelf);
+        Assert.NotNull(GameObject.Find("PenguinWarrior(Clone)"));
         Click(text.bubble);
         Until(() => text.bubble.activeSelf);
         Assert.Equal("箭塔准备，放箭！", text.label.text);
@@ -290,7 +273,7 @@ public class GuidanceTests : TestBase
         // The last row sends the units back; the first one home ends the preview.
         Click(text.bubble);
         Until(() => end.gameObject.activeSelf);
-        Assert.InRange(unit.transform.position.x, 19f, 21f);
+        Assert.InRange(GameObject.Find("PenguinWarrior(Clone)").transform.position.x, 19f, 21f);
         Until(() => Application.loadedLevelName == "SceneLevel");
     }
 }

@@ -264,14 +264,13 @@ public class UITests : TestBase
     [Fact]
     public void AWinThatUnlocksAUnitShowsTheUnlockWindowBeforeTheResult()
     {
-        GameObject room = BattleTests.Battle.Room();
         UIResult result = BattleTests.Battle.BuildResultWindow();
         GameObject go = new GameObject("UIUnlock");
         Add<UISprite>(Make("Icon", go));
         Add<UILabel>(Make("Name", go));
         Make("Button", go);
         UIUnlock unlock = Add<UIUnlock>(go);
-        BattleTests.Battle.BuildField(2, () => BattleTests.Battle.Seed("Building/Prefab/BuildingBase", room));
+        BattleTests.Battle.BuildField(2);
         BattleTests.Battle.Start(2);
 
         ModelRoom core = ModelBattlefield.Instance.modelCastle.modelRoomList.Find(r => r.GetRoomID == "10000");
