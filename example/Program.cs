@@ -22,7 +22,7 @@ public static class Program
         "bear_drop", "bear_attack_01", "bear_death", "cat_drop", "cat_attack_01", "cat_death",
         "fly_attack_01", "fly_death", "gebulin_attack_01", "gebulin_death", "hedgehog_drop",
         "hedgehog_attack_01", "hedgehog_death", "penguin_drop", "penguin_attack_01", "penguin_death",
-        "suslik_drop", "suslik_attack_01", "suslik_death"
+        "suslik_drop", "suslik_attack_01", "suslik_death", "icePenguin_drop", "icePenguin_attack_01", "icePenguin_death"
     };
 
     public static GameObject CreateScene()

@@ -1,8 +1,8 @@
 /*
  * Job 17, the castle editor, as its scene joins it: ManagerEdit builds the view, model and CtrEdit;
  * MilitaryMenu, UIEditScene and the camera with ManagerEditCamera sit on objects built here; the
- * mouse arrives as the host delivers it to the camera. Castle 9999 has no table row, so it starts empty and its save file
- * is this test's own. The building prefabs that ViewEditCastle instantiates are blank objects here.
+ * mouse arrives as the host delivers it to the camera, and the buildings come from their prefabs.
+ * Castle 9999 has no table row, so it starts empty and its save file is this test's own.
  */
 using System;
 using System.Collections.Generic;
@@ -25,18 +25,6 @@ public class EditorTests : TestBase
         DeleteSaves();
         _result = Add<UILabel>(Make("UI/Result"));
         _result.text = string.Empty;
-        foreach (TemplateRoom room in CSVManager.GetInstance().GetCsv<TemplateRoom>().Values)
-        {
-            Prefab("Building/Prefab/", room.prefabName);
-        }
-        foreach (TemplateDefense defense in CSVManager.GetInstance().GetCsv<TemplateDefense>().Values)
-        {
-            Prefab("Building/Prefab/", defense.prefabName);
-        }
-        foreach (TemplateMilitary unit in CSVManager.GetInstance().GetCsv<TemplateMilitary>().Values)
-        {
-            Prefab("Military/Prefab/", unit.prefab);
-        }
         Add<ManagerEdit>(new GameObject("Edit"));
         _camera = new GameObject("Camera");
         _camera.tag = "MainCamera";
@@ -44,13 +32,6 @@ public class EditorTests : TestBase
         _camera.transform.position = new Vector3(15, 4, -30);
         Add<ManagerEditCamera>(_camera);
         Frames(1);
-    }
-
-    private static void Prefab(string folder, string name)
-    {
-        GameObject prefab = new GameObject(name);
-        UnityEngine.Object.DontDestroyOnLoad(prefab);
-        Engine.AddResource(folder + name, prefab);
     }
 
     private static ViewEditRoom[] Views()
