@@ -232,6 +232,15 @@ public class AITests : TestBase
         Assert.Equal("attack", Anim(unit));
         Assert.InRange(core.crtLife, 600 - 27, 599);
         Assert.InRange(unit.transform.position.x, 42f, 44f);
+        // Slowed by 30%, its next blow comes 1.3 intervals after the last.
+        NotifyManager.RaiseEvent(EventTypes.UnitSubAttackSpeed, unit.MyModel, 30, 10f);
+        int life = core.crtLife;
+        float struck = Time.time;
+        for (int i = 0; i < 60 && core.crtLife == life; i++)
+        {
+            Frames(1);
+        }
+        Assert.InRange(Time.time - struck, 1.3f, 1.6f);
 
         ManagerBattlefield.Instance.NextState = GameState.GS_Game_Over;
         Frames(1);
@@ -253,13 +262,17 @@ public class AITests : TestBase
         ManagerBattlefield field = Battle.BuildField(3);
         Vector3 rest = new Vector3(1, 2, 0);
         field.transform.localPosition = rest;
+        Transform tower = GameObject.Find("ArcherTower(Clone)").transform;
+        Vector3 standing = tower.position;
 
         field.EnableShake();
         Frames(2);
         Assert.NotEqual(rest, field.transform.localPosition);
         Assert.InRange(Vector3.Distance(rest, field.transform.localPosition), 0f, 0.7f);
+        Assert.NotEqual(standing, tower.position);
         field.EnableShake();
         Frames(10);
         Assert.Equal(rest, field.transform.localPosition);
+        Assert.Equal(standing, tower.position);
     }
 }
