@@ -1,7 +1,7 @@
 /*
  * The battle (jobs 4-10) as the program joins it: the level entered through EnterLevel, the battle
- * scene's objects and windows built as the scene and prefabs would hold them, and the events the
- * views and the camera raise. Battle.* builds those objects for other test classes too.
+ * scene's objects built as the scene and prefabs would hold them, the windows UIManager loads from
+ * their prefabs, and the events the views and the camera raise. Battle.* serves other test classes too.
  */
 using System;
 using System.Collections.Generic;
@@ -14,154 +14,6 @@ public class BattleTests : TestBase
 {
     public static class Battle
     {
-        public static T Slot<T>(GameObject go) where T : AttackSelect
-        {
-            T slot = Add<T>(go);
-            slot.lblCount = Add<UILabel>(Make("Count", go));
-            slot.texIcon = Add<UISprite>(Make("Icon", go));
-            slot.backGround = Make("Bg", go);
-            slot.selected = Make("Selected", go);
-            slot.selectedFrame = Make("Frame", go);
-            slot.objlock = Make("Lock", go);
-            return slot;
-        }
-
-        static UIProgressBar Bar(GameObject go)
-        {
-            UIProgressBar bar = Add<UIProgressBar>(go);
-            bar.foregroundWidget = Add<UISprite>(Make("Fg", go));
-            return bar;
-        }
-
-        // The game window with its goals, countdown, boss bar, attack table and unit picker.
-        public static UIGame BuildGameWindow()
-        {
-            GameObject win = new GameObject("UIGame");
-            UIGameTarget target = Add<UIGameTarget>(Make("TopRight/GameTarget", win));
-            target.targetList = new UITargetItem[3];
-            for (int i = 0; i < 3; i++)
-            {
-                GameObject line = Make("Target" + i, target.gameObject);
-                target.targetList[i] = Add<UITargetItem>(line);
-                target.targetList[i].text = Add<UILabel>(Make("Text", line));
-                target.targetList[i].finish = Make("Finish", line);
-                Bar(Make("Bar", line));
-            }
-            Countdown countdown = Add<Countdown>(Make("Top/Countdown", win));
-            countdown.lblNum = Add<UILabel>(Make("Num", countdown.gameObject));
-            countdown.spTime = Add<UISprite>(Make("Time", countdown.gameObject));
-            BossHPBarControl boss = Add<BossHPBarControl>(Make("Top/BossHp", win));
-            boss.BarColorList = new Color[] { Color.red, Color.yellow, Color.green };
-            boss.HPBar = Bar(Make("Bar", boss.gameObject));
-            boss.HPBarBack = Bar(Make("Back", boss.gameObject));
-            boss.HPBarBackShade = Bar(Make("Shade", boss.gameObject));
-            boss.HPBackSprite = Add<UISprite>(Make("BackSprite", boss.gameObject));
-            boss.HPLabel = Add<UILabel>(Make("Label", boss.gameObject));
-            boss.HeadIcon = Add<UISprite>(Make("Head", boss.gameObject));
-            boss.ObjBarCount = Make("Count", boss.gameObject);
-            boss.OneInBarHPQuantity = 1000;
-            Make("TopLeft/PauseGame", win);
-            Make("BottomRight/StartGame", win);
-
-            GameObject table = Make("BottomLeft/AttackItem/Table", win);
-            AttackItemTable items = Add<AttackItemTable>(table);
-            items.itemList = new AttackItem[4];
-            items.missileList = new AttackItem[2];
-            for (int i = 0; i < 4; i++)
-            {
-                items.itemList[i] = Slot<AttackItem>(Make("Item" + i, table));
-            }
-            for (int i = 0; i < 2; i++)
-            {
-                items.missileList[i] = Slot<AttackItem>(Make("Missile" + i, table));
-            }
-
-            AttackItemSelect select = Add<AttackItemSelect>(Make("BottomLeft/SelectUI", win));
-            select.itemGrid = Add<UIGrid>(Make("BottomLeft/SelectUI/MilitoryList", win));
-            Make("BottomLeft/SelectUI/Label", win);
-            select.itemPrefab = Make("ItemPrefab", win);
-            Slot<AttackSelect>(select.itemPrefab);
-            select.itemPrefab.SetActive(false);
-
-            SpoilsSource spoils = Add<SpoilsSource>(Make("TopLeft/Spoils", win));
-            spoils.spoilsGold = Add<SpoilsItem>(Make("TopLeft/Spoils/Gold", win));
-            spoils.spoilsGold._countLabel = Add<UILabel>(Make("Count", spoils.spoilsGold.gameObject));
-            spoils.spoilsWater = Add<SpoilsItem>(Make("TopLeft/Spoils/Water", win));
-            spoils.spoilsWater._countLabel = Add<UILabel>(Make("Count", spoils.spoilsWater.gameObject));
-            SelfSource self = Add<SelfSource>(Make("TopLeft/Self", win));
-            self.selfGold = SelfItem(Make("TopLeft/Self/Gold", win));
-            self.selfWater = SelfItem(Make("TopLeft/Self/Water", win));
-
-            UIGame game = Add<UIGame>(win);
-            game.attackItemTable = items;
-            game.attackItemSelect = select;
-            return game;
-        }
-
-        static SelfItem SelfItem(GameObject go)
-        {
-            SelfItem item = Add<SelfItem>(go);
-            item.crtCount = Add<UILabel>(Make("Count", go));
-            item.contain = Add<UISprite>(Make("Contain", go));
-            item.icon = Add<UISprite>(Make("Icon", go));
-            Add<TweenScale>(item.icon.gameObject);
-            item.timeMax = 1;
-            return item;
-        }
-
-        public static UIMessageBox BuildMessageBox()
-        {
-            GameObject box = new GameObject("MessageBox");
-            Add<UILabel>(Make("Text", box));
-            Add<UILabel>(Make("Button/Label", box));
-            return Add<UIMessageBox>(box);
-        }
-
-        public static UIShop BuildShop()
-        {
-            GameObject shop = new GameObject("Shop");
-            ShopTab tab = Add<ShopTab>(Make("Tabs/Tab", shop));
-            tab.lblCount = Add<UILabel>(Make("Count", tab.gameObject));
-            tab.texIcon = Add<UISprite>(Make("Icon", tab.gameObject));
-            tab.selectedFrame = Make("Frame", tab.gameObject);
-            ShopItem item = Add<ShopItem>(Make("Item", shop));
-            item.lblCount = Add<UILabel>(Make("Count", item.gameObject));
-            item.texIcon = Add<UISprite>(Make("Icon", item.gameObject));
-            item.moneyIcon = Add<UISprite>(Make("MoneyIcon", item.gameObject));
-            item.moneyText = Add<UILabel>(Make("Money", item.gameObject));
-            item.selectForm = Make("Form", item.gameObject);
-            Add<UILabel>(Make("Explain", shop));
-            Make("BtnBuy", shop);
-            Make("BtnClose", shop);
-            return Add<UIShop>(shop);
-        }
-
-        public static UIResult BuildResultWindow()
-        {
-            GameObject win = new GameObject("UIResult");
-            GameObject battle = Make("Battle", win);
-            Add<TweenPosition>(battle);
-            BattleStatisticStar stars = Add<BattleStatisticStar>(Make("StarWin", battle));
-            stars.winStars = new GameObject[] { Make("StarWin/S0", battle), Make("StarWin/S1", battle), Make("StarWin/S2", battle) };
-            Make("Victory", battle);
-            Make("Fail", battle);
-            Add<UILabel>(Make("jiangli/moneyIcon/moneyText", battle));
-            Add<TweenScale>(Make("jiangli/moneyIcon", battle));
-            Add<TweenScale>(Make("jiangli/ItemGrid", battle));
-            Add<UIGrid>(Make("jiangli/ItemGrid", battle));
-            foreach (string name in new[] { "BtnReturn", "NextLevel", "Restart", "GameTarget" })
-            {
-                Make(name, battle);
-            }
-            BattleResult result = Add<BattleResult>(battle);
-            result.itemPrefab = Make("RewardPrefab", win);
-            RewardItem reward = Add<RewardItem>(result.itemPrefab);
-            reward.lblCount = Add<UILabel>(Make("Count", result.itemPrefab));
-            reward.texIcon = Add<UISprite>(Make("Icon", result.itemPrefab));
-            result.itemPrefab.SetActive(false);
-            return Add<UIResult>(win);
-        }
-
         static T Block<T>(GameObject root, string name, params float[] xy) where T : ViewBlock
         {
             GameObject go = Make(name, root);
@@ -217,13 +69,11 @@ public class BattleTests : TestBase
             AssetPrefabFactory.Instance.ReclaimAsset(path, go);
         }
 
-        // Boots, builds the game window and message box, enters the level and, once the battlefield
+        // Boots, enters the level (UIManager shows the game window) and, once the battlefield
         // scene is in, seeds the prefabs and builds the scene's ManagerBattlefield.
         public static ManagerBattlefield BuildField(int level, Action seed = null)
         {
             Boot();
-            BuildGameWindow();
-            BuildMessageBox();
             LevelManager.Instance.ActiveLevel = level;
             LevelManager.Instance.SelSmallLevel = level;
             NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000 + level);
@@ -242,7 +92,7 @@ public class BattleTests : TestBase
 
         public static UIGame Game()
         {
-            return (UIGame)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Game);
+            return (UIGame)Window(WindowID.WindowID_Game);
         }
 
         // Picks the first units of the list and starts the battle.
@@ -267,7 +117,7 @@ public class BattleTests : TestBase
 
         public static string Message()
         {
-            return GameUtility.FindDeepChild<UILabel>(UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MessageBox).gameObject, "Text").text;
+            return GameUtility.FindDeepChild<UILabel>(Window(WindowID.WindowID_MessageBox).gameObject, "Text").text;
         }
     }
 
@@ -285,7 +135,6 @@ public class BattleTests : TestBase
     public void EnterLevelSetsUpTheBattleAndLoadsTheField()
     {
         Boot();
-        Battle.BuildGameWindow();
         LevelManager.Instance.SelSmallLevel = 3;
         NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1003);
         Frames(5);
@@ -367,7 +216,6 @@ public class BattleTests : TestBase
     {
         PlayerPrefs.SetInt("30001", 1);
         PlayerPrefs.SetInt("60000", 1);
-        Battle.BuildShop();
         Battle.BuildField(8, () => Battle.Seed("Building/Prefab/BuildingBase", Battle.Room()));
         Battle.Start(3);
 
@@ -382,7 +230,7 @@ public class BattleTests : TestBase
 
         NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30002);
         Battle.Tap(30, 5);
-        UIShop shop = (UIShop)UIManager.GetInstance().GetGameWindow(WindowID.WindowID_Shop);
+        UIShop shop = (UIShop)Window(WindowID.WindowID_Shop);
         Assert.True(shop.gameObject.activeSelf);
         Assert.Equal(30002, shop.GetComponentInChildren<ShopItem>().GetItemId());
 
@@ -396,7 +244,7 @@ public class BattleTests : TestBase
         Assert.Equal(0, slot.GetCount());
         Click(slot.gameObject);
         Assert.StartsWith("是否使用天降萌兵道具", Battle.Message());
-        Click(GameUtility.FindDeepChild(UIManager.GetInstance().GetGameWindow(WindowID.WindowID_MessageBox).gameObject, "Button").gameObject);
+        Click(GameUtility.FindDeepChild(Window(WindowID.WindowID_MessageBox).gameObject, "Button").gameObject);
         Assert.Equal(2, slot.GetCount());
         Assert.Equal(0, PlayerPrefs.GetInt("60000"));
         Assert.Equal(1, PlayerPrefs.GetInt("60009"));
@@ -516,7 +364,6 @@ public class BattleTests : TestBase
     [Fact]
     public void GoalsTimeOutAndTheCountdownEndsTheBattleInDefeat()
     {
-        UIResult result = Battle.BuildResultWindow();
         ManagerBattlefield field = Battle.BuildField(10);
         UIGame game = Battle.Game();
         Battle.Start(3);
@@ -533,8 +380,9 @@ public class BattleTests : TestBase
         Assert.Equal("0", game.GetComponentInChildren<Countdown>().lblNum.text);
         Assert.Equal(GameState.GS_Game_Over, field.GetState);
         Frames(3, 1f);
-        Assert.True(result.gameObject.activeSelf);
-        Assert.True(GameUtility.FindDeepChild(result.gameObject, "Battle/Fail").gameObject.activeSelf);
+        GameObject result = Window(WindowID.WindowID_Result).gameObject;
+        Assert.True(result.activeSelf);
+        Assert.True(GameUtility.FindDeepChild(result, "Battle/Fail").gameObject.activeSelf);
         Assert.Equal(-1, PlayerPrefs.GetInt("10", -1));
     }
 
@@ -560,7 +408,6 @@ public class BattleTests : TestBase
     public void WonBattleEndsOnceSavesStarsAndRewardsAndUnlocksTheNextLevel()
     {
         GameObject unit = null;
-        UIResult result = Battle.BuildResultWindow();
         ManagerBattlefield field = Battle.BuildField(7, () => Battle.Seed("Military/Prefab/PenguinWarrior", unit = Battle.Unit()));
         Battle.Start(3);
         Battle.Tap(30, 5);
@@ -581,13 +428,14 @@ public class BattleTests : TestBase
         Assert.Equal("idle", pose.GetCurrent(0).animation.name);
 
         Frames(25);
-        Assert.True(result.gameObject.activeSelf);
-        Assert.True(GameUtility.FindDeepChild(result.gameObject, "Battle/Victory").gameObject.activeSelf);
+        GameObject result = Window(WindowID.WindowID_Result).gameObject;
+        Assert.True(result.activeSelf);
+        Assert.True(GameUtility.FindDeepChild(result, "Battle/Victory").gameObject.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("7"));
         Assert.Equal(15, PlayerPrefs.GetInt("50000"));
         Assert.Equal(1, PlayerPrefs.GetInt("30001"));
         Assert.Equal(8, LevelManager.Instance.ActiveLevel);
-        Assert.Equal("+15", GameUtility.FindDeepChild<UILabel>(result.gameObject, "Battle/jiangli/moneyIcon/moneyText").text);
+        Assert.Equal("+15", GameUtility.FindDeepChild<UILabel>(result, "Battle/jiangli/moneyIcon/moneyText").text);
     }
 
     [Fact]

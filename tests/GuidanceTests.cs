@@ -1,7 +1,7 @@
 /*
  * Tutorial, comics and preview (jobs 14-16) as the program joins them: guidance windows opened by
  * CtrGuidance on SelectMilitary/StartGame, the comics around the first level, and the preview rows
- * moved on by CtrGamePreview, TextManager and the camera. Windows are built as their prefabs would be.
+ * moved on by CtrGamePreview, TextManager and the camera. UIManager loads the windows from their prefabs.
  */
 using System;
 using Core.MVC;
@@ -10,17 +10,6 @@ using Xunit;
 
 public class GuidanceTests : TestBase
 {
-    // Builds a window's children, then the window (its Awake registers and hides it).
-    static T Win<T>(params string[] paths) where T : UIBaseWindow
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        foreach (string path in paths)
-        {
-            Make(path, go);
-        }
-        return Add<T>(go);
-    }
-
     static GameObject Child(Component win, string path)
     {
         return GameUtility.FindDeepChild(win.gameObject, path).gameObject;
@@ -28,9 +17,8 @@ public class GuidanceTests : TestBase
 
     static T Shown<T>(WindowID id) where T : UIBaseWindow
     {
-        T win = (T)UIManager.GetInstance().GetGameWindow(id);
-        Assert.True(win.gameObject.activeSelf, id + " shown");
-        return win;
+        Assert.True(IsShown(id), id + " shown");
+        return (T)Window(id);
     }
 
     static void Until(Func<bool> done, int frames = 400)
@@ -40,34 +28,6 @@ public class GuidanceTests : TestBase
             Frames(1);
         }
         Assert.True(done());
-    }
-
-    // A window that fades its "background" child in (UIPreview, UIPreviewEnd).
-    static T Fade<T>() where T : UIBaseWindow
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        Add<TweenAlpha>(Make("background", go)).duration = 2f;
-        return Add<T>(go);
-    }
-
-    // The comic with its tweens wired to AniFinish, as the prefab wires them.
-    static T Comic<T>() where T : UIManhua1
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        TweenAlpha back = Add<TweenAlpha>(Make("back", go));
-        Make("Button", go);
-        TweenScale[] images = new TweenScale[6];
-        for (int i = 0; i < 6; i++)
-        {
-            images[i] = Add<TweenScale>(Make(i == 0 ? "Image1" : "image" + (i + 1), go));
-        }
-        T win = Add<T>(go);
-        EventDelegate.Set(back.onFinished, win.AniFinish);
-        foreach (TweenScale image in images)
-        {
-            EventDelegate.Set(image.onFinished, win.AniFinish);
-        }
-        return win;
     }
 
     // The battlefield scene once a level is entered: camera, prefabs, ManagerBattlefield.
@@ -89,10 +49,7 @@ public class GuidanceTests : TestBase
     // Level 0 entered for the first time: the comic comes first and its skip button enters the battle.
     static void FirstLevel(Action seed = null)
     {
-        UIManhua1 comic = Comic<UIManhua1>();
         Boot();
-        BattleTests.Battle.BuildGameWindow();
-        BattleTests.Battle.BuildMessageBox();
         NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000);
         Click(Child(Shown<UIManhua1>(WindowID.WindowID_Manhua1), "Button"));
         Field(seed);
@@ -101,12 +58,10 @@ public class GuidanceTests : TestBase
     [Fact]
     public void FirstLevelGuidesThePickTheStartAndTheFirstDeploy()
     {
-        Guidance1 g1 = Win<Guidance1>("Right/First/Button", "BottomLeft/Second", "BottomLeft/Third/Button", "BottomRight/Four", "BottomLeft/SelectUI");
-        UIGuidance2 g2 = Win<UIGuidance2>("Center/First/Button");
         GameObject unit = null;
         FirstLevel(() => BattleTests.Battle.Seed("Military/Prefab/PenguinWarrior", unit = BattleTests.Battle.Unit()));
 
-        Shown<Guidance1>(WindowID.WindowID_Guidance1);
+        Guidance1 g1 = Shown<Guidance1>(WindowID.WindowID_Guidance1);
         Click(Child(g1, "Right/First/Button"));
         Click(g1.transform.Find("MilitoryList(Clone)").GetChild(0).gameObject);
         Assert.Equal(10010001, BattleTests.Battle.Game().attackItemTable.itemList[0].GetId());
@@ -116,7 +71,7 @@ public class GuidanceTests : TestBase
         Assert.Equal(GameState.GS_Game_Play, ManagerBattlefield.Instance.GetState);
         Assert.False(g1.gameObject.activeSelf);
 
-        Shown<UIGuidance2>(WindowID.WindowID_Guidance2);
+        UIGuidance2 g2 = Shown<UIGuidance2>(WindowID.WindowID_Guidance2);
         Click(Child(g2, "Center/First/Button"));
         Assert.False(g2.gameObject.activeSelf);
         Assert.Equal(4, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
@@ -127,19 +82,17 @@ public class GuidanceTests : TestBase
     public void NewUnitIsPointedAtOnItsLevelUntilTheLevelIsWon()
     {
         PlayerPrefs.SetInt("AC_Small_Level", 1);
-        UIGuidance11 g11 = Win<UIGuidance11>("BottomLeft/SelectUI", "BottomLeft/First", "BottomLeft/Second/Button");
-        UIGuidance3 g3 = Win<UIGuidance3>("Center/Button", "TopRight");
         BattleTests.Battle.BuildField(1);
 
         // The bear, unlocked by level 0, is the second of the list.
-        Shown<UIGuidance11>(WindowID.WindowID_Guidance11);
+        UIGuidance11 g11 = Shown<UIGuidance11>(WindowID.WindowID_Guidance11);
         Click(g11.transform.Find("BottomLeft/SelectUI/MilitoryList(Clone)").GetChild(1).gameObject);
         Assert.Equal(10010002, BattleTests.Battle.Game().attackItemTable.itemList[0].GetId());
         Click(Child(g11, "BottomLeft/Second/Button"));
         Assert.False(g11.gameObject.activeSelf);
 
         BattleTests.Battle.Start(0);
-        Shown<UIGuidance3>(WindowID.WindowID_Guidance3);
+        UIGuidance3 g3 = Shown<UIGuidance3>(WindowID.WindowID_Guidance3);
         Assert.NotNull(g3.transform.Find("TopRight/GameTarget(Clone)"));
         Click(Child(g3, "Center/Button"));
 
@@ -153,14 +106,10 @@ public class GuidanceTests : TestBase
     {
         PlayerPrefs.SetInt("AC_Small_Level", 2);
         PlayerPrefs.SetInt("30001", 3);
-        UIGuidance5 g5 = Win<UIGuidance5>("Center/Second/Button", "BottomLeft", "Center/Third/Button", "Center/Four/Button");
         BattleTests.Battle.BuildField(2);
-        Transform bomb = BattleTests.Battle.Game().attackItemTable.missileList[0].transform;
-        bomb.name = "missile1";
-        bomb.parent = bomb.parent.parent;
         BattleTests.Battle.Start(2);
 
-        Shown<UIGuidance5>(WindowID.WindowID_Guidance5);
+        UIGuidance5 g5 = Shown<UIGuidance5>(WindowID.WindowID_Guidance5);
         ModelMissile missile = new ModelMissile();
         missile.Init("30001", Vector3.zero);
         Click(g5.transform.Find("missile1(Clone)").gameObject);
@@ -179,16 +128,15 @@ public class GuidanceTests : TestBase
     public void FirstUnitToRunOutOnItsLevelShowsTheReinforcement()
     {
         PlayerPrefs.SetInt("AC_Small_Level", 4);
-        UIGuidance10 g10 = Win<UIGuidance10>("BottomLeft/AttackItem", "BottomLeft/Point1");
         BattleTests.Battle.BuildField(4);
         BattleTests.Battle.Start(2);
 
         for (int i = 0; i < 5; i++)
         {
-            Assert.False(g10.gameObject.activeSelf);
+            Assert.False(IsShown(WindowID.WindowID_Guidance10));
             BattleTests.Battle.Tap(20 + i, 5, EventTypes.GuideMouse);
         }
-        Shown<UIGuidance10>(WindowID.WindowID_Guidance10);
+        UIGuidance10 g10 = Shown<UIGuidance10>(WindowID.WindowID_Guidance10);
         Click(g10.transform.Find("BottomLeft/AttackItem/Table(Clone)").GetChild(0).gameObject);
         Assert.StartsWith("是否使用天降萌兵道具", BattleTests.Battle.Message());
         Assert.False(g10.gameObject.activeSelf);
@@ -197,18 +145,16 @@ public class GuidanceTests : TestBase
     [Fact]
     public void ComicPlaysItsImagesInTurnThenTheFirstBattleStarts()
     {
-        UIManhua1 comic = Comic<UIManhua1>();
         Boot();
-        BattleTests.Battle.BuildGameWindow();
         NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000);
-        Shown<UIManhua1>(WindowID.WindowID_Manhua1);
-        Assert.False(BattleTests.Battle.Game().gameObject.activeSelf);
+        UIManhua1 comic = Shown<UIManhua1>(WindowID.WindowID_Manhua1);
+        Assert.False(IsShown(WindowID.WindowID_Game));
 
         GameObject first = Child(comic, "Image1"), second = Child(comic, "image2");
         Until(() => first.activeSelf);
         Assert.False(second.activeSelf);
         Until(() => second.activeSelf);
-        Until(() => BattleTests.Battle.Game().gameObject.activeSelf);
+        Until(() => IsShown(WindowID.WindowID_Game));
         Assert.Equal("SceneBattlefield", Application.loadedLevelName);
         Assert.True(Child(comic, "image6").activeSelf);
         Assert.Equal("1000", ModelBattlefield.Instance.CurMapID);
@@ -217,12 +163,11 @@ public class GuidanceTests : TestBase
     [Fact]
     public void FirstWinOfTheFirstLevelPlaysTheSecondComicBeforeTheEnd()
     {
-        UIManhua2 comic = Comic<UIManhua2>();
         FirstLevel();
         ModelRoom core = ModelBattlefield.Instance.modelCastle.modelRoomList.Find(r => r.GetRoomID == "10000");
         NotifyManager.RaiseEvent(EventTypes.UnitAttack, core.theCore, 100000);
         Frames(1);
-        Shown<UIManhua2>(WindowID.WindowID_Manhua2);
+        UIManhua2 comic = Shown<UIManhua2>(WindowID.WindowID_Manhua2);
         Assert.NotEqual(GameState.GS_Game_Over, ManagerBattlefield.Instance.GetState);
 
         Click(Child(comic, "Button"));
@@ -234,11 +179,8 @@ public class GuidanceTests : TestBase
     [Fact]
     public void PreviewRunsItsRowsAndEndsInTheLevelScene()
     {
-        Fade<UIPreview>();
-        UIPreviewEnd end = Fade<UIPreviewEnd>();
-        UIMainMenu menu = Win<UIMainMenu>("Start", "Edit");
         Boot();
-        Click(Child(menu, "Start"));
+        Click(Child(Window(WindowID.WindowID_MainMenu), "Start"));
         Frames(5);
         Assert.Equal("ScenePreview", Application.loadedLevelName);
 
@@ -289,7 +231,7 @@ public class GuidanceTests : TestBase
 
         // The last row sends the units back; the first one home ends the preview.
         Click(text.bubble);
-        Until(() => end.gameObject.activeSelf);
+        Until(() => IsShown(WindowID.WindowID_PreviewEnd));
         Assert.InRange(unit.transform.position.x, 19f, 21f);
         Until(() => Application.loadedLevelName == "SceneLevel");
     }

@@ -9,10 +9,6 @@ public class PanelTests : TestBase
     public void MenuPanelEntersEditsAndAsksBeforeQuitting()
     {
         Boot();
-        GameObject prefab = new GameObject("TwoBtnDialog");
-        Add<TwoBtnDialog>(prefab).ContentLabel = Add<UILabel>(Make("Content", prefab));
-        Object.DontDestroyOnLoad(prefab);
-        Engine.AddResource("UserInterface/Prefab/TwoBtnDialog", prefab);
         UIPanelMenu menu = Add<UIPanelMenu>(new GameObject("PanelMenu"));
 
         menu.OnClickEnterGame();
@@ -31,9 +27,12 @@ public class PanelTests : TestBase
         Input.SetKey(KeyCode.Escape, false);
         Input.SetKey(KeyCode.Escape, true);
         Frames(1);
-        Assert.Null(GameObject.Find("TwoBtnDialog(Clone)(Clone)"));
+        Input.SetKey(KeyCode.Escape, false);
         dialog.GetComponent<TwoBtnDialog>().OnOk();
         Assert.True(Engine.QuitRequested);
+        // No second dialog was opened while one was up.
+        Frames(1);
+        Assert.Null(GameObject.Find("TwoBtnDialog(Clone)"));
     }
 
     [Fact]

@@ -21,11 +21,11 @@ public class ShopTests : TestBase
     public void TheAttackTableOpensTheShopOnAnUnownedMissileThatDiamondsBuy()
     {
         PlayerPrefs.SetInt("50000", 20);
-        UIShop shop = BattleTests.Battle.BuildShop();
         BattleTests.Battle.BuildField(2);
         BattleTests.Battle.Start(2);
 
         Click(BattleTests.Battle.Game().attackItemTable.missileList[1].gameObject);
+        UIShop shop = (UIShop)Window(WindowID.WindowID_Shop);
         ShopItem item = shop.GetComponentInChildren<ShopItem>();
         Assert.True(shop.gameObject.activeSelf);
         Assert.Equal(30002, item.GetItemId());
@@ -46,9 +46,8 @@ public class ShopTests : TestBase
     public void MoneyPurchasesGiveOnlyOnAPaidAnswer()
     {
         Boot();
-        BattleTests.Battle.BuildMessageBox();
-        UIShop shop = BattleTests.Battle.BuildShop();
         UIManager.GetInstance().ShowWindow(WindowID.WindowID_Shop);
+        UIShop shop = (UIShop)Window(WindowID.WindowID_Shop);
         Transform tabs = GameUtility.FindDeepChild(shop.gameObject, "Tabs");
         Assert.Equal(4, tabs.childCount);
         Click(tabs.GetChild(1).gameObject);

@@ -1,4 +1,4 @@
-/* Job 1, the start, and job 18, scene loading. */
+/* Job 1, the start (the main menu from its prefab), and job 18, scene loading. */
 using Core.CSV;
 using Core.MVC;
 using UnityEngine;
@@ -9,11 +9,6 @@ public class StartTests : TestBase
     [Fact]
     public void BootLoadsTheTablesStartsTheMainControllersAndShowsTheMainMenu()
     {
-        GameObject menu = Make("MainMenu");
-        Make("Start", menu);
-        Make("Edit", menu);
-        Add<UIMainMenu>(menu);
-
         Boot();
 
         Assert.NotNull(CSVManager.GetInstance().GetCsv<TemplateCastleMap>());
@@ -23,7 +18,7 @@ public class StartTests : TestBase
         Assert.NotNull(CSVManager.GetInstance().GetCsv<TemplateMissile>());
         Assert.NotNull(CSVManager.GetInstance().GetCsv<TemplateBullet>());
         Assert.NotNull(CSVManager.GetInstance().GetCsv<TemplateShop>());
-        Assert.True(menu.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_MainMenu));
         Assert.Equal(45, Application.targetFrameRate);
 
         NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1003);
@@ -34,22 +29,17 @@ public class StartTests : TestBase
     public void SceneChangeShowsTheLoadingWindowLoadsTheSceneAndFinishes()
     {
         Boot();
-        GameObject loading = Make("Loading");
-        Add<UILoading>(loading);
-        GameObject level = Make("Level");
-        Make("Left/DragBackground", level).AddComponent<UIPanel>().gameObject.AddComponent<UIScrollView>();
-        Add<UIScrollBar>(Make("Left/Scroll Bar", level));
-        Add<UILevelWindow>(level).arrayYun = new GameObject[0];
         GameObject stray = new GameObject("Stray");
 
         NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.SceneLevel);
+        GameObject loading = Window(WindowID.WindowID_Loading).gameObject;
         Assert.True(loading.activeSelf);
         Frames(3);
 
         Assert.Equal("SceneLevel", Application.loadedLevelName);
         Assert.True(stray == null);
         Assert.False(loading.activeSelf);
-        Assert.True(level.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_Level));
 
         LoadingScene loader = Add<LoadingScene>(new GameObject("Loader"));
         loader.SceneName = "SceneBattlefield";

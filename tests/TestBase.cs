@@ -1,6 +1,6 @@
 /*
  * Shared start of every test: a clean engine, empty PlayerPrefs and fresh scene controllers, with
- * builders for the few objects a scene would hold. Frames run through the stand-in's frame entry.
+ * builders for the few objects a scene would hold and a look at the windows UIManager holds. Frames run through the stand-in's frame entry.
  */
 using System;
 using System.Reflection;
@@ -61,6 +61,17 @@ public abstract class TestBase : IDisposable
     protected static T Add<T>(GameObject go) where T : Component
     {
         return go.AddComponent<T>();
+    }
+
+    // A window as UIManager holds it: loaded from its prefab when first shown, null before.
+    protected static UIBaseWindow Window(WindowID id)
+    {
+        return UIManager.GetInstance().GetGameWindow(id);
+    }
+
+    protected static bool IsShown(WindowID id)
+    {
+        return Window(id) != null && Window(id).gameObject.activeSelf;
     }
 
     protected static void Click(GameObject go)

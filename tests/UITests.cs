@@ -1,6 +1,6 @@
 /*
  * The windows as the program drives them through UIManager (jobs 2, 3, 11, 12 and the loading, message
- * box and unlock parts of jobs 4 and 10), on window objects built here: children first, component last.
+ * box and unlock parts of jobs 4 and 10), each loaded from its shipped prefab when first shown.
  */
 using System.Collections.Generic;
 using Core.MVC;
@@ -26,80 +26,19 @@ public class UITests : TestBase
         Input.SetKey(KeyCode.Escape, false);
     }
 
-    static T Window<T>(params string[] children) where T : UIBaseWindow
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        foreach (string path in children)
-        {
-            Make(path, go);
-        }
-        return Add<T>(go);
-    }
-
-    // UIPause and UISet: a scale tween on the root, two toggles and their buttons under "Center".
-    static T Popup<T>(params string[] buttons) where T : UIBaseWindow
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        Add<TweenScale>(go).enabled = false;
-        Add<UIButton>(Make("Center/BtnMusic", go));
-        Add<UIButton>(Make("Center/BtnSound", go));
-        Add<UILabel>(Make("Center/Level", go));
-        foreach (string name in buttons)
-        {
-            Make("Center/" + name, go);
-        }
-        return Add<T>(go);
-    }
-
-    static UITopBar TopBar()
-    {
-        GameObject go = new GameObject("UITopBar");
-        Add<UILabel>(Make("Diamond", go));
-        Make("BtnSet", go);
-        Make("BtnShop", go);
-        return Add<UITopBar>(go);
-    }
-
-    static UILevelWindow LevelWindow(int count, out UIItemLevel[] items)
-    {
-        GameObject go = new GameObject("UILevel");
-        GameObject drag = Make("Left/DragBackground", go);
-        Add<UIPanel>(drag);
-        Add<UIScrollView>(drag);
-        Add<UIScrollBar>(Make("Left/Scroll Bar", go));
-        items = new UIItemLevel[count];
-        for (int i = 0; i < count; i++)
-        {
-            GameObject it = Make("Item" + i, drag);
-            items[i] = Add<UIItemLevel>(it);
-            items[i].LevelLabel = Add<UILabel>(Make("Label", it));
-            items[i].LockSprite = Add<UISprite>(Make("Lock", it));
-            items[i].starArray = new[] { Make("Stars/S0", it), Make("Stars/S1", it), Make("Stars/S2", it) };
-            items[i].vip = Make("Vip", it);
-        }
-        UILevelWindow level = Add<UILevelWindow>(go);
-        level.arrayYun = new GameObject[0];
-        return level;
-    }
-
     [Fact]
     public void MainMenuStartsThePreviewOnceThenTheLevelsEditsAndQuitsOnBack()
     {
         Boot();
-        UILoading loading = Window<UILoading>();
-        UITopBar bar = TopBar();
-        UIItemLevel[] items;
-        UILevelWindow level = LevelWindow(1, out items);
-        UIMainMenu menu = Window<UIMainMenu>("Start", "Edit");
+        UIBaseWindow menu = Window(WindowID.WindowID_MainMenu);
         GameObject edit = Child(menu, "Edit");
 
-        UI.ShowWindow(WindowID.WindowID_MainMenu);
         UIEventListener.Get(edit).onClick(edit);
-        Assert.True(loading.gameObject.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_Loading));
         Assert.False(menu.gameObject.activeSelf);
         Frames(3);
         Assert.Equal("SceneCastleEdit", Application.loadedLevelName);
-        Assert.False(loading.gameObject.activeSelf);
+        Assert.False(IsShown(WindowID.WindowID_Loading));
 
         // The windows outlive the scene load.
         UI.ShowWindow(WindowID.WindowID_MainMenu);
@@ -111,14 +50,14 @@ public class UITests : TestBase
 
         UI.ShowWindow(WindowID.WindowID_MainMenu);
         Click(Child(menu, "Start"));
-        Assert.True(level.gameObject.activeSelf);
-        Assert.True(bar.gameObject.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_Level));
+        Assert.True(IsShown(WindowID.WindowID_TopBar));
         Assert.False(menu.gameObject.activeSelf);
 
         BackKey();
         Assert.True(menu.gameObject.activeSelf);
-        Assert.False(level.gameObject.activeSelf);
-        Assert.False(bar.gameObject.activeSelf);
+        Assert.False(IsShown(WindowID.WindowID_Level));
+        Assert.False(IsShown(WindowID.WindowID_TopBar));
         Assert.False(Engine.QuitRequested);
         BackKey();
         Assert.True(Engine.QuitRequested);
@@ -131,12 +70,10 @@ public class UITests : TestBase
         PlayerPrefs.SetInt("AC_Small_Level", 1);
         PlayerPrefs.SetInt("0", 2);
         PlayerPrefs.SetInt("60001", 1);
-        UILoading loading = Window<UILoading>();
-        UIMessageBox box = BattleTests.Battle.BuildMessageBox();
-        TopBar();
-        UIItemLevel[] items;
-        UILevelWindow level = LevelWindow(3, out items);
         UI.ShowWindow(WindowID.WindowID_Level);
+        UIBaseWindow level = Window(WindowID.WindowID_Level);
+        UIItemLevel[] items = level.GetComponentsInChildren<UIItemLevel>();
+        Assert.Equal(40, items.Length);
 
         Assert.Equal("1", items[0].LevelLabel.text);
         Assert.True(items[0].starArray[1].activeSelf);
@@ -150,6 +87,7 @@ public class UITests : TestBase
         Assert.False(items[2].starArray[0].transform.parent.gameObject.activeSelf);
 
         items[2].OnLevelItemClick();
+        UIBaseWindow box = Window(WindowID.WindowID_MessageBox);
         Assert.True(box.gameObject.activeSelf);
         Assert.Equal("本关尚未解锁，请选择其他关卡", BattleTests.Battle.Message());
         Click(Child(box, "Button"));
@@ -158,23 +96,23 @@ public class UITests : TestBase
         items[1].OnLevelItemClick();
         Assert.Equal(1, LevelManager.Instance.SelSmallLevel);
         Assert.Equal("1001", ModelBattlefield.Instance.CurMapID);
-        Assert.True(loading.gameObject.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_Loading));
         Assert.False(level.gameObject.activeSelf);
         Frames(3);
         Assert.Equal("SceneBattlefield", Application.loadedLevelName);
-        Assert.False(loading.gameObject.activeSelf);
+        Assert.False(IsShown(WindowID.WindowID_Loading));
     }
 
     [Fact]
     public void PauseStopsTimeAndContinuesRestartsOrReturns()
     {
-        UIPause pause = Popup<UIPause>("Continue", "Restart", "Return");
         ManagerBattlefield field = BattleTests.Battle.BuildField(2);
         BattleTests.Battle.Start(2);
         GameObject pauseButton = Child(BattleTests.Battle.Game(), "TopLeft/PauseGame");
 
         Click(pauseButton);
         Frames(1);
+        UIBaseWindow pause = Window(WindowID.WindowID_Pause);
         Assert.Equal(0f, Time.timeScale);
         Assert.True(pause.gameObject.activeSelf);
         Assert.Equal("第3关", GameUtility.FindDeepChild<UILabel>(pause.gameObject, "Center/Level").text);
@@ -214,17 +152,17 @@ public class UITests : TestBase
     {
         Boot();
         PlayerPrefs.SetInt("50000", 7);
-        UITopBar bar = TopBar();
-        UISet set = Popup<UISet>("Return");
         AudioSource music = ManagerAudio.Instance.m_AudioMgr;
         music.clip = new AudioClip();
         music.Play();
 
         UI.ShowWindow(WindowID.WindowID_TopBar);
         Frames(1);
+        UIBaseWindow bar = Window(WindowID.WindowID_TopBar);
         Assert.Equal("7", GameUtility.FindDeepChild<UILabel>(bar.gameObject, "Diamond").text);
         Click(Child(bar, "BtnSet"));
         Frames(12);
+        UIBaseWindow set = Window(WindowID.WindowID_Set);
         Click(Child(set, "Center/BtnMusic"));
         Frames(1);
         Assert.False(music.isPlaying);
@@ -265,25 +203,20 @@ public class UITests : TestBase
     public void AWinThatUnlocksAUnitShowsTheUnlockWindowBeforeTheResult()
     {
         GameObject room = BattleTests.Battle.Room();
-        UIResult result = BattleTests.Battle.BuildResultWindow();
-        GameObject go = new GameObject("UIUnlock");
-        Add<UISprite>(Make("Icon", go));
-        Add<UILabel>(Make("Name", go));
-        Make("Button", go);
-        UIUnlock unlock = Add<UIUnlock>(go);
         BattleTests.Battle.BuildField(2, () => BattleTests.Battle.Seed("Building/Prefab/BuildingBase", room));
         BattleTests.Battle.Start(2);
 
         ModelRoom core = ModelBattlefield.Instance.modelCastle.modelRoomList.Find(r => r.GetRoomID == "10000");
         NotifyManager.RaiseEvent(EventTypes.UnitAttack, core.theCore, 100000);
         Frames(25);
+        UIBaseWindow unlock = Window(WindowID.WindowID_Unlock);
         Assert.True(unlock.gameObject.activeSelf);
-        Assert.False(result.gameObject.activeSelf);
+        Assert.False(IsShown(WindowID.WindowID_Result));
         Assert.Equal("icon_CatShooter", GameUtility.FindDeepChild<UISprite>(unlock.gameObject, "Icon").spriteName);
         Assert.Equal("猫射手", GameUtility.FindDeepChild<UILabel>(unlock.gameObject, "Name").text);
 
         Click(Child(unlock, "Button"));
         Assert.False(unlock.gameObject.activeSelf);
-        Assert.True(result.gameObject.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_Result));
     }
 }
