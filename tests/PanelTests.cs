@@ -28,7 +28,7 @@ public class PanelTests : TestBase
         Input.SetKey(KeyCode.Escape, true);
         Frames(1);
         Input.SetKey(KeyCode.Escape, false);
-        dialog.GetComponent<TwoBtnDialog>().OnOk();
+        Click(dialog.transform.Find("Ok").gameObject);
         Assert.True(Engine.QuitRequested);
         // No second dialog was opened while one was up.
         Frames(1);

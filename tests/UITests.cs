@@ -86,14 +86,14 @@ public class UITests : TestBase
         Assert.False(items[2].LevelLabel.gameObject.activeSelf);
         Assert.False(items[2].starArray[0].transform.parent.gameObject.activeSelf);
 
-        items[2].OnLevelItemClick();
+        Click(items[2].gameObject);
         UIBaseWindow box = Window(WindowID.WindowID_MessageBox);
         Assert.True(box.gameObject.activeSelf);
         Assert.Equal("本关尚未解锁，请选择其他关卡", BattleTests.Battle.Message());
         Click(Child(box, "Button"));
         Assert.False(box.gameObject.activeSelf);
 
-        items[1].OnLevelItemClick();
+        Click(items[1].gameObject);
         Assert.Equal(1, LevelManager.Instance.SelSmallLevel);
         Assert.Equal("1001", ModelBattlefield.Instance.CurMapID);
         Assert.True(IsShown(WindowID.WindowID_Loading));

@@ -1,8 +1,12 @@
-/* Stands in for NGUI's UIButton: setting normalSprite shows that sprite on the button's UISprite. */
+/* Stands in for NGUI's UIButton: a click executes its onClick list (wired in a prefab); setting
+ * normalSprite shows that sprite on the button's UISprite. */
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButton : UIButtonColor
 {
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
     [SerializeField]
     private string _normalSprite;
 
@@ -18,5 +22,10 @@ public class UIButton : UIButtonColor
                 sprite.spriteName = value;
             }
         }
+    }
+
+    void OnClick()
+    {
+        EventDelegate.Execute(onClick);
     }
 }

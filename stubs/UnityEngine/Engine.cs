@@ -33,13 +33,8 @@ namespace UnityEngine
         // Script exceptions logged since the last Reset (Unity logs them and goes on).
         public static readonly List<Exception> Errors = new List<Exception>();
 
+        // The assets Resources has loaded, by path.
         internal static readonly Dictionary<string, Object> _resources = new Dictionary<string, Object>();
-
-        // Puts an asset where the built project's Resources folder would hold it (a prefab built by the host).
-        public static void AddResource(string path, Object asset)
-        {
-            _resources[path] = asset;
-        }
 
         public static void RunFrame(float deltaTime)
         {
