@@ -182,6 +182,21 @@ public class BattleTests : TestBase
         Assert.Equal(2, slot.GetCount());
         Assert.Equal(0, PlayerPrefs.GetInt("60000"));
         Assert.Equal(1, PlayerPrefs.GetInt("60009"));
+        // The picked units are exhausted only when the added ones are spent too.
+        int exhausted = 0;
+        EventHandle count = objs => exhausted++;
+        NotifyManager.AddEventHandler(EventTypes.InventoryExhausted, count);
+        ModelInventory inventory = ModelBattlefield.Instance.modelInventory;
+        foreach (AttackItem item in Battle.Game().attackItemTable.itemList)
+        {
+            while (item.gameObject.activeSelf && inventory.GetCount(item.GetId()) > 0)
+            {
+                Assert.Equal(0, exhausted);
+                inventory.UseInventory(item.GetId());
+            }
+        }
+        NotifyManager.RemoveEventHandler(EventTypes.InventoryExhausted, count);
+        Assert.Equal(1, exhausted);
         ModelBattlefield.Instance.Init("1008");
         Assert.Equal(8, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
     }
@@ -297,14 +312,21 @@ public class BattleTests : TestBase
         Assert.EndsWith("   超时", destroy.text);
         Assert.Equal(GameState.GS_Game_Play, field.GetState);
 
-        Frames(62, 1f);
+        Frames(60, 1f);
         Assert.Equal("0", game.GetComponentInChildren<Countdown>().lblNum.text);
         Assert.Equal(GameState.GS_Game_Over, field.GetState);
-        Frames(3, 1f);
+        Assert.False(IsShown(WindowID.WindowID_Result));
+        Frames(20);
         GameObject result = Window(WindowID.WindowID_Result).gameObject;
         Assert.True(result.activeSelf);
         Assert.True(GameUtility.FindDeepChild(result, "Battle/Fail").gameObject.activeSelf);
         Assert.Equal(-1, PlayerPrefs.GetInt("10", -1));
+
+        // Restart tapped while the window still slides in: it goes with the old scene.
+        Click(GameUtility.FindDeepChild(result, "Battle/Restart").gameObject);
+        Frames(10);
+        Assert.False(result.activeSelf);
+        Assert.True(field == null);
     }
 
     [Fact]

@@ -64,14 +64,20 @@ public class PanelTests : TestBase
         Assert.Equal(GameState.GS_Game_Play, field.GetState);
         Assert.False(pause.Active);
 
+        // Restart and return leave a paused game with time running again.
         ModelBattlefield.Instance.modelInventory.UseInventory(10010001);
+        field.NextState = GameState.GS_Game_Pause;
+        Frames(1);
         pause.RestartGame();
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal(6, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
         Frames(3);
         Assert.Equal("SceneBattlefield", Application.loadedLevelName);
 
         pause = Add<UIPanelPause>(new GameObject("PanelPause"));
+        Time.timeScale = 0f;
         pause.ReturnMap();
+        Assert.Equal(1f, Time.timeScale);
         Frames(3);
         Assert.Equal("SceneLevel", Application.loadedLevelName);
     }

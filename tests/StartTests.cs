@@ -41,11 +41,16 @@ public class StartTests : TestBase
         Assert.False(loading.activeSelf);
         Assert.True(IsShown(WindowID.WindowID_Level));
 
+        // Through the Loading scene, whose panel goes on to the named scene.
         LoadingScene loader = Add<LoadingScene>(new GameObject("Loader"));
-        loader.SceneName = "SceneBattlefield";
+        loader.SceneName = "SceneBattlePre";
         loader.OnLoadScene();
         Frames(1);
         Assert.Equal("Loading", Application.loadedLevelName);
-        Assert.Equal("SceneBattlefield", LoadingStr.LoadingName);
+        Add<UIPanelLoading>(new GameObject("Panel"));
+        Frames(3);
+        Assert.Equal("SceneBattlePre", Application.loadedLevelName);
+        Assert.False(loading.activeSelf);
+        Assert.True(IsShown(WindowID.WindowID_MainMenu));
     }
 }
