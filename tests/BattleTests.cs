@@ -1,6 +1,6 @@
 /*
- * The battle (jobs 4-10) as the program joins it: the level entered through EnterLevel, the battle
- * scene's objects built as the scene and prefabs would hold them, the windows UIManager loads from
+ * The battle (jobs 4-10) as the program joins it: the level entered through EnterLevel, the scene's
+ * camera and ManagerBattlefield built as the scene would hold them, the castle, units and windows from
  * their prefabs, and the events the views and the camera raise. Battle.* serves other test classes too.
  */
 using System.Collections.Generic;

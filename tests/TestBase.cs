@@ -1,6 +1,7 @@
 /*
  * Shared start of every test: a clean engine, empty PlayerPrefs and fresh scene controllers, with
- * builders for the few objects a scene would hold and a look at the windows UIManager holds. Frames run through the stand-in's frame entry.
+ * builders for the few objects a scene would hold and a look at the windows UIManager holds. Frames
+ * run through the stand-in's frame entry.
  */
 using System;
 using System.Reflection;
