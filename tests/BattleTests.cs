@@ -20,6 +20,12 @@ public class BattleTests : TestBase
             LevelManager.Instance.ActiveLevel = level;
             LevelManager.Instance.SelSmallLevel = level;
             NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000 + level);
+            return Scene();
+        }
+
+        // The battlefield scene once a level is entered: camera and ManagerBattlefield.
+        public static ManagerBattlefield Scene()
+        {
             Frames(5);
             GameObject cam = new GameObject("Camera");
             cam.tag = "MainCamera";

@@ -30,25 +30,13 @@ public class GuidanceTests : TestBase
         Assert.True(done());
     }
 
-    // The battlefield scene once a level is entered: camera and ManagerBattlefield.
-    static void Field()
-    {
-        Frames(5);
-        GameObject cam = new GameObject("Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        GameObject field = new GameObject("ManagerBattlefield");
-        Add<ObjectShake>(field);
-        Add<ManagerBattlefield>(field);
-    }
-
     // Level 0 entered for the first time: the comic comes first and its skip button enters the battle.
     static void FirstLevel()
     {
         Boot();
         NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000);
         Click(Child(Shown<UIManhua1>(WindowID.WindowID_Manhua1), "Button"));
-        Field();
+        BattleTests.Battle.Scene();
     }
 
     [Fact]
