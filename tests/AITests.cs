@@ -264,6 +264,10 @@ public class AITests : TestBase
         field.transform.localPosition = rest;
         Transform tower = GameObject.Find("ArcherTower(Clone)").transform;
         Vector3 standing = tower.position;
+        Battle.Start(3);
+        Battle.Tap(20, 5);
+        Transform unit = GameObject.Find("PenguinWarrior(Clone)").transform;
+        Frames(5);
 
         field.EnableShake();
         Frames(2);
@@ -271,8 +275,10 @@ public class AITests : TestBase
         Assert.InRange(Vector3.Distance(rest, field.transform.localPosition), 0f, 0.7f);
         Assert.NotEqual(standing, tower.position);
         field.EnableShake();
-        Frames(10);
+        Frames(40, 0.02f);
         Assert.Equal(rest, field.transform.localPosition);
         Assert.Equal(standing, tower.position);
+        // The attacker still stands on the ground, which is at y 2.
+        Assert.Equal(2.5f, unit.position.y, 3);
     }
 }

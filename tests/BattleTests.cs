@@ -134,8 +134,9 @@ public class BattleTests : TestBase
     }
 
     [Fact]
-    public void TapSendsTheChosenUnitOntoFreeGround()
+    public void TapSendsTheChosenUnitOrBombOntoFreeGround()
     {
+        PlayerPrefs.SetInt("30001", 1);
         Battle.BuildField(8);
         Battle.Start(3);
 
@@ -149,6 +150,19 @@ public class BattleTests : TestBase
         // The core room stands on x 49-52: no unit lands within two cells of it.
         Battle.Tap(47.5f, 2);
         Assert.Equal(5, ModelBattlefield.Instance.modelInventory.GetCount(10010001));
+
+        // A bomb thrown at the archer tower's face (x 45) flies there and goes off by itself, blasting the tower.
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 30001);
+        Vector3 blast = Vector3.zero;
+        EventHandle explode = objs => blast = (Vector3)objs[0];
+        NotifyManager.AddEventHandler(EventTypes.MissileExplode, explode);
+        ModelBlock tower = ModelBattlefield.Instance.modelCastle.modelDefenseList[0].theCore;
+        int life = tower.crtLife;
+        Battle.Tap(44.5f, 1.5f);
+        Until(() => blast != Vector3.zero, 30);
+        NotifyManager.RemoveEventHandler(EventTypes.MissileExplode, explode);
+        Assert.InRange(Vector3.Distance(blast, new Vector3(44.5f, 1.5f, 0)), 0f, 0.5f);
+        Assert.True(tower.crtLife < life);
     }
 
     [Fact]

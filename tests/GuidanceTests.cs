@@ -21,15 +21,6 @@ public class GuidanceTests : TestBase
         return (T)Window(id);
     }
 
-    static void Until(Func<bool> done, int frames = 400)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            Frames(1);
-        }
-        Assert.True(done());
-    }
-
     // Level 0 entered for the first time: the comic comes first and its skip button enters the battle.
     static void FirstLevel()
     {
@@ -93,16 +84,14 @@ public class GuidanceTests : TestBase
         BattleTests.Battle.Start(2);
 
         UIGuidance5 g5 = Shown<UIGuidance5>(WindowID.WindowID_Guidance5);
-        ModelMissile missile = new ModelMissile();
-        missile.Init("30001", Vector3.zero);
         Click(g5.transform.Find("missile1(Clone)").gameObject);
         Assert.Equal(30001, ModelBattlefield.Instance.AttackID);
-        foreach (string step in new[] { "Second", "Third", "Four" })
-        {
-            Assert.True(Child(g5, "Center/" + step).activeSelf);
-            Click(Child(g5, "Center/" + step + "/Button"));
-            NotifyManager.RaiseEvent(EventTypes.MissileExplode, Vector3.zero, missile);
-        }
+        // Each step throws a bomb; the next step shows once it has landed and gone off.
+        Click(Child(g5, "Center/Second/Button"));
+        Until(() => Child(g5, "Center/Third").activeSelf);
+        Click(Child(g5, "Center/Third/Button"));
+        Until(() => Child(g5, "Center/Four").activeSelf);
+        Click(Child(g5, "Center/Four/Button"));
         Assert.Equal(0, PlayerPrefs.GetInt("30001"));
         Assert.False(g5.gameObject.activeSelf);
     }
@@ -174,7 +163,9 @@ public class GuidanceTests : TestBase
         ManagerBattleCamera camera = Add<ManagerBattleCamera>(cam);
         camera.scrollNear = -40;
         camera.scrollFar = -45;
-        Add<ManagerBattlefield>(new GameObject("ManagerBattlefield"));
+        GameObject field = new GameObject("ManagerBattlefield");
+        Add<ObjectShake>(field);
+        Add<ManagerBattlefield>(field);
         GameObject manager = new GameObject("PreviewManager");
         manager.SetActive(false);
         TextManager text = Add<TextManager>(manager);

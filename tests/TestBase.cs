@@ -42,6 +42,15 @@ public abstract class TestBase : IDisposable
         }
     }
 
+    protected static void Until(Func<bool> done, int frames = 400)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            Frames(1);
+        }
+        Assert.True(done());
+    }
+
     // Creates (or finds) the nested children of a path such as "Center/Button" and returns the last.
     protected static GameObject Make(string path, GameObject parent = null)
     {

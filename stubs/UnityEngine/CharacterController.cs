@@ -1,6 +1,6 @@
 /* Stand-in for UnityEngine.CharacterController: a collider of `radius` around its transform, so its bottom
-   is `radius` below it. Move shifts the transform; only a fall is stopped, on the top of a collider below
-   the controller; isGrounded says that its bottom rests on such a top. */
+   is `radius` below it. Move shifts the transform and sets it on the top of a collider under it that is
+   not above its own top; isGrounded says that its bottom rests on such a top. */
 namespace UnityEngine
 {
     public sealed class CharacterController : Collider
@@ -22,7 +22,9 @@ namespace UnityEngine
             Vector3 pos = transform.position + motion;
             float top;
             CollisionFlags flags = CollisionFlags.None;
-            if (motion.y < 0f && Below(pos, transform.position.y - radius, out top) && pos.y - radius < top)
+            // A fall stops on a top below the controller, and a top that has come up into it (one below its own
+            // top) lifts it out, as Unity pushes a controller out of what it overlaps.
+            if (Below(pos, transform.position.y + radius, out top) && pos.y - radius < top)
             {
                 pos.y = top + radius;
                 flags = CollisionFlags.Below;
@@ -31,15 +33,17 @@ namespace UnityEngine
             return flags;
         }
 
-        // The highest top of another collider under the point that is not above the given bottom.
-        private bool Below(Vector3 point, float bottom, out float top)
+        // The highest top of another collider under the point that is not above the given height; another
+        // controller's top counts only below this one's bottom, as controllers do not lift each other.
+        private bool Below(Vector3 point, float height, out float top)
         {
+            float bottom = transform.position.y - radius;
             bool found = false;
             top = 0f;
             foreach (Collider c in Physics.Colliders(Physics.AllLayers))
             {
                 float t;
-                if (!ReferenceEquals(c, this) && c.Top(point, out t) && t <= bottom + Skin && (!found || t > top))
+                if (!ReferenceEquals(c, this) && c.Top(point, out t) && t <= (c is CharacterController ? bottom : height) + Skin && (!found || t > top))
                 {
                     top = t;
                     found = true;

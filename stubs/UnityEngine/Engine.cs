@@ -1,6 +1,6 @@
 /* Host-only frame entry: what Unity's player loop does internally. Keeps the live objects, runs one frame
-   (time, Start, Update, invokes, coroutines, LateUpdate, end-of-frame coroutines, then destruction and scene
-   drop) and finds script messages by name through reflection. */
+   (time, Start, physics, Update, invokes, coroutines, LateUpdate, end-of-frame coroutines, then destruction
+   and scene drop) and finds script messages by name through reflection. */
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,6 +49,7 @@ namespace UnityEngine
                     Message(b, "Start");
                 }
             }
+            Physics.Simulate(Time.deltaTime);
             RunMessage("Update");
             RunInvokes();
             RunCoroutines();
@@ -176,7 +177,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void SendMessage(GameObject go, string method, object[] args)
+        internal static void SendMessage(GameObject go, string method, object[] args, bool requireReceiver = true)
         {
             bool received = false;
             if (go.activeInHierarchy)
@@ -191,7 +192,7 @@ namespace UnityEngine
                     }
                 }
             }
-            if (!received)
+            if (!received && requireReceiver)
             {
                 Debug.Log("SendMessage " + method + " has no receiver on " + go.name);
             }

@@ -1,6 +1,6 @@
-/* Stand-in for UnityEngine.Physics: nothing is simulated; queries test the enabled colliders on active
-   objects by their shapes (Collider: a sphere of radius around the transform position; BoxCollider: a box).
-   A ray starting inside a collider does not hit it, as in Unity. */
+/* Stand-in for UnityEngine.Physics: Simulate moves the rigidbodies each frame (see Rigidbody); queries test
+   the enabled colliders on active objects by their shapes (Collider: a sphere of radius around the transform
+   position; BoxCollider: a box). A ray starting inside a collider does not hit it, as in Unity. */
 using System;
 using System.Collections.Generic;
 
@@ -31,6 +31,18 @@ namespace UnityEngine
                 }
             }
             return list;
+        }
+
+        internal static void Simulate(float deltaTime)
+        {
+            foreach (GameObject go in Engine._objects.ToArray())
+            {
+                Rigidbody body = go.GetComponent<Rigidbody>();
+                if (body != null && go.activeInHierarchy && !body._destroyed)
+                {
+                    body.Simulate(deltaTime);
+                }
+            }
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
