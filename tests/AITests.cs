@@ -210,6 +210,44 @@ public class AITests : TestBase
         Assert.True(search.enabled);
     }
 
+    // Artillery, Tornado and Timbo towers shoot to their left, where the attackers come from, at the
+    // height of one standing level with their tops, and a Boxer strikes one within its reach. Each in
+    // a battle of its own (Timbo on level 0, whose comic an open level 1 skips, Tornado on 1, Artillery
+    // on 4, Boxer on 8), on penguins dropped a second apart onto a roof left of it within its range:
+    // the tower's own shot leaves its mark (the Timbo's 1.5 s hold, the others' bullet damage, which no
+    // other tower there deals). Units walk depth lanes from z -1.5 on; the shot's line meets those
+    // within 0.5 of z 0.
+    [Fact]
+    public void SideTowersAndTheBoxerHitAnAttackerOnTheRoofBesideThem()
+    {
+        PlayerPrefs.SetInt("AC_Small_Level", 1);
+        Boot();
+        Listen(EventTypes.UnitStopMove, EventTypes.UnitBeAttacked);
+        var kinds = new (int level, int units, float x, EventTypes evt, object mark)[]
+        {
+            (0, 1, 50, EventTypes.UnitStopMove, 1.5f), (1, 2, 50, EventTypes.UnitBeAttacked, 30),
+            (4, 2, 45.6f, EventTypes.UnitBeAttacked, 80), (8, 3, 50.5f, EventTypes.UnitBeAttacked, 60),
+        };
+        foreach (var k in kinds)
+        {
+            NotifyManager.RaiseEvent(EventTypes.EnterLevel, 1000 + k.level);
+            Battle.Scene();
+            Battle.Start(k.units);
+            Predicate<KeyValuePair<Enum, object[]>> hit = r => r.Key.Equals(k.evt) && r.Value[1].Equals(k.mark);
+            for (int i = 0; i < 120 && !_raised.Exists(hit); i++)
+            {
+                if (i % 10 == 0)
+                {
+                    Battle.Tap(k.x, 12);
+                }
+                Frames(1);
+            }
+            Assert.Contains(_raised, hit);
+            NotifyManager.RaiseEvent(EventTypes.ReturnMap);
+            Frames(5);
+        }
+    }
+
     [Fact]
     public void UnitFallsWalksToTheTowerAttacksItPosesAtGameOverAndDies()
     {
