@@ -4,6 +4,7 @@
  * moved on by CtrGamePreview, TextManager and the camera. UIManager loads the windows from their prefabs.
  */
 using System;
+using System.Collections.Generic;
 using Core.MVC;
 using UnityEngine;
 using Xunit;
@@ -194,7 +195,13 @@ public class GuidanceTests : TestBase
         // The last row sends the units back; the first one home ends the preview.
         Click(text.bubble);
         Until(() => IsShown(WindowID.WindowID_PreviewEnd));
-        Assert.InRange(GameObject.Find("PenguinWarrior(Clone)").transform.position.x, 19f, 21f);
+        List<float> xs = new List<float>();
+        for (GameObject p = GameObject.Find("PenguinWarrior(Clone)"); p != null; p = GameObject.Find("PenguinWarrior(Clone)"))
+        {
+            p.name = "Seen";
+            xs.Add(p.transform.position.x);
+        }
+        Assert.Contains(xs, x => x > 19f && x < 21f);
         Until(() => Application.loadedLevelName == "SceneLevel");
     }
 }

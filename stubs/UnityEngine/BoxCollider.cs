@@ -42,6 +42,8 @@ namespace UnityEngine
             return near > 0f && near <= far;
         }
 
+        internal override float Middle { get { return transform.position.y + center.y; } }
+
         internal override bool Top(Vector3 point, out float top)
         {
             Vector3 min = Min, max = Max;

@@ -1,6 +1,8 @@
 /* Stand-in for UnityEngine.CharacterController: a collider of `radius` around its transform, so its bottom
-   is `radius` below it. Move shifts the transform and sets it on the top of a collider under it that is
-   not above its own top; isGrounded says that its bottom rests on such a top. */
+   is `radius` below it. Move shifts the transform and sets it on the top of a collider under it whose
+   middle lies below the controller, so that a fall stops there and a top that comes up into it lifts it
+   out, as Unity pushes a controller out of what it overlaps; isGrounded says that its bottom rests on such
+   a top. */
 namespace UnityEngine
 {
     public sealed class CharacterController : Collider
@@ -13,7 +15,7 @@ namespace UnityEngine
             {
                 float bottom = transform.position.y - radius;
                 float top;
-                return Below(transform.position, bottom, out top) && bottom - top <= Skin;
+                return Below(transform.position, out top) && bottom - top <= Skin;
             }
         }
 
@@ -22,9 +24,7 @@ namespace UnityEngine
             Vector3 pos = transform.position + motion;
             float top;
             CollisionFlags flags = CollisionFlags.None;
-            // A fall stops on a top below the controller, and a top that has come up into it (one below its own
-            // top) lifts it out, as Unity pushes a controller out of what it overlaps.
-            if (Below(pos, transform.position.y + radius, out top) && pos.y - radius < top)
+            if (Below(pos, out top) && pos.y - radius < top)
             {
                 pos.y = top + radius;
                 flags = CollisionFlags.Below;
@@ -33,9 +33,9 @@ namespace UnityEngine
             return flags;
         }
 
-        // The highest top of another collider under the point that is not above the given height; another
-        // controller's top counts only below this one's bottom, as controllers do not lift each other.
-        private bool Below(Vector3 point, float height, out float top)
+        // The highest top under the point of another collider whose middle is below this controller's centre;
+        // another controller's top counts only below this one's bottom, as controllers do not lift each other.
+        private bool Below(Vector3 point, out float top)
         {
             float bottom = transform.position.y - radius;
             bool found = false;
@@ -43,7 +43,7 @@ namespace UnityEngine
             foreach (Collider c in Physics.Colliders(Physics.AllLayers))
             {
                 float t;
-                if (!ReferenceEquals(c, this) && c.Top(point, out t) && t <= (c is CharacterController ? bottom : height) + Skin && (!found || t > top))
+                if (!ReferenceEquals(c, this) && c.Top(point, out t) && (c is CharacterController ? t <= bottom + Skin : c.Middle < transform.position.y) && (!found || t > top))
                 {
                     top = t;
                     found = true;

@@ -25,6 +25,9 @@ namespace UnityEngine
             return distance > 0f;
         }
 
+        // The height of its middle: a controller whose centre is above it is pushed out upwards.
+        internal virtual float Middle { get { return transform.position.y; } }
+
         // The height of the surface's top above the point's x and z, if the collider lies under them.
         internal virtual bool Top(Vector3 point, out float top)
         {
