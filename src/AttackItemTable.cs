@@ -55,7 +55,7 @@ public class AttackItemTable : UIView
 
         int index = itemDic.Count;
         
-        if (itemDic.Count >= itemList.Length - 1)
+        if (itemDic.Count >= itemList.Length)
         {
             index = itemList.Length - 1;
             itemDic.Remove(itemList[index].GetId());

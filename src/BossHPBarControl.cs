@@ -150,8 +150,8 @@ public class BossHPBarControl : MonoBehaviour {
     /// </summary>
     public void UpdateBossBar(int curHP, int maxHP)
     {
-        HPBar.value = (float)(curHP % OneInBarHPQuantity) / OneInBarHPQuantity;
-        atHPQuantity = curHP / OneInBarHPQuantity;
+        HPBar.value = (float)((curHP - 1) % OneInBarHPQuantity + 1) / OneInBarHPQuantity;
+        atHPQuantity = (curHP - 1) / OneInBarHPQuantity;
     }
 
     /// <summary>

@@ -83,6 +83,8 @@ public class Guidance1 : UIBaseWindow
 	void BtnClick(GameObject obj, int param)
 	{
 		AttackSelect ac = obj.GetComponent<AttackSelect> ();
+		if (ac.IsSelect ())
+			return;
 		ac.Selected (true);
 		UIGame win = UIManager.GetInstance ().GetGameWindow (WindowID.WindowID_Game) as UIGame;
 		win.attackItemSelect.BtnClick (obj, param);

@@ -61,6 +61,7 @@ public class ModelBlock : Core.MVC.Model {
 	//自然倒塌，是不可预测的
 	public virtual void Collapse() {
 		if(_isExist) {
+			_isExist = false;
 			base.Refresh(BlockEvents.Collapse, (object[])null);
 			if(_actionDestory != null) {
 				_actionDestory();

@@ -141,14 +141,16 @@ public class PreviewManager : MonoBehaviour
 				else if(temp.auto == 4)
 				{
 					//镜头第一次
+					// Camera rows wait for the camera's move event, which queues the next step;
+					// they spawn nothing and leave the timer unchanged.
+					m_nextStep = STEP.WAIT_EVENT;
 					Camera.main.SendMessage ("MoveToRight");
-					// Camera rows queue no step, spawn nothing and leave the timer unchanged, so
-					// m_step stays as it was.
 					break;
 				}
 				else if(temp.auto == 5)
 				{
 					//镜头第二次
+					m_nextStep = STEP.WAIT_EVENT;
 					Camera.main.SendMessage ("MovePreview");
 					break;
 				}

@@ -37,7 +37,11 @@ public class UIEditScene : MonoBehaviour
 
     void LoadCastal(GameObject obj)
     {
-        NotifyManager.RaiseEvent(EventTypes.LoadCastle, int.Parse(input.label.text));
+        int id;
+        if (int.TryParse(input.label.text, out id))
+        {
+            NotifyManager.RaiseEvent(EventTypes.LoadCastle, id);
+        }
     }
 
     void ClearGameRecord(GameObject gameObj)

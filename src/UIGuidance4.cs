@@ -109,6 +109,8 @@ public class UIGuidance4 : UIBaseWindow
 
 	void FourStep(GameObject obj, int param)
 	{		
+		if (!this.fourObj.activeSelf)
+			return;
 		this.BtnClick (obj, param);
 		UIManager.GetInstance().HideWindow(WindowID. WindowID_Guidance4, null);
 	}
