@@ -41,7 +41,7 @@ public class ViewMissile : View
         float finalX = Mathf.Cos(angle) * speed;
         float finalY = Mathf.Sin(angle) * speed;
 
-        Vector3 v = new Vector3(finalX, finalY);
+        Vector3 v = new Vector3(finalX, finalY) * (temp.x < 0 ? -1 : 1);
         transform.position = from;
         rigidbody.velocity = v;
         rigidbody.useGravity = true;

@@ -136,7 +136,7 @@ public class BattleTests : TestBase
     [Fact]
     public void TapSendsTheChosenUnitOrBombOntoFreeGround()
     {
-        PlayerPrefs.SetInt("30001", 1);
+        PlayerPrefs.SetInt("30001", 2);
         Battle.BuildField(8);
         Battle.Start(3);
 
@@ -160,9 +160,15 @@ public class BattleTests : TestBase
         int life = tower.crtLife;
         Battle.Tap(44.5f, 1.5f);
         Until(() => blast != Vector3.zero, 30);
-        NotifyManager.RemoveEventHandler(EventTypes.MissileExplode, explode);
         Assert.InRange(Vector3.Distance(blast, new Vector3(44.5f, 1.5f, 0)), 0f, 0.5f);
         Assert.True(tower.crtLife < life);
+        // Once the blast's shake settles, one thrown left of the launch point (x 12) lands there on the ground.
+        Frames(10);
+        blast = Vector3.zero;
+        Battle.Tap(8, 0.25f);
+        Until(() => blast != Vector3.zero, 30);
+        NotifyManager.RemoveEventHandler(EventTypes.MissileExplode, explode);
+        Assert.InRange(Vector3.Distance(blast, new Vector3(8, 0.25f, 0)), 0f, 0.5f);
     }
 
     [Fact]
