@@ -25,6 +25,8 @@ public class ViewBlock : View
 	private float _existTime;
 
 	protected Material mat;
+	private Material[] _sharedMats;
+	private Material[] _hitMats;
     public override void Init(Core.MVC.Model model)
     {
 		_coreDestory = null;
@@ -158,17 +160,14 @@ public class ViewBlock : View
 			
 			_showTime = 2.6843546E+08f; 
 			
-			MeshRenderer[] meshs = GetComponentsInChildren<MeshRenderer>();
+			MeshRenderer[] meshs = GetComponentsInChildren<MeshRenderer>(true);
 			for (int i = 0; i < meshs.Length;i ++)
 			{
-				if (meshs[i].sharedMaterial == null)
+				if (_sharedMats[i] == null)
 				{
 					continue;
 				}
-				Texture tex = meshs[i].sharedMaterial.mainTexture;
-				meshs[i].sharedMaterial = mat;
-				meshs[i].sharedMaterial.color = Color.white;
-				meshs[i].sharedMaterial.mainTexture = tex;
+				meshs[i].sharedMaterial = _sharedMats[i];
 			}
 				
 		}
@@ -179,7 +178,12 @@ public class ViewBlock : View
 	{
 		_showTime = Time.time;
 		
-		MeshRenderer[] meshs = GetComponentsInChildren<MeshRenderer>();
+		MeshRenderer[] meshs = GetComponentsInChildren<MeshRenderer>(true);
+		if (_hitMats == null)
+		{
+			_sharedMats = new Material[meshs.Length];
+			_hitMats = new Material[meshs.Length];
+		}
 		for (int i = 0; i < meshs.Length;i ++)
 		{
 			
@@ -188,12 +192,30 @@ public class ViewBlock : View
 				continue;
 			}
 
-			Texture tex = meshs[i].sharedMaterial.mainTexture;
-			meshs[i].sharedMaterial = mat;
-			meshs[i].sharedMaterial.color = Color.red;
-			meshs[i].sharedMaterial.mainTexture = tex;
+			// Each part flashes in its own red copy of mat with its own texture (made once); Update puts the part's own material back.
+			if (_hitMats[i] == null)
+			{
+				_sharedMats[i] = meshs[i].sharedMaterial;
+				_hitMats[i] = new Material(mat);
+				_hitMats[i].color = Color.red;
+				_hitMats[i].mainTexture = _sharedMats[i].mainTexture;
+			}
+			meshs[i].sharedMaterial = _hitMats[i];
 		}
 		
+	}
+
+	protected override void OnDestroy()
+	{
+		Destroy(mat);
+		if (_hitMats != null)
+		{
+			foreach (Material hitMat in _hitMats)
+			{
+				Destroy(hitMat);
+			}
+		}
+		base.OnDestroy();
 	}
 	
 

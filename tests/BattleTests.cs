@@ -260,6 +260,34 @@ public class BattleTests : TestBase
     }
 
     [Fact]
+    public void HitBlocksFlashRedInEachPartsOwnTextureAndGetTheirMaterialsBack()
+    {
+        Battle.BuildField(8);
+        GameObject wall = GameObject.Find("BuildingBase(Clone)").transform.Find("WallL").gameObject;
+        // The wall's art as a scene would give it: two parts with their own textures.
+        Material[] art = new Material[2];
+        MeshRenderer[] parts = new MeshRenderer[2];
+        for (int i = 0; i < 2; i++)
+        {
+            art[i] = new Material(Shader.Find("Diffuse"));
+            art[i].mainTexture = new Texture();
+            parts[i] = Add<MeshRenderer>(Make("Part" + i, wall));
+            parts[i].sharedMaterial = art[i];
+        }
+
+        Hit(CoreRoom().leftWall, 10);
+        Hit(CoreRoom().leftWall, 10);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.Equal(Color.red, parts[i].sharedMaterial.color);
+            Assert.Same(art[i].mainTexture, parts[i].sharedMaterial.mainTexture);
+            Assert.Equal(Color.white, art[i].color);
+        }
+        Frames(3);
+        Assert.Equal(art, new[] { parts[0].sharedMaterial, parts[1].sharedMaterial });
+    }
+
+    [Fact]
     public void LostWallsDropTheCeilingAndTheBuildingOnIt()
     {
         Battle.BuildField(8);
