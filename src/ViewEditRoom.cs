@@ -7,6 +7,7 @@ public class ViewEditRoom : Core.MVC.View {
 	public const int OFFSET_Y = 0;
 	public const int GRID_SIZE = 1;
 	public Material mat;
+	private Material[] _mats;
 
 	public override void Init(Core.MVC.Model model) {
 		mat = new Material(Shader.Find("Diffuse"));
@@ -24,6 +25,12 @@ public class ViewEditRoom : Core.MVC.View {
 	}
 
 	protected override void OnDestroy() {
+		Destroy(mat);
+		if (_mats != null) {
+			foreach (Material m in _mats) {
+				Destroy(m);
+			}
+		}
 		mat = null;
 		base.OnDestroy();
 	}
@@ -36,12 +43,19 @@ public class ViewEditRoom : Core.MVC.View {
 		transform.position = ((ModelEditRoom)_myModel).PointToPos();
 		bool canBuild = (bool)objs[0];
 		MeshRenderer[] mrs = this.GetComponentsInChildren<MeshRenderer>();
+		if (_mats == null) {
+			_mats = new Material[mrs.Length];
+		}
 		for (int i = 0; i < mrs.Length; i++) {
 			if (mrs[i].sharedMaterial == null) {
 				continue;
 			}
 			Texture tex = mrs[i].sharedMaterial.mainTexture;
-			mrs[i].sharedMaterial = mat;
+			// Each part gets its own copy of mat, made once, so that it keeps its own texture.
+			if (_mats[i] == null) {
+				_mats[i] = new Material(mat);
+			}
+			mrs[i].sharedMaterial = _mats[i];
 			if(canBuild) {
 				mrs[i].sharedMaterial.color = Color.white;
 			} else {

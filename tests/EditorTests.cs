@@ -135,7 +135,16 @@ public class EditorTests : TestBase
         Assert.Equal(5, Model.inventory[penguin]);
 
         // Pressed by its middle, the crystal room is dragged to free ground, then onto the room beside it
-        // (refused), and the Delete key removes it with its view.
+        // (refused), and the Delete key removes it with its view. Each part of its art (two textures, as a
+        // scene gives them) is tinted by the drag in its own texture.
+        Texture[] art = { new Texture(), new Texture() };
+        MeshRenderer[] parts = new MeshRenderer[2];
+        for (int i = 0; i < 2; i++)
+        {
+            parts[i] = Add<MeshRenderer>(Make("Part" + i, Views()[4].gameObject));
+            parts[i].sharedMaterial = new Material(Shader.Find("Diffuse"));
+            parts[i].sharedMaterial.mainTexture = art[i];
+        }
         Drag(6, 6, 8, -4);
         Assert.Equal("20000@0,0 10000@4,0 10001@8,0 20010@0,4 10002@12,0 20050@8,4", Layout());
         ViewEditRoom crystal = Views()[4];
@@ -143,6 +152,8 @@ public class EditorTests : TestBase
         Assert.Equal("数据已保存", Save());
         Drag(13, 1, -4, 0);
         Assert.Equal("建筑摆放不合理，无法保存数据", Save());
+        Assert.Equal(new[] { Color.red, Color.red }, new[] { parts[0].sharedMaterial.color, parts[1].sharedMaterial.color });
+        Assert.Equal(art, new[] { parts[0].sharedMaterial.mainTexture, parts[1].sharedMaterial.mainTexture });
         Input.SetKey(KeyCode.Delete, true);
         Frames(2);
         Input.SetKey(KeyCode.Delete, false);
