@@ -136,7 +136,7 @@ public class BattleTests : TestBase
     [Fact]
     public void TapSendsTheChosenUnitOrBombOntoFreeGround()
     {
-        PlayerPrefs.SetInt("30001", 1);
+        PlayerPrefs.SetInt("30001", 2);
         Battle.BuildField(8);
         Battle.Start(3);
 
@@ -160,9 +160,15 @@ public class BattleTests : TestBase
         int life = tower.crtLife;
         Battle.Tap(44.5f, 1.5f);
         Until(() => blast != Vector3.zero, 30);
-        NotifyManager.RemoveEventHandler(EventTypes.MissileExplode, explode);
         Assert.InRange(Vector3.Distance(blast, new Vector3(44.5f, 1.5f, 0)), 0f, 0.5f);
         Assert.True(tower.crtLife < life);
+        // Once the blast's shake settles, one thrown left of the launch point (x 12) lands there on the ground.
+        Frames(10);
+        blast = Vector3.zero;
+        Battle.Tap(8, 0.25f);
+        Until(() => blast != Vector3.zero, 30);
+        NotifyManager.RemoveEventHandler(EventTypes.MissileExplode, explode);
+        Assert.InRange(Vector3.Distance(blast, new Vector3(8, 0.25f, 0)), 0f, 0.5f);
     }
 
     [Fact]
@@ -251,6 +257,34 @@ public class BattleTests : TestBase
         Assert.True(room.transform.Find("WallL").gameObject.activeSelf);
         Frames(1);
         Assert.Equal(GameState.GS_Game_Over, field.GetState);
+    }
+
+    [Fact]
+    public void HitBlocksFlashRedInEachPartsOwnTextureAndGetTheirMaterialsBack()
+    {
+        Battle.BuildField(8);
+        GameObject wall = GameObject.Find("BuildingBase(Clone)").transform.Find("WallL").gameObject;
+        // The wall's art as a scene would give it: two parts with their own textures.
+        Material[] art = new Material[2];
+        MeshRenderer[] parts = new MeshRenderer[2];
+        for (int i = 0; i < 2; i++)
+        {
+            art[i] = new Material(Shader.Find("Diffuse"));
+            art[i].mainTexture = new Texture();
+            parts[i] = Add<MeshRenderer>(Make("Part" + i, wall));
+            parts[i].sharedMaterial = art[i];
+        }
+
+        Hit(CoreRoom().leftWall, 10);
+        Hit(CoreRoom().leftWall, 10);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.Equal(Color.red, parts[i].sharedMaterial.color);
+            Assert.Same(art[i].mainTexture, parts[i].sharedMaterial.mainTexture);
+            Assert.Equal(Color.white, art[i].color);
+        }
+        Frames(3);
+        Assert.Equal(art, new[] { parts[0].sharedMaterial, parts[1].sharedMaterial });
     }
 
     [Fact]
