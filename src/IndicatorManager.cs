@@ -2,9 +2,9 @@
  * Shows a range indicator for the selected tower and hides it one second after the selection is
  * cleared. Awake clones the circle, cone and rectangle prefabs under this object and stores the
  * static instance used by SelectTower and ClearSelectedTower, so those calls need Awake to have
- * run. Selecting shows the shape chosen by the tower's indicator type and pushes clearTime far
- * ahead. Clearing only stamps the current time, and Update hides every shape once more than a
- * second has passed.
+ * run. Selecting hides the shapes, shows the one chosen by the tower's indicator type and pushes
+ * clearTime far ahead. Clearing only stamps the current time, and Update hides every shape once
+ * more than a second has passed.
  */
 using UnityEngine;
 
@@ -86,6 +86,9 @@ public class IndicatorManager : MonoBehaviour
 
         selectedTower = tower;
         clearTime = 1048575f;
+        rangeIndicatorObj.SetActive(false);
+        rangeIndicatorConeObj.SetActive(false);
+        rangeIndicatorRectObj.SetActive(false);
 
         // The tower's model is cast to ModelCoreDefense, and its searchRadius sizes the shape.
         ModelCoreDefense dm = selectedTower.MyModel as ModelCoreDefense;

@@ -176,6 +176,13 @@ public class AITests : TestBase
         Assert.True(circle.gameObject.activeSelf);
         Assert.Equal(tower.theCore.firePos.position, circle.position);
         Assert.Equal(new Vector3(24, 24, 1), circle.localScale);
+        // Tapped within the second, the cannon shows its cone alone, then the archer tower its circle.
+        GameObject cone = IndicatorManager.GetInstance().rangeIndicatorCone.gameObject;
+        Battle.Tap(55, 5);
+        Assert.True(cone.activeSelf);
+        Assert.False(circle.gameObject.activeSelf);
+        Battle.Tap(46, 1);
+        Assert.False(cone.activeSelf);
 
         NotifyManager.RaiseEvent(EventTypes.MouseStateChange, MouseState.None);
         Frames(9);
