@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using Core.Asset;
 using Core.MVC;
 
@@ -14,6 +15,8 @@ public class ViewFireBullet : Core.MVC.View {
 	protected int _direction;
 	protected float _distance;
 	protected float _height;
+	// The units this flight has struck: each is struck once, whichever ray meets it on any frame.
+	protected HashSet<View> _struck = new HashSet<View>();
 
 	void Start() {
 		_myTransform = transform;
@@ -36,7 +39,7 @@ public class ViewFireBullet : Core.MVC.View {
 		RaycastHit[] hits = Physics.RaycastAll(_endPos , Vector3.right * _direction, distance, (1 << 10));		
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
@@ -45,7 +48,7 @@ public class ViewFireBullet : Core.MVC.View {
 		hits = Physics.RaycastAll(_startPos , Vector3.right * _direction, distance, (1 << 10));		
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
@@ -54,7 +57,7 @@ public class ViewFireBullet : Core.MVC.View {
 		hits = Physics.RaycastAll(_middlePos , Vector3.right * _direction, distance, (1 << 10));		
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
@@ -75,6 +78,7 @@ public class ViewFireBullet : Core.MVC.View {
 		_direction = direction;
 		_targetPos = targetPos;
 		_height = height;
+		_struck.Clear();
 		RaycastHit hit;
 		if (Physics.Raycast(transform.position, Vector3.right * _direction, out hit, _distance, ((1 << 16) | (1 << 17)))) {
 			_targetPos.x = hit.transform.position.x;

@@ -11,7 +11,7 @@ public class ViewTimboBullet : ViewFireBullet {
 		RaycastHit[] hits = Physics.RaycastAll(_endPos , Vector3.right * _direction, distance, (1 << 10));		
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
@@ -20,7 +20,7 @@ public class ViewTimboBullet : ViewFireBullet {
 		hits = Physics.RaycastAll(_middlePos , Vector3.right * _direction, distance, (1 << 10));		
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;

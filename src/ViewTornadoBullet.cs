@@ -12,7 +12,7 @@ public class ViewTornadoBullet : ViewFireBullet {
 		RaycastHit hit;
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;
@@ -41,7 +41,7 @@ public class ViewTornadoBullet : ViewFireBullet {
 
 		for (int i = 0; i < hits.Length; i++) {
 			View v = hits[i].transform.gameObject.transform.GetComponent<View>();
-			if (v == null) {
+			if (v == null || !_struck.Add(v)) {
 				continue;
 			}
 			Model model = hits[i].transform.gameObject.transform.GetComponent<View>().MyModel;

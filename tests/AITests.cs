@@ -222,8 +222,8 @@ public class AITests : TestBase
     // a battle of its own (Timbo on level 0, whose comic an open level 1 skips, Tornado on 1, Artillery
     // on 4, Boxer on 8), on penguins dropped a second apart onto a roof left of it within its range:
     // the tower's own shot leaves its mark (the Timbo's 1.5 s hold, the others' bullet damage, which no
-    // other tower there deals). Units walk depth lanes from z -1.5 on; the shot's line meets those
-    // within 0.5 of z 0.
+    // other tower there deals), once on each attacker it meets. Units walk depth lanes from z -1.5 on;
+    // the shot's line meets those within 0.5 of z 0.
     [Fact]
     public void SideTowersAndTheBoxerHitAnAttackerOnTheRoofBesideThem()
     {
@@ -250,6 +250,10 @@ public class AITests : TestBase
                 Frames(1);
             }
             Assert.Contains(_raised, hit);
+            // A shot marks each attacker once, however many of its rays and frames meet it.
+            object struck = _raised.Find(hit).Value[0];
+            Frames(10);
+            Assert.Single(_raised, r => hit(r) && r.Value[0] == struck);
             NotifyManager.RaiseEvent(EventTypes.ReturnMap);
             Frames(5);
         }
