@@ -29,12 +29,13 @@ public class DefenseAIBombAttack : DefenseAITargetsAttack {
 			float dis = _radius;
 
 			if (Physics.Raycast(enemy.transform.position, dir, out hit, _radius, 0x00030000)) {
-				dis = Vector3.Distance(hit.point, enemy.transform.position);
+				dis = Mathf.Min(_radius, hit.distance + Vector3.Distance(enemy.transform.position, transform.position));
 			}
 
-			// Push equals the reach minus the current distance, where the reach is the radius or
-			// the distance to the first blocking hit. Radius 5 and an enemy 2 away give a 3-unit
-			// push; a hit 1.5 away gives -0.5, so no push.
+			// Push equals the reach minus the current distance, where the reach, measured from the
+			// tower, is the radius or the first blocking hit behind the enemy if that is nearer.
+			// Radius 5 and an enemy 2 away give a 3-unit push; a hit 1.5 behind it gives 1.5, so
+			// the enemy is moved up to the obstacle.
 			dis -= Vector3.Distance(enemy.transform.position, transform.position);
 
 			if ( dis > 0) {

@@ -259,6 +259,29 @@ public class AITests : TestBase
         }
     }
 
+    // Level 2's bomb room (core at 55, 5; reach 3) stands right of a room whose right wall fills x
+    // 52-53. With the bomb room's left wall brought down, a penguin in the gap strikes the core: the
+    // blast throws it back up to that wall.
+    [Fact]
+    public void BombRoomBlastThrowsAnAttackerUpToTheWallBehindIt()
+    {
+        Battle.BuildField(2);
+        Battle.Start(2);
+        ViewBombRoom bomb = GameObject.Find("BombRoom(Clone)").GetComponent<ViewBombRoom>();
+        NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.wallLeft.MyModel, 10000);
+        ViewUnit unit = Drop(30, 2);
+        for (int i = 0; i < 30 && Anim(unit) != "move"; i++)
+        {
+            Frames(1);
+        }
+        unit.transform.position = new Vector3(53.5f, 4.5f, 0);
+        Listen(EventTypes.UnitBeAttacked);
+        NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.theCore.MyModel, 1);
+        FramesUntil(EventTypes.UnitBeAttacked);
+        Assert.Equal(120, _raised[0].Value[1]);
+        Assert.Equal(53f, unit.transform.position.x, 3);
+    }
+
     [Fact]
     public void UnitFallsWalksToTheTowerAttacksItPosesAtGameOverAndDies()
     {
