@@ -282,6 +282,31 @@ public class AITests : TestBase
         Assert.Equal(53f, unit.transform.position.x, 3);
     }
 
+    // Level 32's two Boxers share the pooled bullet. The upper one (fire point 54, 20) punches a
+    // penguin off the roof to its left; it falls past the lower one (46, 8), is held there by a Timbo's
+    // hold, and that one's punch, with the same bullet back from the pool, pushes it away to the right.
+    [Fact]
+    public void ABoxerPunchPushesAwayFromItsOwnTowerWithAPooledBullet()
+    {
+        Battle.BuildField(32);
+        Battle.Start(3);
+        Listen(EventTypes.UnitBeRepel);
+        Battle.Tap(50.5f, 23);
+        ViewUnit unit = GameObject.Find("PenguinWarrior(Clone)").GetComponent<ViewUnit>();
+        FramesUntil(EventTypes.UnitBeRepel);
+        Assert.Equal(-1, _raised[0].Value[2]);
+        for (int i = 0; i < 20 && unit.transform.position.y > 8.7f; i++)
+        {
+            Frames(1);
+        }
+        NotifyManager.RaiseEvent(EventTypes.UnitStopMove, unit.MyModel, 3f);
+        for (int i = 0; i < 40 && Count(EventTypes.UnitBeRepel) == 1; i++)
+        {
+            Frames(1);
+        }
+        Assert.Equal(1, _raised[1].Value[2]);
+    }
+
     [Fact]
     public void UnitFallsWalksToTheTowerAttacksItPosesAtGameOverAndDies()
     {
