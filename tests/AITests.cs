@@ -176,6 +176,13 @@ public class AITests : TestBase
         Assert.True(circle.gameObject.activeSelf);
         Assert.Equal(tower.theCore.firePos.position, circle.position);
         Assert.Equal(new Vector3(24, 24, 1), circle.localScale);
+        // Tapped within the second, the cannon shows its cone alone, then the archer tower its circle.
+        GameObject cone = IndicatorManager.GetInstance().rangeIndicatorCone.gameObject;
+        Battle.Tap(55, 5);
+        Assert.True(cone.activeSelf);
+        Assert.False(circle.gameObject.activeSelf);
+        Battle.Tap(46, 1);
+        Assert.False(cone.activeSelf);
 
         NotifyManager.RaiseEvent(EventTypes.MouseStateChange, MouseState.None);
         Frames(9);
@@ -215,8 +222,8 @@ public class AITests : TestBase
     // a battle of its own (Timbo on level 0, whose comic an open level 1 skips, Tornado on 1, Artillery
     // on 4, Boxer on 8), on penguins dropped a second apart onto a roof left of it within its range:
     // the tower's own shot leaves its mark (the Timbo's 1.5 s hold, the others' bullet damage, which no
-    // other tower there deals). Units walk depth lanes from z -1.5 on; the shot's line meets those
-    // within 0.5 of z 0.
+    // other tower there deals), once on each attacker it meets. Units walk depth lanes from z -1.5 on;
+    // the shot's line meets those within 0.5 of z 0.
     [Fact]
     public void SideTowersAndTheBoxerHitAnAttackerOnTheRoofBesideThem()
     {
@@ -243,9 +250,61 @@ public class AITests : TestBase
                 Frames(1);
             }
             Assert.Contains(_raised, hit);
+            // A shot marks each attacker once, however many of its rays and frames meet it.
+            object struck = _raised.Find(hit).Value[0];
+            Frames(10);
+            Assert.Single(_raised, r => hit(r) && r.Value[0] == struck);
             NotifyManager.RaiseEvent(EventTypes.ReturnMap);
             Frames(5);
         }
+    }
+
+    // Level 2's bomb room (core at 55, 5; reach 3) stands right of a room whose right wall fills x
+    // 52-53. With the bomb room's left wall brought down, a penguin in the gap strikes the core: the
+    // blast throws it back up to that wall.
+    [Fact]
+    public void BombRoomBlastThrowsAnAttackerUpToTheWallBehindIt()
+    {
+        Battle.BuildField(2);
+        Battle.Start(2);
+        ViewBombRoom bomb = GameObject.Find("BombRoom(Clone)").GetComponent<ViewBombRoom>();
+        NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.wallLeft.MyModel, 10000);
+        ViewUnit unit = Drop(30, 2);
+        for (int i = 0; i < 30 && Anim(unit) != "move"; i++)
+        {
+            Frames(1);
+        }
+        unit.transform.position = new Vector3(53.5f, 4.5f, 0);
+        Listen(EventTypes.UnitBeAttacked);
+        NotifyManager.RaiseEvent(EventTypes.UnitAttack, bomb.theCore.MyModel, 1);
+        FramesUntil(EventTypes.UnitBeAttacked);
+        Assert.Equal(120, _raised[0].Value[1]);
+        Assert.Equal(53f, unit.transform.position.x, 3);
+    }
+
+    // Level 32's two Boxers share the pooled bullet. The upper one (fire point 54, 20) punches a
+    // penguin off the roof to its left; it falls past the lower one (46, 8), is held there by a Timbo's
+    // hold, and that one's punch, with the same bullet back from the pool, pushes it away to the right.
+    [Fact]
+    public void ABoxerPunchPushesAwayFromItsOwnTowerWithAPooledBullet()
+    {
+        Battle.BuildField(32);
+        Battle.Start(3);
+        Listen(EventTypes.UnitBeRepel);
+        Battle.Tap(50.5f, 23);
+        ViewUnit unit = GameObject.Find("PenguinWarrior(Clone)").GetComponent<ViewUnit>();
+        FramesUntil(EventTypes.UnitBeRepel);
+        Assert.Equal(-1, _raised[0].Value[2]);
+        for (int i = 0; i < 20 && unit.transform.position.y > 8.7f; i++)
+        {
+            Frames(1);
+        }
+        NotifyManager.RaiseEvent(EventTypes.UnitStopMove, unit.MyModel, 3f);
+        for (int i = 0; i < 40 && Count(EventTypes.UnitBeRepel) == 1; i++)
+        {
+            Frames(1);
+        }
+        Assert.Equal(1, _raised[1].Value[2]);
     }
 
     [Fact]
