@@ -24,6 +24,7 @@ public class UnitAIFlyAttack : UnitAIAttack
         _attackPoint = attackPoint;
         _modelBullet = modelBullet;
         _interval = interval;
+        _distance = distance;
         _audioName = audioName;
     }
 
@@ -63,6 +64,14 @@ public class UnitAIFlyAttack : UnitAIAttack
         _lastAttackTime = Time.time;
         PlayAnim(UnitAnimStates.attack, false);
         Invoke("DelayFire", 1);
+    }
+
+    /// <summary>
+    /// A shot still being readied is dropped when the attack stops or the fly dies.
+    /// </summary>
+    void OnDisable()
+    {
+        CancelInvoke("DelayFire");
     }
 
     /// <summary>

@@ -294,6 +294,45 @@ public class AITests : TestBase
         Assert.Equal(pos, eff.transform.position);
     }
 
+    // A unit of the level's list (picked with the first two) sent at the point.
+    static ViewUnit Send(int level, int pick, int id, string prefab, float x, float y)
+    {
+        Battle.BuildField(level);
+        Transform list = Battle.Game().attackItemSelect.itemGrid.transform;
+        Click(list.GetChild(pick).gameObject);
+        Battle.Start(2);
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, id);
+        Battle.Tap(x, y);
+        return GameObject.Find(prefab + "(Clone)").GetComponent<ViewUnit>();
+    }
+
+    // A fly hovers over the roof below it (its attack range, 6, above) and shoots it every second
+    // without going back to its search; a shot still being readied when it dies is not fired. Level 18's
+    // towers are brought down first so that it lives long enough.
+    [Fact]
+    public void FlyHoversShootingItsTargetAndADeadFlyShootsNoMore()
+    {
+        ViewUnit fly = Send(18, 7, 10010008, "Fly", 51, 16);
+        List<ModelDefense> defenses = ModelBattlefield.Instance.modelCastle.modelDefenseList;
+        for (int i = 0; i < 5; i++)
+        {
+            NotifyManager.RaiseEvent(EventTypes.UnitAttack, defenses[i].theCore, 5000);
+        }
+        ModelBlock roof = defenses[6].theCore;
+        Until(() => Anim(fly) == "attack", 20);
+        for (int i = 0; i < 25; i++)
+        {
+            Frames(1);
+            Assert.Equal("attack", Anim(fly));
+        }
+        int life = roof.crtLife;
+        Until(() => roof.crtLife < life, 20);
+        life = roof.crtLife;
+        NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked, fly.MyModel, 1000);
+        Frames(20);
+        Assert.Equal(life, roof.crtLife);
+    }
+
     [Fact]
     public void CastleShakesAndSettlesBackEvenWhenHitAgainMidShake()
     {
