@@ -24,6 +24,7 @@ public class UnitAIHedgehogAttack : UnitAIAttack {
 
 	public void Active(GameObject[] target, UnitDirection direction) {
 		Active ();
+		System.Array.Clear (_targetObj, 0, _targetObj.Length);
 		for (int i = 0; i < target.Length; i++)
 		{
 			if(target[i] == null)
@@ -86,6 +87,7 @@ public class UnitAIHedgehogAttack : UnitAIAttack {
 
 	public override void Disabled () {
 		base.Disabled ();
+		CancelInvoke ("DelayAttack");
 		_attackEffLeft.SetActive (false);
 	}
 }

@@ -333,6 +333,29 @@ public class AITests : TestBase
         Assert.Equal(life, roof.crtLife);
     }
 
+    // A hedgehog sent in from the right breaks the room's right wall, whose ceiling falls with it, then
+    // keeps striking the obstacle wall there (the fallen ceiling no longer ends its attack); a blow it is
+    // winding up at game over does not land.
+    [Fact]
+    public void HedgehogGoesOnToTheNextWallAndItsBlowStopsAtGameOver()
+    {
+        ViewUnit hog = Send(8, 3, 10010004, "Hedgehog", 62, 3);
+        ModelBlock obstacle = ModelBattlefield.Instance.modelCastle.modelDefenseList[3].theCore;
+        Until(() => obstacle.crtLife < obstacle.maxLife, 150);
+        for (int i = 0; i < 25; i++)
+        {
+            Frames(1);
+            Assert.Equal("attack", Anim(hog));
+        }
+        int life = obstacle.crtLife;
+        Until(() => obstacle.crtLife < life, 20);
+        Frames(3);
+        ManagerBattlefield.Instance.NextState = GameState.GS_Game_Over;
+        life = obstacle.crtLife;
+        Frames(12);
+        Assert.Equal(life, obstacle.crtLife);
+    }
+
     [Fact]
     public void CastleShakesAndSettlesBackEvenWhenHitAgainMidShake()
     {
