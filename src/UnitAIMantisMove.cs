@@ -26,6 +26,7 @@ public class UnitAIMantisMove : UnitAIBase {
 	public void Active(UnitDirection direction) {
 		Active ();
 		_direction = direction;
+		target = null;
 		PlayAnim (UnitAnimStates.move, true);
 		SearchTarget ();
 	}
@@ -42,7 +43,7 @@ public class UnitAIMantisMove : UnitAIBase {
 			JobFinished((int)State.Move);
 			return;
 		}
-		if(Vector3.Distance(_origin.position, attackPos) <= _distance) {
+		if(target != null && Vector3.Distance(_origin.position, attackPos) <= _distance) {
 			JobFinished((int)State.Attack);
 			return;
 		}

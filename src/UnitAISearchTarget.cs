@@ -24,6 +24,8 @@ public class UnitAISearchTarget : UnitAIBase {
 	public override void Active ()
 	{
 		base.Active ();
+		target = null;
+		_moveDistance = Vector3.zero;
 		PlayAnim (UnitAnimStates.move, true);
 		SearchTarget ();
 	}
@@ -42,7 +44,7 @@ public class UnitAISearchTarget : UnitAIBase {
 
 	void Update () {
 		_controller.Move (_moveDistance * _moveSpeed * Time.deltaTime);
-		if(Vector3.Distance(_origin.position, attackPos) <= 1f) {
+		if(target != null && Vector3.Distance(_origin.position, attackPos) <= 1f) {
 			JobFinished((int)State.Move);
 		}
 	}
