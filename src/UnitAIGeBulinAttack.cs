@@ -43,6 +43,7 @@ public class UnitAIGeBulinAttack : UnitAIAttack
         if (!_controller.isGrounded)
         {
             JobFinished(0);
+            return;
         }
         base.Update();
     }
@@ -78,5 +79,6 @@ public class UnitAIGeBulinAttack : UnitAIAttack
     public override void Disabled()
     {
         base.Disabled();
+        CancelInvoke("DelayAttack");
     }
 }

@@ -69,6 +69,7 @@ public class ViewGeBulin : ViewUnit
 			lifebar.Hide();
 			_aiAttack.Disabled();
 			_aiMove.Disabled();
+			_aiFall.Disabled();
 			if ((bool)_aiGravity)
 			{
 				_aiGravity.Disabled();
