@@ -38,6 +38,7 @@ public class UnitAIHedgehogAttack : UnitAIAttack {
 	public override void Update () {
 		if(!_controller.isGrounded) {
 			JobFinished((int)State.Move);
+			return;
 		}
 		base.Update ();
 	}
