@@ -33,7 +33,7 @@ public class UnitAIMantisMove : UnitAIBase {
 
 	void SearchTarget() {
 		if(Physics.Raycast(_origin.position, Vector3.right * (int)_direction, out _hit, 200, _layer)) {
-			target = _hit.transform.parent.gameObject;
+			target = _hit.transform.GetComponent<ViewUnit>() ? _hit.transform.gameObject : _hit.transform.parent.gameObject;
 			attackPos = _hit.point;
 		}
 	}
@@ -48,7 +48,7 @@ public class UnitAIMantisMove : UnitAIBase {
 			return;
 		}
 		if(Physics.Raycast(_origin.position, Vector3.up, out _hit, 6f, _layer)) {
-			target = _hit.transform.parent.gameObject;
+			target = _hit.transform.GetComponent<ViewUnit>() ? _hit.transform.gameObject : _hit.transform.parent.gameObject;
 			attackPos = _hit.point;
 			JobFinished((int)State.Attack);
 			return;

@@ -34,7 +34,7 @@ public class UnitAISearchTarget : UnitAIBase {
 		_colliders = Physics.OverlapSphere (_origin.position, MaxSearchDistance, _layer);
 		if(_colliders.Length != 0) {
 			Collider datas = _colliders.Aggregate(( crtMin,next) => Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position) ? next : crtMin);
-			target = datas.gameObject.transform.parent.gameObject;
+			target = datas.GetComponent<ViewUnit>() ? datas.gameObject : datas.gameObject.transform.parent.gameObject;
 			attackPos = target.transform.position;
 			attackPos.y += _range;
 			_moveDistance = attackPos - _origin.position;
