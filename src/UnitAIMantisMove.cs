@@ -26,13 +26,14 @@ public class UnitAIMantisMove : UnitAIBase {
 	public void Active(UnitDirection direction) {
 		Active ();
 		_direction = direction;
+		target = null;
 		PlayAnim (UnitAnimStates.move, true);
 		SearchTarget ();
 	}
 
 	void SearchTarget() {
 		if(Physics.Raycast(_origin.position, Vector3.right * (int)_direction, out _hit, 200, _layer)) {
-			target = _hit.transform.parent.gameObject;
+			target = _hit.transform.GetComponent<ViewUnit>() ? _hit.transform.gameObject : _hit.transform.parent.gameObject;
 			attackPos = _hit.point;
 		}
 	}
@@ -42,12 +43,12 @@ public class UnitAIMantisMove : UnitAIBase {
 			JobFinished((int)State.Move);
 			return;
 		}
-		if(Vector3.Distance(_origin.position, attackPos) <= _distance) {
+		if(target != null && Vector3.Distance(_origin.position, attackPos) <= _distance) {
 			JobFinished((int)State.Attack);
 			return;
 		}
 		if(Physics.Raycast(_origin.position, Vector3.up, out _hit, 6f, _layer)) {
-			target = _hit.transform.parent.gameObject;
+			target = _hit.transform.GetComponent<ViewUnit>() ? _hit.transform.gameObject : _hit.transform.parent.gameObject;
 			attackPos = _hit.point;
 			JobFinished((int)State.Attack);
 			return;

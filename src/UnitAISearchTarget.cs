@@ -24,6 +24,8 @@ public class UnitAISearchTarget : UnitAIBase {
 	public override void Active ()
 	{
 		base.Active ();
+		target = null;
+		_moveDistance = Vector3.zero;
 		PlayAnim (UnitAnimStates.move, true);
 		SearchTarget ();
 	}
@@ -32,7 +34,7 @@ public class UnitAISearchTarget : UnitAIBase {
 		_colliders = Physics.OverlapSphere (_origin.position, MaxSearchDistance, _layer);
 		if(_colliders.Length != 0) {
 			Collider datas = _colliders.Aggregate(( crtMin,next) => Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position) ? next : crtMin);
-			target = datas.gameObject.transform.parent.gameObject;
+			target = datas.GetComponent<ViewUnit>() ? datas.gameObject : datas.gameObject.transform.parent.gameObject;
 			attackPos = target.transform.position;
 			attackPos.y += _range;
 			_moveDistance = attackPos - _origin.position;
@@ -42,7 +44,7 @@ public class UnitAISearchTarget : UnitAIBase {
 
 	void Update () {
 		_controller.Move (_moveDistance * _moveSpeed * Time.deltaTime);
-		if(Vector3.Distance(_origin.position, attackPos) <= 1f) {
+		if(target != null && Vector3.Distance(_origin.position, attackPos) <= 1f) {
 			JobFinished((int)State.Move);
 		}
 	}
