@@ -75,6 +75,14 @@ public abstract class UnitAIAttack : UnitAIBase
     }
 
 
+    /// <summary>
+    /// A blow or shot still being readied is dropped when the attack stops or its unit goes.
+    /// </summary>
+    void OnDisable()
+    {
+        CancelInvoke();
+    }
+
     public bool IsSubAttackSpeed
     {
         get { return _subAttackSpeed; }

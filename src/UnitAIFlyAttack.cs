@@ -67,14 +67,6 @@ public class UnitAIFlyAttack : UnitAIAttack
     }
 
     /// <summary>
-    /// A shot still being readied is dropped when the attack stops or the fly dies.
-    /// </summary>
-    void OnDisable()
-    {
-        CancelInvoke("DelayFire");
-    }
-
-    /// <summary>
     /// 攻击动作后延迟发射子弹
     /// </summary>
     private void DelayFire()

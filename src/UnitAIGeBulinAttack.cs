@@ -79,6 +79,5 @@ public class UnitAIGeBulinAttack : UnitAIAttack
     public override void Disabled()
     {
         base.Disabled();
-        CancelInvoke("DelayAttack");
     }
 }

@@ -88,7 +88,6 @@ public class UnitAIHedgehogAttack : UnitAIAttack {
 
 	public override void Disabled () {
 		base.Disabled ();
-		CancelInvoke ("DelayAttack");
 		_attackEffLeft.SetActive (false);
 	}
 }

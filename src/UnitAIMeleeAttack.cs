@@ -33,6 +33,7 @@ public class UnitAIMeleeAttack : UnitAIAttack {
 	public override void Update () {
 		if(!_controller.isGrounded) {
 			JobFinished((int)UnitAIBase.State.Search);
+			return;
 		}
 		base.Update ();
 	}

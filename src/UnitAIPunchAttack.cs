@@ -35,6 +35,7 @@ public class UnitAIPunchAttack : UnitAIAttack {
 	public override void Update () {
 		if(!_controller.isGrounded) {
 			JobFinished((int)State.Move);
+			return;
 		}
 		base.Update ();
 	}

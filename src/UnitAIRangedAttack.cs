@@ -31,6 +31,7 @@ public class UnitAIRangedAttack : UnitAIAttack {
 	public override void Update () {
 		if(!_controller.isGrounded) {
 			JobFinished((int)State.Move);
+			return;
 		}
 		base.Update ();
 	}
