@@ -300,10 +300,7 @@ public class AITests : TestBase
             Frames(1);
         }
         NotifyManager.RaiseEvent(EventTypes.UnitStopMove, unit.MyModel, 3f);
-        for (int i = 0; i < 40 && Count(EventTypes.UnitBeRepel) == 1; i++)
-        {
-            Frames(1);
-        }
+        Until(() => Count(EventTypes.UnitBeRepel) > 1, 40);
         Assert.Equal(1, _raised[1].Value[2]);
     }
 
