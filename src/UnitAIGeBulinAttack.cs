@@ -73,7 +73,7 @@ public class UnitAIGeBulinAttack : UnitAIAttack
     private void DelayAttack()
     {
         ManagerAudio.PlayAudio(_audioName);
-        NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked, _targetView.MyModel, Random.Range(_minDemage, _maxDemage));
+        NotifyManager.RaiseEvent(EventTypes.UnitBeAttacked, _targetView.MyModel, Random.Range(_minDemage, _maxDemage + 1));
     }
 
     public override void Disabled()

@@ -77,11 +77,11 @@ public class UnitAIHedgehogAttack : UnitAIAttack {
 			if(_targetObj[i] == null)
 				continue;
 			if(_targetObj[i].GetComponent<ViewBlock>()) {
-				NotifyManager.RaiseEvent(EventTypes.UnitAttack, _targetObj[i].GetComponent<ViewBlock>().MyModel, Random.Range(_minDemage, _maxDemage));
+				NotifyManager.RaiseEvent(EventTypes.UnitAttack, _targetObj[i].GetComponent<ViewBlock>().MyModel, Random.Range(_minDemage, _maxDemage + 1));
             }
             else if (_targetObj[i].GetComponent<ViewUnit>())
             {
-				NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, _targetObj[i].GetComponent<ViewUnit>().MyModel, Random.Range(_minDemage, _maxDemage));
+				NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, _targetObj[i].GetComponent<ViewUnit>().MyModel, Random.Range(_minDemage, _maxDemage + 1));
             }
 		}
 	}

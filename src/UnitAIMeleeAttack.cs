@@ -54,11 +54,11 @@ public class UnitAIMeleeAttack : UnitAIAttack {
 	void DelayAttack() {
 		ManagerAudio.PlayAudio (_audioName);
 		if(_targetBlock) {
-			NotifyManager.RaiseEvent(EventTypes.UnitAttack, _targetBlock.MyModel, Random.Range(_minDemage, _maxDemage));
+			NotifyManager.RaiseEvent(EventTypes.UnitAttack, _targetBlock.MyModel, Random.Range(_minDemage, _maxDemage + 1));
         }
         else if (_targetUnit)
         {
-			NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, _targetUnit.MyModel, Random.Range(_minDemage, _maxDemage));
+			NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, _targetUnit.MyModel, Random.Range(_minDemage, _maxDemage + 1));
         }
 	}
 

@@ -56,11 +56,11 @@ public class UnitAIPunchAttack : UnitAIAttack {
 	void DelayAttack() {
 		ManagerAudio.PlayAudio (_audioName);
 		if(_targetBlock) {
-			NotifyManager.RaiseEvent(EventTypes.UnitPunchAttack, _attackPos, Random.Range(_minDemage, _maxDemage));
+			NotifyManager.RaiseEvent(EventTypes.UnitPunchAttack, _attackPos, Random.Range(_minDemage, _maxDemage + 1));
         }
         else if (_targetUnit)
         {
-			NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, _targetUnit.MyModel, Random.Range(_minDemage, _maxDemage));
+			NotifyManager.RaiseEvent(EventTypes.UnitAttackUnit, _targetUnit.MyModel, Random.Range(_minDemage, _maxDemage + 1));
         }
 	}
 
