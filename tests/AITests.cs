@@ -1,5 +1,5 @@
 /*
- * The battle's scene components (jobs 19-22, 28) on the objects a scene would hold and the shipped
+ * The battle's scene components on the objects a scene would hold and the shipped
  * prefabs: the battle camera, the range indicator, a tower's defence AI, a unit's AI and the castle
  * shake. The engine's mouse messages and touches are driven with the values the components read.
  */

@@ -1,5 +1,5 @@
 /*
- * The battle (jobs 4-10) as the program joins it: the level entered through EnterLevel, the scene's
+ * The battle as the program joins it: the level entered through EnterLevel, the scene's
  * camera and ManagerBattlefield built as the scene would hold them, the castle, units and windows from
  * their prefabs, and the events the views and the camera raise. Battle.* serves other test classes too.
  */

@@ -1,5 +1,5 @@
 /*
- * Job 17, the castle editor, as its scene joins it: ManagerEdit builds the view, model and CtrEdit;
+ * The castle editor, as its scene joins it: ManagerEdit builds the view, model and CtrEdit;
  * MilitaryMenu, UIEditScene and the camera with ManagerEditCamera sit on objects built here; the
  * mouse arrives as the host delivers it to the camera, and the buildings come from their prefabs.
  * Castle 9999 has no table row, so it starts empty and its save file is this test's own.

@@ -1,5 +1,5 @@
 /*
- * Tutorial, comics and preview (jobs 14-16) as the program joins them: guidance windows opened by
+ * Tutorial, comics and preview as the program joins them: guidance windows opened by
  * CtrGuidance on SelectMilitary/StartGame, the comics around the first level, and the preview rows
  * moved on by CtrGamePreview, TextManager and the camera. UIManager loads the windows from their prefabs.
  */

@@ -1,4 +1,4 @@
-/* Job 29: the older panels — enter, edit and the quit dialog; start and goals; continue, restart, return. */
+/* The older panels — enter, edit and the quit dialog; start and goals; continue, restart, return. */
 using Core.MVC;
 using UnityEngine;
 using Xunit;

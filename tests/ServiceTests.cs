@@ -1,4 +1,4 @@
-/* Jobs 23-27: socket frames, HTTP and resources, the pay bridge, level progress, the level background. */
+/* Socket frames, HTTP and resources, the pay bridge, level progress, the level background. */
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 /*
- * The shop (job 13): opened on an item by the attack table, diamond purchases, and money purchases
+ * The shop: opened on an item by the attack table, diamond purchases, and money purchases
  * through the billing SDK, which answers unpaid unless a test installs an answer.
  */
 using UnityEngine;

@@ -1,4 +1,4 @@
-/* Job 1, the start (the main menu from its prefab), and job 18, scene loading. */
+/* The start (the main menu from its prefab), and scene loading. */
 using Core.CSV;
 using Core.MVC;
 using UnityEngine;

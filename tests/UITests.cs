@@ -1,6 +1,6 @@
 /*
- * The windows as the program drives them through UIManager (jobs 2, 3, 11, 12 and the loading, message
- * box and unlock parts of jobs 4 and 10), each loaded from its shipped prefab when first shown.
+ * The windows as the program drives them through UIManager, the loading window, the message box and
+ * the unlock window among them, each loaded from its shipped prefab when first shown.
  */
 using System.Collections.Generic;
 using Core.MVC;
