@@ -8,10 +8,10 @@ public class ViewBearBoxer : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIFall>();
-		_aiDirection = base.gameObject.Get<UnitAIFindDirection>();
-		_aiMove = base.gameObject.Get<UnitAIMove>();
-		_aiAttack = base.gameObject.Get<UnitAIPunchAttack>();
+		_aiFall = gameObject.Get<UnitAIFall>();
+		_aiDirection = gameObject.Get<UnitAIFindDirection>();
+		_aiMove = gameObject.Get<UnitAIMove>();
+		_aiAttack = gameObject.Get<UnitAIPunchAttack>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_aiFall.Init("bear_drop");
 		_aiDirection.Init(attackPos, 245760, 0f);

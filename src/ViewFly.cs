@@ -8,8 +8,8 @@ public class ViewFly : ViewUnit
 		base.Init(model);
 		_aiGravity.Disabled();
 		_aiGravity = null;
-		_searchTarget = base.gameObject.Get<UnitAISearchTarget>();
-		_aiAttack = base.gameObject.Get<UnitAIFlyAttack>();
+		_searchTarget = gameObject.Get<UnitAISearchTarget>();
+		_aiAttack = gameObject.Get<UnitAIFlyAttack>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_searchTarget.Init(attackPos, modelUnit.attackRange, modelUnit.moveSpeed, 509952);
 		((UnitAIFlyAttack)_aiAttack).Init(attackPos, modelUnit.modelBullet, modelUnit.attackInterval, modelUnit.attackRange, "fly_attack_01");

@@ -40,6 +40,6 @@ public class ViewFrozenEffect : View
     protected void BeRemoved()
     {
         AssetPrefabFactory.Instance.ReclaimAsset(_perfab, gameObject);
-        base.BeReclaimed();
+        BeReclaimed();
     }
 }

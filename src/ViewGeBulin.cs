@@ -10,12 +10,12 @@ public class ViewGeBulin : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIGebulinFall>();
-		_aiMove = base.gameObject.Get<UnitAIGeBulinMove>();
-		_aiAttack = base.gameObject.Get<UnitAIGeBulinAttack>();
-		_aiDeath = base.gameObject.Get<UnitAIGeBulinDie>();
-		_rotation = base.gameObject.Get<TweenRotation>();
-		_aiGeBulingGameOver = base.gameObject.Get<UnitAIGeBulinGameOver>();
+		_aiFall = gameObject.Get<UnitAIGebulinFall>();
+		_aiMove = gameObject.Get<UnitAIGeBulinMove>();
+		_aiAttack = gameObject.Get<UnitAIGeBulinAttack>();
+		_aiDeath = gameObject.Get<UnitAIGeBulinDie>();
+		_rotation = gameObject.Get<TweenRotation>();
+		_aiGeBulingGameOver = gameObject.Get<UnitAIGeBulinGameOver>();
 		_rotation.from.Set(0f, 0f, 0f);
 		_rotation.to.Set(0f, 0f, 360f);
 		_rotation.duration = 0.2f;

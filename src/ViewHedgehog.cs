@@ -8,10 +8,10 @@ public class ViewHedgehog : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIFall>();
-		_aiDirection = base.gameObject.Get<UnitAIFindDirection>();
-		_aiMove = base.gameObject.Get<UnitAIHedgehogMove>();
-		_aiAttack = base.gameObject.Get<UnitAIHedgehogAttack>();
+		_aiFall = gameObject.Get<UnitAIFall>();
+		_aiDirection = gameObject.Get<UnitAIFindDirection>();
+		_aiMove = gameObject.Get<UnitAIHedgehogMove>();
+		_aiAttack = gameObject.Get<UnitAIHedgehogAttack>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_aiFall.Init("hedgehog_drop");
 		_aiDirection.Init(attackPos, 247808, modelUnit.attackRange);

@@ -7,12 +7,12 @@ public class ViewIcePenguin : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIFall>();
-		_aiSearch = base.gameObject.Get<UnitAISphereSearch>();
-		_aiAttack = base.gameObject.Get<UnitAIRangedAttack>();
+		_aiFall = gameObject.Get<UnitAIFall>();
+		_aiSearch = gameObject.Get<UnitAISphereSearch>();
+		_aiAttack = gameObject.Get<UnitAIRangedAttack>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_aiFall.Init("icePenguin_drop");
-		_aiSearch.Init(modelUnit.moveSpeed, base.transform, attackPos, modelUnit.attackRange, 247808);
+		_aiSearch.Init(modelUnit.moveSpeed, transform, attackPos, modelUnit.attackRange, 247808);
 		((UnitAIRangedAttack)_aiAttack).Init(attackPos, modelUnit.modelBullet, modelUnit.attackInterval, modelUnit.attackRange, "icePenguin_attack_01");
 		_aiDie.SetDieAuido("icePenguin_death");
 		_aiFall.AddFinishAction(_aiSearch.Active);

@@ -8,10 +8,10 @@ public class ViewMantis : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIFall>();
-		_aiDirection = base.gameObject.Get<UnitAIFindDirection>();
-		_aiMove = base.gameObject.Get<UnitAIMantisMove>();
-		_aiAttack = base.gameObject.Get<UnitAIMeleeAttack>();
+		_aiFall = gameObject.Get<UnitAIFall>();
+		_aiDirection = gameObject.Get<UnitAIFindDirection>();
+		_aiMove = gameObject.Get<UnitAIMantisMove>();
+		_aiAttack = gameObject.Get<UnitAIMeleeAttack>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_aiFall.Init("icePenguin_drop");
 		_aiDirection.Init(attackPos, 247808, 0f);

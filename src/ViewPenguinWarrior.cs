@@ -9,11 +9,11 @@ public class ViewPenguinWarrior : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIFall>();
-		_aiDirection = base.gameObject.Get<UnitAIFindDirection>();
-		_aiMove = base.gameObject.Get<UnitAIMove>();
-		_aiAttack = base.gameObject.Get<UnitAIMeleeAttack>();
-		_aiFlee = base.gameObject.Get<UnitAIFlee>();
+		_aiFall = gameObject.Get<UnitAIFall>();
+		_aiDirection = gameObject.Get<UnitAIFindDirection>();
+		_aiMove = gameObject.Get<UnitAIMove>();
+		_aiAttack = gameObject.Get<UnitAIMeleeAttack>();
+		_aiFlee = gameObject.Get<UnitAIFlee>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_aiFall.Init("penguin_drop");
 		_aiDirection.Init(attackPos, 507904, 0f);

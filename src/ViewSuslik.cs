@@ -7,12 +7,12 @@ public class ViewSuslik : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIFall>();
-		_aiMove = base.gameObject.Get<UnitAISuslikMove>();
-		_aiAttack = base.gameObject.Get<UnitAIMeleeAttack>();
+		_aiFall = gameObject.Get<UnitAIFall>();
+		_aiMove = gameObject.Get<UnitAISuslikMove>();
+		_aiAttack = gameObject.Get<UnitAIMeleeAttack>();
 		ModelUnit modelUnit = model as ModelUnit;
 		_aiFall.Init("suslik_drop");
-		_aiMove.Init(modelUnit.moveSpeed, base.gameObject.transform, modelUnit.attackRange, 509952);
+		_aiMove.Init(modelUnit.moveSpeed, gameObject.transform, modelUnit.attackRange, 509952);
 		((UnitAIMeleeAttack)_aiAttack).Init(modelUnit.attackInterval, modelUnit.attackRange, modelUnit.lowDamage, modelUnit.highDamage, "suslik_attack_01");
 		_aiDie.SetDieAuido("suslik_death");
 		_aiFall.AddFinishAction(FallFinish);

@@ -20,17 +20,17 @@ public class ViewUnit : View
 		base.Init(model);
 		isAlive = true;
 		lifebar.Init();
-		base.transform.position = (model as ModelUnit).initPosition;
-		base.transform.eulerAngles = Vector3.zero;
+		transform.position = (model as ModelUnit).initPosition;
+		transform.eulerAngles = Vector3.zero;
 		if (_controller == null)
 		{
 			_controller = GetComponent<CharacterController>();
 		}
 		_assetName = (_myModel as ModelUnit).PrefabPath;
 		BindEventHandler();
-		_gameOver = base.gameObject.Get<UnitAIGameOver>();
-		_aiDie = base.gameObject.Get<UnitAIDie>();
-		_aiGravity = base.gameObject.Get<UnitAIGravity>();
+		_gameOver = gameObject.Get<UnitAIGameOver>();
+		_aiDie = gameObject.Get<UnitAIDie>();
+		_aiGravity = gameObject.Get<UnitAIGravity>();
 		_gameOver.Init();
 		_aiDie.Init("bear_death");
 		_aiGravity.Init(Physics.gravity);
@@ -65,7 +65,7 @@ public class ViewUnit : View
 	}
 	protected void Reclaimed()
 	{
-		AssetPrefabFactory.Instance.ReclaimAsset(_assetName, base.gameObject);
+		AssetPrefabFactory.Instance.ReclaimAsset(_assetName, gameObject);
 		BeReclaimed();
 	}
 	public virtual void GameOver()
@@ -102,7 +102,7 @@ public class ViewUnit : View
 			myAnimation.timeScale = 0f;
 			_stopMoveStartTime = Time.time;
 			_stopMoveContinueTime = (float)obj[0];
-			UnitAIBase[] components = base.gameObject.GetComponents<UnitAIBase>();
+			UnitAIBase[] components = gameObject.GetComponents<UnitAIBase>();
 			UnitAIBase[] array = components;
 			foreach (UnitAIBase unitAIBase in array)
 			{
@@ -117,7 +117,7 @@ public class ViewUnit : View
 			GameObject invisibleAsset = AssetPrefabFactory.Instance.GetInvisibleAsset(text);
 			ViewFrozenEffect component = invisibleAsset.GetComponent<ViewFrozenEffect>();
 			component.Init(_stopMoveContinueTime, text, null);
-			component.transform.position = base.gameObject.transform.position;
+			component.transform.position = gameObject.transform.position;
 			invisibleAsset.SetActive(true);
 		}
 	}
