@@ -57,7 +57,7 @@ public class ViewBearBoxer : ViewUnit
 	public override void GameOver()
 	{
 		base.GameOver();
-		if (!(_aiFall == null))
+		if (_aiFall != null)
 		{
 			_aiFall.Disabled();
 			_aiDirection.Disabled();

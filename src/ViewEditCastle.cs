@@ -13,8 +13,8 @@ public class ViewEditCastle : View
     public override void Init(Model model)
     {
         base.Init(model);
-        BindModel((System.Enum)EditEvents.CreateBuilding, CreateBuilding);
-        BindModel((System.Enum)EditEvents.SaveResult, SaveResult);
+        BindModel(EditEvents.CreateBuilding, CreateBuilding);
+        BindModel(EditEvents.SaveResult, SaveResult);
     }
 
     /// <summary>

@@ -70,7 +70,7 @@ public class ViewGeBulin : ViewUnit
 			_aiAttack.Disabled();
 			_aiMove.Disabled();
 			_aiFall.Disabled();
-			if ((bool)_aiGravity)
+			if (_aiGravity)
 			{
 				_aiGravity.Disabled();
 			}

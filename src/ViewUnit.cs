@@ -58,7 +58,7 @@ public class ViewUnit : View
 		lifebar.Hide();
 		Reclaimed();
 		_aiDie.Active();
-		if ((bool)_aiGravity)
+		if (_aiGravity)
 		{
 			_aiGravity.Disabled();
 		}
@@ -70,11 +70,11 @@ public class ViewUnit : View
 	}
 	public virtual void GameOver()
 	{
-		if (!(_gameOver == null))
+		if (_gameOver != null)
 		{
 			_gameOver.Active();
 			_aiDie.Disabled();
-			if ((bool)_aiGravity)
+			if (_aiGravity)
 			{
 				_aiGravity.Disabled();
 			}
@@ -88,7 +88,7 @@ public class ViewUnit : View
 	}
 	public virtual void SubAttackSpeed(params object[] obj)
 	{
-		float per = (float)(int)obj[0] / 100f;
+		float per = (int)obj[0] / 100f;
 		_aiAttack.SubAttackSpeed(per, (float)obj[1]);
 	}
 	public bool isSubAttackSpeed()
@@ -97,7 +97,7 @@ public class ViewUnit : View
 	}
 	public void StopMove(params object[] obj)
 	{
-		if (!(myAnimation == null) && (double)myAnimation.timeScale != 0.0)
+		if (myAnimation != null && myAnimation.timeScale != 0f)
 		{
 			myAnimation.timeScale = 0f;
 			_stopMoveStartTime = Time.time;
@@ -123,15 +123,15 @@ public class ViewUnit : View
 	}
 	private void Update()
 	{
-		if (!(Time.time - _stopMoveStartTime <= _stopMoveContinueTime))
+		if (Time.time - _stopMoveStartTime > _stopMoveContinueTime)
 		{
 			myAnimation.timeScale = 1f;
 			_stopMoveContinueTime = 2.6843546E+08f;
-			if ((bool)_aiGravity)
+			if (_aiGravity)
 			{
 				_aiGravity.Active();
 			}
-			if ((bool)_aiAttack)
+			if (_aiAttack)
 			{
 				_aiAttack.Active();
 			}
