@@ -117,9 +117,7 @@ public class ViewBlock : View
 		}
 		
 		
-		string path = "Magic/prefab/";
-
-		path += "FrozenEffect";
+		string path = "Magic/prefab/FrozenEffect";
 
 		GameObject go = AssetPrefabFactory.Instance.GetInvisibleAsset(path);
 		ViewFrozenEffect effect = go.GetComponent<ViewFrozenEffect>();

@@ -74,10 +74,10 @@ public class ViewGeBulin : ViewUnit
 			{
 				_aiGravity.Disabled();
 			}
-			bool flag = (int)obj[0] > 2000;
-			_aiDeath.Active(flag);
+			bool killing = (int)obj[0] > 2000;
+			_aiDeath.Active(killing);
 			NotifyManager.RaiseEvent(EventTypes.CoreDestory, "10000", BuildingTypes.RoomCore);
-			if (flag)
+			if (killing)
 			{
 				_rotation.PlayForward();
 				Invoke("ReclaimedObject", 2f);

@@ -103,8 +103,7 @@ public class ViewUnit : View
 			_stopMoveStartTime = Time.time;
 			_stopMoveContinueTime = (float)obj[0];
 			UnitAIBase[] components = gameObject.GetComponents<UnitAIBase>();
-			UnitAIBase[] array = components;
-			foreach (UnitAIBase unitAIBase in array)
+			foreach (UnitAIBase unitAIBase in components)
 			{
 				unitAIBase.BeStop = unitAIBase.IsActive();
 				if (unitAIBase.IsActive())
@@ -112,12 +111,11 @@ public class ViewUnit : View
 					unitAIBase.Disabled();
 				}
 			}
-			string text = "Bullet/Prefab/";
-			text += "effect_duyepao";
-			GameObject invisibleAsset = AssetPrefabFactory.Instance.GetInvisibleAsset(text);
-			ViewFrozenEffect component = invisibleAsset.GetComponent<ViewFrozenEffect>();
-			component.Init(_stopMoveContinueTime, text, null);
-			component.transform.position = gameObject.transform.position;
+			string path = "Bullet/Prefab/effect_duyepao";
+			GameObject invisibleAsset = AssetPrefabFactory.Instance.GetInvisibleAsset(path);
+			ViewFrozenEffect effect = invisibleAsset.GetComponent<ViewFrozenEffect>();
+			effect.Init(_stopMoveContinueTime, path, null);
+			effect.transform.position = gameObject.transform.position;
 			invisibleAsset.SetActive(true);
 		}
 	}
