@@ -24,8 +24,8 @@ public class ViewBombBlock :ViewBlock {
 		_bombSearch = aiSearch;
 		_bombAttack = aiAttack;
 		ModelCoreDefense curModel = _myModel as ModelCoreDefense;
-		int maxTargetsNum = 1024;
-		_bombSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, maxTargetsNum);
+		int targetLayer = (int)Layers.Military;
+		_bombSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, targetLayer);
 		_bombAttack.Init(firePos, curModel.modelBullet, curModel.searchRadius, curModel.attackInterval, curModel.attackHeight);
 
 		

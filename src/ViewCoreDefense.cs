@@ -16,9 +16,9 @@ public class ViewCoreDefense : ViewBlock
 		_aiAttack = aiAttack;
 	
 		ModelCoreDefense curModel = _myModel as ModelCoreDefense;
-		int maxTargetsNum = 1024;
+		int targetLayer = (int)Layers.Military;
 
-		aiSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, maxTargetsNum);
+		aiSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, targetLayer);
 		aiAttack.Init (firePos, curModel.modelBullet, curModel.searchRadius, curModel.attackInterval);
 
 		_aiSearch.AddFinishAction(SearchFinish);

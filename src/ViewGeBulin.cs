@@ -25,15 +25,15 @@ public class ViewGeBulin : ViewUnit
 		RaycastHit hitInfo;
 		float leftDistance = 0f;
 		float rightDistance = 0f;
-		if (Physics.Raycast(attackPos.position, Vector3.right, out hitInfo, 10f, 65536))
+		if (Physics.Raycast(attackPos.position, Vector3.right, out hitInfo, 10f, (int)Layers.RoomWall))
 		{
 			leftDistance = Vector3.Distance(attackPos.position, hitInfo.point);
 		}
-		if (Physics.Raycast(attackPos.position, Vector3.left, out hitInfo, 10f, 65536))
+		if (Physics.Raycast(attackPos.position, Vector3.left, out hitInfo, 10f, (int)Layers.RoomWall))
 		{
 			rightDistance = Vector3.Distance(attackPos.position, hitInfo.point);
 		}
-		_aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, 1024, leftDistance, rightDistance);
+		_aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, (int)Layers.Military, leftDistance, rightDistance);
 		((UnitAIGeBulinAttack)_aiAttack).Init(modelUnit.attackInterval, modelUnit.attackRange, modelUnit.lowDamage, modelUnit.highDamage, "gebulin_attack_01");
 		_aiDeath.Init("gebulin_death");
 		_aiGeBulingGameOver.Init();

@@ -20,7 +20,7 @@ public class ViewTargetsDefens : ViewBlock {
 		// throw.
 		var mcra = _myModel as ModelCoreDefense;
 
-		((DefenseAITargetsSearch)_aiSearch).Init(firePos, mcra.searchRadius, mcra.attackInterval, 1024);
+		((DefenseAITargetsSearch)_aiSearch).Init(firePos, mcra.searchRadius, mcra.attackInterval, (int)Layers.Military);
 		((DefenseAITargetsAttack)_aiAttack).Init(firePos, mcra.modelBullet, mcra.searchRadius, mcra.attackInterval, mcra.attackHeight);
 
 		_aiSearch.AddFinishAction(SearchFinish);
