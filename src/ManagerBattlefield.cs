@@ -69,10 +69,10 @@ public class ManagerBattlefield : MonoBehaviour
 		// cache is cleared, then the model is re-initialised with the new id before the
 		// controllers start on it.
 		ModelBattlefield.Instance.DestorySelf();
-		ManagerController.Instance.ReleaseCTR(1);
+		ManagerController.Instance.ReleaseCTR((int)Tm.Core.GameScene.Battle);
 		AssetPrefabFactory.Instance.Clean();
 		ModelBattlefield.Instance.Init(levelNum.ToString());
-		ManagerController.Instance.InitCTR(1);
+		ManagerController.Instance.InitCTR((int)Tm.Core.GameScene.Battle);
 	}
 	
 	public void Restart()
@@ -81,10 +81,10 @@ public class ManagerBattlefield : MonoBehaviour
 		int levelNum = mLevel+1000;
 
 		ModelBattlefield.Instance.DestorySelf();
-		ManagerController.Instance.ReleaseCTR(1);
+		ManagerController.Instance.ReleaseCTR((int)Tm.Core.GameScene.Battle);
 		AssetPrefabFactory.Instance.Clean();
 		ModelBattlefield.Instance.Init(levelNum.ToString());
-		ManagerController.Instance.InitCTR(1);
+		ManagerController.Instance.InitCTR((int)Tm.Core.GameScene.Battle);
 	}
 	
 	private void GameOver()
@@ -101,7 +101,7 @@ public class ManagerBattlefield : MonoBehaviour
 	
 	private void ShowResult()
 	{
-		ManagerController.Instance.ReleaseCTR(1);
+		ManagerController.Instance.ReleaseCTR((int)Tm.Core.GameScene.Battle);
         // The unlock window replaces the result window only when three things hold: the core room
         // was destroyed, the castle names a unit to unlock, and the level played is the active
         // one.

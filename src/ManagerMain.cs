@@ -49,7 +49,7 @@ public class ManagerMain : MonoBehaviour
 
 		//初始化场景控制器列表
 		ManagerController.Instance.Init();
-		ManagerController.Instance.InitCTR(0);
+		ManagerController.Instance.InitCTR((int)Tm.Core.GameScene.Main);
 	}
 	
 	private void OnBillingResult(string result)
