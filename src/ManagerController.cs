@@ -76,11 +76,11 @@ public class ManagerController
 	}
 	
 	//释放某个场景的所用的控制器
-	public void ReleaseCTR(int sceneName)
+	public void ReleaseCTR(int sceneID)
 	{
-		for (int i = 0; i < _controllerMap[sceneName].Count; i++) 
+		for (int i = 0; i < _controllerMap[sceneID].Count; i++) 
 		{
-			_controllerMap[sceneName][i].Release();
+			_controllerMap[sceneID][i].Release();
 		}
 	}
 }
