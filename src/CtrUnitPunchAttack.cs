@@ -40,10 +40,10 @@ public class CtrUnitPunchAttack : Controller
             // An item spanning several cells appears in several lists. Keying by item keeps it
             // once, so it is damaged once rather than once per cell.
             Dictionary<GridItemInfo, int> blockDemages = new Dictionary<GridItemInfo, int>();
-            mGridList.ApplyAllItem((SingleGridInfo item)=>
+            mGridList.ApplyAllItem(item=>
             {
 
-                item.ItemList.ApplyAllItem((GridItemInfo gridInfo) =>
+                item.ItemList.ApplyAllItem(gridInfo =>
                 {
                     if (!blockDemages.ContainsKey(gridInfo))
                     {
@@ -53,7 +53,7 @@ public class CtrUnitPunchAttack : Controller
                
             });
 
-            blockDemages.ApplyAllItem((KeyValuePair<GridItemInfo, int> item) =>
+            blockDemages.ApplyAllItem(item =>
             {
                 (item.Key.ItemModel as ModelBlock).GetAttack(item.Value);
             });

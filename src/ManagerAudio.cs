@@ -50,7 +50,7 @@ public class ManagerAudio : MonoBehaviour
     {
         _audioInfoDict = new Dictionary<string, AudioInfo>();
 
-        audioList.ApplyAllItem((AudioClip item) =>
+        audioList.ApplyAllItem(item =>
         {
             // Dictionary.Add throws if two clips share a name.
             _audioInfoDict.Add(item.name, new AudioInfo(item, _deltaTime));
