@@ -10,12 +10,12 @@ public class ViewGeBulin : ViewUnit
 	public override void Init(Model model)
 	{
 		base.Init(model);
-		_aiFall = base.gameObject.Get<UnitAIGebulinFall>();
-		_aiMove = base.gameObject.Get<UnitAIGeBulinMove>();
-		_aiAttack = base.gameObject.Get<UnitAIGeBulinAttack>();
-		_aiDeath = base.gameObject.Get<UnitAIGeBulinDie>();
-		_rotation = base.gameObject.Get<TweenRotation>();
-		_aiGeBulingGameOver = base.gameObject.Get<UnitAIGeBulinGameOver>();
+		_aiFall = gameObject.Get<UnitAIGebulinFall>();
+		_aiMove = gameObject.Get<UnitAIGeBulinMove>();
+		_aiAttack = gameObject.Get<UnitAIGeBulinAttack>();
+		_aiDeath = gameObject.Get<UnitAIGeBulinDie>();
+		_rotation = gameObject.Get<TweenRotation>();
+		_aiGeBulingGameOver = gameObject.Get<UnitAIGeBulinGameOver>();
 		_rotation.from.Set(0f, 0f, 0f);
 		_rotation.to.Set(0f, 0f, 360f);
 		_rotation.duration = 0.2f;
@@ -25,15 +25,15 @@ public class ViewGeBulin : ViewUnit
 		RaycastHit hitInfo;
 		float leftDistance = 0f;
 		float rightDistance = 0f;
-		if (Physics.Raycast(attackPos.position, Vector3.right, out hitInfo, 10f, 65536))
+		if (Physics.Raycast(attackPos.position, Vector3.right, out hitInfo, 10f, (int)Layers.RoomWall))
 		{
 			leftDistance = Vector3.Distance(attackPos.position, hitInfo.point);
 		}
-		if (Physics.Raycast(attackPos.position, Vector3.left, out hitInfo, 10f, 65536))
+		if (Physics.Raycast(attackPos.position, Vector3.left, out hitInfo, 10f, (int)Layers.RoomWall))
 		{
 			rightDistance = Vector3.Distance(attackPos.position, hitInfo.point);
 		}
-		_aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, 1024, leftDistance, rightDistance);
+		_aiMove.Init(modelUnit.moveSpeed, attackPos, modelUnit.attackRange, (int)Layers.Military, leftDistance, rightDistance);
 		((UnitAIGeBulinAttack)_aiAttack).Init(modelUnit.attackInterval, modelUnit.attackRange, modelUnit.lowDamage, modelUnit.highDamage, "gebulin_attack_01");
 		_aiDeath.Init("gebulin_death");
 		_aiGeBulingGameOver.Init();
@@ -70,14 +70,14 @@ public class ViewGeBulin : ViewUnit
 			_aiAttack.Disabled();
 			_aiMove.Disabled();
 			_aiFall.Disabled();
-			if ((bool)_aiGravity)
+			if (_aiGravity)
 			{
 				_aiGravity.Disabled();
 			}
-			bool flag = (int)obj[0] > 2000;
-			_aiDeath.Active(flag);
+			bool killing = (int)obj[0] > 2000;
+			_aiDeath.Active(killing);
 			NotifyManager.RaiseEvent(EventTypes.CoreDestory, "10000", BuildingTypes.RoomCore);
-			if (flag)
+			if (killing)
 			{
 				_rotation.PlayForward();
 				Invoke("ReclaimedObject", 2f);

@@ -20,17 +20,17 @@ public class ViewUnit : View
 		base.Init(model);
 		isAlive = true;
 		lifebar.Init();
-		base.transform.position = (model as ModelUnit).initPosition;
-		base.transform.eulerAngles = Vector3.zero;
+		transform.position = (model as ModelUnit).initPosition;
+		transform.eulerAngles = Vector3.zero;
 		if (_controller == null)
 		{
 			_controller = GetComponent<CharacterController>();
 		}
 		_assetName = (_myModel as ModelUnit).PrefabPath;
 		BindEventHandler();
-		_gameOver = base.gameObject.Get<UnitAIGameOver>();
-		_aiDie = base.gameObject.Get<UnitAIDie>();
-		_aiGravity = base.gameObject.Get<UnitAIGravity>();
+		_gameOver = gameObject.Get<UnitAIGameOver>();
+		_aiDie = gameObject.Get<UnitAIDie>();
+		_aiGravity = gameObject.Get<UnitAIGravity>();
 		_gameOver.Init();
 		_aiDie.Init("bear_death");
 		_aiGravity.Init(Physics.gravity);
@@ -58,23 +58,23 @@ public class ViewUnit : View
 		lifebar.Hide();
 		Reclaimed();
 		_aiDie.Active();
-		if ((bool)_aiGravity)
+		if (_aiGravity)
 		{
 			_aiGravity.Disabled();
 		}
 	}
 	protected void Reclaimed()
 	{
-		AssetPrefabFactory.Instance.ReclaimAsset(_assetName, base.gameObject);
+		AssetPrefabFactory.Instance.ReclaimAsset(_assetName, gameObject);
 		BeReclaimed();
 	}
 	public virtual void GameOver()
 	{
-		if (!(_gameOver == null))
+		if (_gameOver != null)
 		{
 			_gameOver.Active();
 			_aiDie.Disabled();
-			if ((bool)_aiGravity)
+			if (_aiGravity)
 			{
 				_aiGravity.Disabled();
 			}
@@ -88,7 +88,7 @@ public class ViewUnit : View
 	}
 	public virtual void SubAttackSpeed(params object[] obj)
 	{
-		float per = (float)(int)obj[0] / 100f;
+		float per = (int)obj[0] / 100f;
 		_aiAttack.SubAttackSpeed(per, (float)obj[1]);
 	}
 	public bool isSubAttackSpeed()
@@ -97,14 +97,13 @@ public class ViewUnit : View
 	}
 	public void StopMove(params object[] obj)
 	{
-		if (!(myAnimation == null) && (double)myAnimation.timeScale != 0.0)
+		if (myAnimation != null && myAnimation.timeScale != 0f)
 		{
 			myAnimation.timeScale = 0f;
 			_stopMoveStartTime = Time.time;
 			_stopMoveContinueTime = (float)obj[0];
-			UnitAIBase[] components = base.gameObject.GetComponents<UnitAIBase>();
-			UnitAIBase[] array = components;
-			foreach (UnitAIBase unitAIBase in array)
+			UnitAIBase[] components = gameObject.GetComponents<UnitAIBase>();
+			foreach (UnitAIBase unitAIBase in components)
 			{
 				unitAIBase.BeStop = unitAIBase.IsActive();
 				if (unitAIBase.IsActive())
@@ -112,26 +111,25 @@ public class ViewUnit : View
 					unitAIBase.Disabled();
 				}
 			}
-			string text = "Bullet/Prefab/";
-			text += "effect_duyepao";
-			GameObject invisibleAsset = AssetPrefabFactory.Instance.GetInvisibleAsset(text);
-			ViewFrozenEffect component = invisibleAsset.GetComponent<ViewFrozenEffect>();
-			component.Init(_stopMoveContinueTime, text, null);
-			component.transform.position = base.gameObject.transform.position;
+			string path = "Bullet/Prefab/effect_duyepao";
+			GameObject invisibleAsset = AssetPrefabFactory.Instance.GetInvisibleAsset(path);
+			ViewFrozenEffect effect = invisibleAsset.GetComponent<ViewFrozenEffect>();
+			effect.Init(_stopMoveContinueTime, path, null);
+			effect.transform.position = gameObject.transform.position;
 			invisibleAsset.SetActive(true);
 		}
 	}
 	private void Update()
 	{
-		if (!(Time.time - _stopMoveStartTime <= _stopMoveContinueTime))
+		if (Time.time - _stopMoveStartTime > _stopMoveContinueTime)
 		{
 			myAnimation.timeScale = 1f;
 			_stopMoveContinueTime = 2.6843546E+08f;
-			if ((bool)_aiGravity)
+			if (_aiGravity)
 			{
 				_aiGravity.Active();
 			}
-			if ((bool)_aiAttack)
+			if (_aiAttack)
 			{
 				_aiAttack.Active();
 			}
