@@ -47,11 +47,11 @@ public class ModelBlock : Core.MVC.Model {
 		if(crtLife < 0) {
 			crtLife = 0;
 		}
-        base.Refresh(BlockEvents.GetAttack, crtLife);
+        Refresh(BlockEvents.GetAttack, crtLife);
 		if(crtLife == 0) {
 			_isExist = false;
 
-			base.Refresh(BlockEvents.BeDestory);
+			Refresh(BlockEvents.BeDestory);
 			if(_actionDestory != null) {
 				_actionDestory();
 			}
@@ -62,7 +62,7 @@ public class ModelBlock : Core.MVC.Model {
 	public virtual void Collapse() {
 		if(_isExist) {
 			_isExist = false;
-			base.Refresh(BlockEvents.Collapse, (object[])null);
+			Refresh(BlockEvents.Collapse, (object[])null);
 			if(_actionDestory != null) {
 				_actionDestory();
 			}
@@ -77,7 +77,7 @@ public class ModelBlock : Core.MVC.Model {
         {
             mDefens = 0;
         }
-        base.Refresh(BlockEvents.BeFrozen, time);
+        Refresh(BlockEvents.BeFrozen, time);
 	}
 
 }

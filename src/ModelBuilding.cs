@@ -89,7 +89,7 @@ public class ModelBuilding : Model
 
     protected virtual void CoreDestory()
     {
-        base.RaiseEvent(EventTypes.CoreDestory, mRoomId, _buildingType);
+        RaiseEvent(EventTypes.CoreDestory, mRoomId, _buildingType);
     }
 
     public void WallDestory()
@@ -117,7 +117,7 @@ public class ModelBuilding : Model
     //建筑倒塌
     protected void Collapse()
     {
-        base.Refresh(BuildingEvents.Collapse);
+        Refresh(BuildingEvents.Collapse);
     }
 
     public virtual void SupportPointsRuined()

@@ -23,8 +23,8 @@ public class ModelCoreRoom : ModelBlock {
         base.GetAttack(demage);
         // Example: max gold 300000, maxLife 1000 and life falling to 750 leave 225000, so
         // lostGolds is 75000.
-        int lostGolds = _spoilsGoldLeft - (int)((float)(_spoilsGoldMax * crtLife) / (float)maxLife);
-        int lostWater = _spoilsWaterLeft - (int)((float)(_spoilsWaterMax * crtLife) / (float)maxLife);
+        int lostGolds = _spoilsGoldLeft - (int)((float)(_spoilsGoldMax * crtLife) / maxLife);
+        int lostWater = _spoilsWaterLeft - (int)((float)(_spoilsWaterMax * crtLife) / maxLife);
 
         RaiseEvent(EventTypes.SpoilsChange, lostGolds, lostWater);
 
