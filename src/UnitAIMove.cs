@@ -52,7 +52,7 @@ public class UnitAIMove : UnitAIBase {
     		}
 			attackPos = _hit.point;
 		}
-		if(Physics.Raycast(_origin.position, Vector3.right * (int)_direction, out _hit, MaxSearchDistance, 65536)) {
+		if(Physics.Raycast(_origin.position, Vector3.right * (int)_direction, out _hit, MaxSearchDistance, (int)Layers.RoomWall)) {
             unitDis = Vector3.Distance(_hit.point, _origin.position);
 		}
 		if(unitDis != 0) {
@@ -61,7 +61,7 @@ public class UnitAIMove : UnitAIBase {
                 attackPos = _hit.point;
 			}
 		}
-		if(Physics.Raycast(_origin.position, Vector3.right * (int)_direction, out _hit, 200, 131072)) {
+		if(Physics.Raycast(_origin.position, Vector3.right * (int)_direction, out _hit, 200, (int)Layers.Obstacle)) {
 			wallDis = Vector3.Distance(_hit.point, _origin.position);
 		}
 		if(wallDis > 0) {

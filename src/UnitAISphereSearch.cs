@@ -42,7 +42,7 @@ public class UnitAISphereSearch : UnitAIBase {
 			{
 				float dis = Vector3.Distance(_attackPos.position, _colliders[i].gameObject.transform.parent.gameObject.transform.position);
 				bool isWall = Physics.Raycast(_attackPos.position, 
-				                              _colliders[i].gameObject.transform.parent.gameObject.transform.position - _attackPos.position, out _hit, dis, 131072);
+				                              _colliders[i].gameObject.transform.parent.gameObject.transform.position - _attackPos.position, out _hit, dis, (int)Layers.Obstacle);
 				if(!isWall && dis < distance) {
 					distance = dis;
 					target = _colliders[i].gameObject.transform.parent.gameObject;
@@ -73,7 +73,7 @@ public class UnitAISphereSearch : UnitAIBase {
 			}
             else
             {
-                if (Physics.Raycast(_attackPos.position, Vector3.left, out _hit, wallDis1, 131072))
+                if (Physics.Raycast(_attackPos.position, Vector3.left, out _hit, wallDis1, (int)Layers.Obstacle))
                 {
                     wallDis1 = Vector3.Distance(_attackPos.position, _hit.point);
                     isWall1 = true;
@@ -87,7 +87,7 @@ public class UnitAISphereSearch : UnitAIBase {
 			} 
             else
             {
-                if (Physics.Raycast(_attackPos.position, Vector3.right, out _hit, wallDis2, 131072))
+                if (Physics.Raycast(_attackPos.position, Vector3.right, out _hit, wallDis2, (int)Layers.Obstacle))
                 {
                     wallDis2 = Vector3.Distance(_attackPos.position, _hit.point);
                     isWall2 = true;
@@ -106,11 +106,11 @@ public class UnitAISphereSearch : UnitAIBase {
 		{
 			_direction = UnitDirection.Left;
 		}
-		if(_direction != UnitDirection.Right && Physics.Raycast (_attackPos.position, Vector3.right, out _hit, wallDis2, 2048))
+		if(_direction != UnitDirection.Right && Physics.Raycast (_attackPos.position, Vector3.right, out _hit, wallDis2, (int)Layers.DefensMilitary))
 		{
 			_direction = UnitDirection.Right;
 		}
-		else if(_direction != UnitDirection.Left && Physics.Raycast (_attackPos.position, Vector3.left, out _hit, wallDis1, 2048))
+		else if(_direction != UnitDirection.Left && Physics.Raycast (_attackPos.position, Vector3.left, out _hit, wallDis1, (int)Layers.DefensMilitary))
 		{
 			_direction = UnitDirection.Left;
 		}
@@ -138,7 +138,7 @@ public class UnitAISphereSearch : UnitAIBase {
 			}
 			attackPos = _hit.point;
 		}
-		if(Physics.Raycast(_attackPos.position, Vector3.right * (int)_direction, out _hit, MaxSearchDistance, 65536)) {
+		if(Physics.Raycast(_attackPos.position, Vector3.right * (int)_direction, out _hit, MaxSearchDistance, (int)Layers.RoomWall)) {
             unitDis = Vector3.Distance(_hit.point, _attackPos.position);
 		}
 		if(unitDis != 0) {
@@ -147,7 +147,7 @@ public class UnitAISphereSearch : UnitAIBase {
                 attackPos = _hit.point;
 			}
 		}
-		if(Physics.Raycast(_attackPos.position, Vector3.right * (int)_direction, out _hit, MaxSearchDistance, 131072)) {
+		if(Physics.Raycast(_attackPos.position, Vector3.right * (int)_direction, out _hit, MaxSearchDistance, (int)Layers.Obstacle)) {
 			wallDis = Vector3.Distance(_hit.point, _attackPos.position);
 		}
 		if(wallDis > 0) {

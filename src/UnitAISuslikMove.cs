@@ -29,7 +29,7 @@ public class UnitAISuslikMove : UnitAIBase
 		{
 			if (!_hit.transform.parent)
 			{
-				_colliders = Physics.OverlapSphere(_findPoint.position, 2f, 32768);
+				_colliders = Physics.OverlapSphere(_findPoint.position, 2f, (int)Layers.RoomCore);
 				if (_colliders.Length == 0)
 				{
 					PlayAnim(UnitAnimStates.idle, true);
