@@ -81,8 +81,8 @@ public class UnitAIGeBulinMove : UnitAIBase
             {
                 if (Physics.Raycast(_origin.position, Vector3.right, out _hit, MaxSearchDistance, _layer))
                 {
-                    float height = Vector3.Distance(_hit.point, _origin.position);
-                    if (!Physics.Raycast(_origin.position, Vector3.right, out _hit, height, 1 << 14 | 1 << 16 | 1 << 17))
+                    float targetDis = Vector3.Distance(_hit.point, _origin.position);
+                    if (!Physics.Raycast(_origin.position, Vector3.right, out _hit, targetDis, 1 << 14 | 1 << 16 | 1 << 17))
                     {
                         _hasTarget = true;
                         _direction = UnitDirection.Right;
@@ -94,8 +94,8 @@ public class UnitAIGeBulinMove : UnitAIBase
             {
                 if (Physics.Raycast(_origin.position, Vector3.left, out _hit, MaxSearchDistance, _layer))
                 {
-                    float height = Vector3.Distance(_hit.point, _origin.position);
-                    if (!Physics.Raycast(_origin.position, Vector3.left, out _hit, height, 1 << 14 | 1 << 16 | 1 << 17))
+                    float targetDis = Vector3.Distance(_hit.point, _origin.position);
+                    if (!Physics.Raycast(_origin.position, Vector3.left, out _hit, targetDis, 1 << 14 | 1 << 16 | 1 << 17))
                     {
                         _hasTarget = true;
                         _direction = UnitDirection.Left;
@@ -121,8 +121,8 @@ public class UnitAIGeBulinMove : UnitAIBase
                 }
                 else if (_direction == UnitDirection.Right)
                 {
-                    float value = _origin.position.x - _startPos.x;
-                    if (value > _rightDis)
+                    float walked = _origin.position.x - _startPos.x;
+                    if (walked > _rightDis)
                     {
                         _direction = UnitDirection.Left;
                     }

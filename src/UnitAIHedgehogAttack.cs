@@ -45,21 +45,21 @@ public class UnitAIHedgehogAttack : UnitAIAttack {
 
 	protected override bool CheckTargetAvailable() {
 		if(_upTarget && _targetObj[1].GetComponent<ViewBlock>() && !_targetObj[1].GetComponent<ViewBlock>().isAlive) return false;
-		bool r = false;
+		bool anyAlive = false;
 		for (int i = 0; i < _targetObj.Length; i++)
 		{
-			if(_targetObj[i] == null || r)
+			if(_targetObj[i] == null || anyAlive)
 				continue;
 			if(_targetObj[i].GetComponent<ViewBlock>())
             {
-                r = _targetObj[i].GetComponent<ViewBlock>().isAlive;
+                anyAlive = _targetObj[i].GetComponent<ViewBlock>().isAlive;
             }
             else if (_targetObj[i].GetComponent<ViewUnit>())
             {
-                r = _targetObj[i].GetComponent<ViewUnit>().isAlive;
+                anyAlive = _targetObj[i].GetComponent<ViewUnit>().isAlive;
             }
 		}
-		return r;
+		return anyAlive;
 	}
 
 	protected override void AttackTarget() {

@@ -49,13 +49,13 @@ public class UnitAIRangedAttack : UnitAIAttack {
 
 	void DelayFire() {
 		ManagerAudio.PlayAudio (_audioName);
-		GameObject obj = AssetPrefabFactory.Instance.GetAsset (_modelBullet.PrefabPath);
-        obj.SetActive(false);
-		ViewUnitBullet bullet = obj.GetComponent<ViewUnitBullet>();
+		GameObject bulletObj = AssetPrefabFactory.Instance.GetAsset (_modelBullet.PrefabPath);
+        bulletObj.SetActive(false);
+		ViewUnitBullet bullet = bulletObj.GetComponent<ViewUnitBullet>();
 	    bullet.Init(_modelBullet);
 		bullet.transform.position = _attackPoint.position;
 		_targetPos.x = _targetObj.transform.position.x;
 		bullet.SetTarget (_targetObj.transform, _targetPos);
-        obj.SetActive(true);
+        bulletObj.SetActive(true);
 	}
 }

@@ -33,8 +33,8 @@ public class UnitAISearchTarget : UnitAIBase {
 	void SearchTarget() {
 		_colliders = Physics.OverlapSphere (_origin.position, MaxSearchDistance, _layer);
 		if(_colliders.Length != 0) {
-			Collider datas = _colliders.Aggregate(( crtMin,next) => Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position) ? next : crtMin);
-			target = datas.GetComponent<ViewUnit>() ? datas.gameObject : datas.gameObject.transform.parent.gameObject;
+			Collider nearest = _colliders.Aggregate(( crtMin,next) => Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position) ? next : crtMin);
+			target = nearest.GetComponent<ViewUnit>() ? nearest.gameObject : nearest.gameObject.transform.parent.gameObject;
 			attackPos = target.transform.position;
 			attackPos.y += _range;
 			_moveDistance = attackPos - _origin.position;

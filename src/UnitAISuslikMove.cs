@@ -37,12 +37,12 @@ public class UnitAISuslikMove : UnitAIBase
 				}
 				else
 				{
-					Collider collider = _colliders.Aggregate(delegate(Collider crtMin, Collider next)
+					Collider nearest = _colliders.Aggregate(delegate(Collider crtMin, Collider next)
 					{
-						return (Vector3.Distance(next.transform.position, base.transform.position) < Vector3.Distance(crtMin.transform.position, base.transform.position)) ? next : crtMin;
+						return (Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position)) ? next : crtMin;
 					}
 					);
-					target = collider.gameObject.transform.parent.gameObject;
+					target = nearest.gameObject.transform.parent.gameObject;
 					attackPos = target.transform.position;
 					JobFinished(1);
 				}
