@@ -29,7 +29,7 @@ public class UnitAISuslikMove : UnitAIBase
 		{
 			if (!_hit.transform.parent)
 			{
-				_colliders = Physics.OverlapSphere(_findPoint.position, 2f, 32768);
+				_colliders = Physics.OverlapSphere(_findPoint.position, 2f, (int)Layers.RoomCore);
 				if (_colliders.Length == 0)
 				{
 					PlayAnim(UnitAnimStates.idle, true);
@@ -37,12 +37,12 @@ public class UnitAISuslikMove : UnitAIBase
 				}
 				else
 				{
-					Collider collider = _colliders.Aggregate(delegate(Collider crtMin, Collider next)
+					Collider nearest = _colliders.Aggregate(delegate(Collider crtMin, Collider next)
 					{
-						return (Vector3.Distance(next.transform.position, base.transform.position) < Vector3.Distance(crtMin.transform.position, base.transform.position)) ? next : crtMin;
+						return (Vector3.Distance(next.transform.position, transform.position) < Vector3.Distance(crtMin.transform.position, transform.position)) ? next : crtMin;
 					}
 					);
-					target = collider.gameObject.transform.parent.gameObject;
+					target = nearest.gameObject.transform.parent.gameObject;
 					attackPos = target.transform.position;
 					JobFinished(1);
 				}
