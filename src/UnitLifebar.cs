@@ -16,26 +16,26 @@ public class UnitLifebar : MonoBehaviour
 		_existTime = 5f;
 		_blood.value = 1f;
 		_blood.foregroundWidget.color = new Color(0.05f, 1f, 0f);
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 	private void Update()
 	{
 		if (Time.time - _showTime > _existTime)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 	public void GetAttack(int life, int maxLife)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		_showTime = Time.time;
-		int colorValue = (int)((float)life * 1f / (float)maxLife * 100f);
-		int num = _lifeColor.Keys.Where((int item) => item > colorValue).Min();
-		_blood.foregroundWidget.color = _lifeColor[num];
-		_blood.value = (float)life * 1f / (float)maxLife;
+		int colorValue = (int)(life * 1f / maxLife * 100f);
+		int colorKey = _lifeColor.Keys.Where(item => item > colorValue).Min();
+		_blood.foregroundWidget.color = _lifeColor[colorKey];
+		_blood.value = life * 1f / maxLife;
 	}
 	public void Hide()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }
