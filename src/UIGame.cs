@@ -47,7 +47,7 @@ public class UIGame : UIBaseWindow {
         };
 		
 		UIEventListener.Get (btnStartGame).onClick = delegate(GameObject obj) {
-			if (attackItemTable.IsSelectMilitary(LevelManager.Instance.SelSmallLevel) == true)
+			if (attackItemTable.IsSelectMilitary(LevelManager.Instance.SelSmallLevel))
 			{
 		    	StartGame();
 			}

@@ -113,7 +113,7 @@ public class UIGuidance8 : UIBaseWindow {
 	private void ThirdStep(GameObject obj, int param)
 	{
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect> ();
-		if (attackSelect.IsSelect () == true)
+		if (attackSelect.IsSelect ())
 		{
 			return;
 		}
@@ -148,7 +148,7 @@ public class UIGuidance8 : UIBaseWindow {
 		}
 		
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect> ();
-		if (attackSelect.IsSelect () == true)
+		if (attackSelect.IsSelect ())
 		{
 			return;
 		}
