@@ -38,12 +38,12 @@ public class Guidance1 : UIBaseWindow
 		thirdBtn = GameUtility.FindDeepChild(gameObject, "BottomLeft/Third/Button").gameObject;
 			
 
-		UIEventListener.Get(firstBtn).onClick = (GameObject a)=>
+		UIEventListener.Get(firstBtn).onClick = a=>
 		{
 			SecondStep();
 		};
 
-		UIEventListener.Get(thirdBtn).onClick = (GameObject a)=>
+		UIEventListener.Get(thirdBtn).onClick = a=>
 		{
 			FourStep();
 		};
@@ -115,7 +115,7 @@ public class Guidance1 : UIBaseWindow
 		startGameCopy.localRotation = gObj.transform.localRotation;
 		startGameCopy.localScale = gObj.transform.localScale;
 		startGameCopy.parent = this.transform;
-		UIEventListener.Get (startGameCopy.gameObject).onClick = (GameObject a) => 
+		UIEventListener.Get (startGameCopy.gameObject).onClick = a => 
 		{
 			UIGame win = UIManager.GetInstance ().GetGameWindow (WindowID.WindowID_Game) as UIGame;
 			win.StartGame ();

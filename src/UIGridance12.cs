@@ -15,7 +15,7 @@ public class UIGridance12 : UIBaseWindow
 		InitWindowData();
 
 		this.button = GameUtility.FindDeepChild (this.gameObject, "Center/Second/Button").gameObject;
-		UIEventListener.Get (this.button).onClick = (GameObject a) => 
+		UIEventListener.Get (this.button).onClick = a => 
 		{
 			UIManager.GetInstance().HideWindow(WindowID.WindowID_Guidance12, null);
 		};

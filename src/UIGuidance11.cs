@@ -25,7 +25,7 @@ public class UIGuidance11 : UIBaseWindow
 		selectUI = GameUtility.FindDeepChild(gameObject, "BottomLeft/SelectUI");
 		first = GameUtility.FindDeepChild (this.gameObject, "BottomLeft/First");
 		secondBtn = GameUtility.FindDeepChild (gameObject, "BottomLeft/Second/Button").gameObject;
-		UIEventListener.Get(secondBtn).onClick = (GameObject a) => 
+		UIEventListener.Get(secondBtn).onClick = a => 
 		{
 			UIManager.GetInstance().HideWindow(WindowID.WindowID_Guidance11, null);
 		};

@@ -15,7 +15,7 @@ public class UIGuidance2 : UIBaseWindow
 		InitWindowData();
 
 		this.btnClick = GameUtility.FindDeepChild (this.gameObject, "Center/First/Button").gameObject;
-		UIEventListener.Get (this.btnClick).onClick = (GameObject a) => 
+		UIEventListener.Get (this.btnClick).onClick = a => 
 		{
 			int id = ModelBattlefield.Instance.AttackID;
             ModelBattlefield.Instance.modelMilitary.CreateMilitary(id, new Vector3(51f, 14f, 0f));

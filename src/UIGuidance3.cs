@@ -21,7 +21,7 @@ public class UIGuidance3 : UIBaseWindow
 
 		this.btnCenter = GameUtility.FindDeepChild (this.gameObject, "Center/Button").gameObject;
 		this.topRight = GameUtility.FindDeepChild (this.gameObject, "TopRight");
-		UIEventListener.Get (this.btnCenter).onClick = (GameObject a) => 
+		UIEventListener.Get (this.btnCenter).onClick = a => 
 		{
 			UIManager.GetInstance().HideWindow(WindowID.WindowID_Guidance3, null);
 		};

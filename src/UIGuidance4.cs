@@ -39,12 +39,12 @@ public class UIGuidance4 : UIBaseWindow
 		this.thirdBtn = GameUtility.FindDeepChild (this.gameObject, "BottomLeft/Third/Button").gameObject;
 		this.fourObj = GameUtility.FindDeepChild (this.gameObject, "BottomLeft/Four").gameObject;
 
-		UIEventListener.Get (this.firstBtn).onClick = (GameObject a) => 
+		UIEventListener.Get (this.firstBtn).onClick = a => 
 		{
 			this.secondObj.SetActive(true);
 			this.firstObj.SetActive(false);
 		};
-		UIEventListener.Get (this.thirdBtn).onClick = (GameObject a) => 
+		UIEventListener.Get (this.thirdBtn).onClick = a => 
 		{
 			this.thirdObj.SetActive(false);
 			this.fourObj.SetActive(true);

@@ -25,7 +25,7 @@ public class UIGuidance5 : UIBaseWindow
 		this.btnThird = GameUtility.FindDeepChild (this.gameObject, "Center/Third/Button").gameObject;
 		this.btnFour = GameUtility.FindDeepChild (this.gameObject, "Center/Four/Button").gameObject;
 
-		UIEventListener.Get (this.btnCenter).onClick = (GameObject a) => 
+		UIEventListener.Get (this.btnCenter).onClick = a => 
 		{
 			step = 2;
 			this.btnCenter.transform.parent.gameObject.SetActive(false);
@@ -33,7 +33,7 @@ public class UIGuidance5 : UIBaseWindow
             ModelBattlefield.Instance.modelMilitary.CreateMilitary(id, new Vector3(27.2f, 32f, 0f));
 		};
 
-		UIEventListener.Get (this.btnThird).onClick = (GameObject a) => 
+		UIEventListener.Get (this.btnThird).onClick = a => 
 		{
 			step = 3;
 			this.btnThird.transform.parent.gameObject.SetActive(false);
@@ -41,7 +41,7 @@ public class UIGuidance5 : UIBaseWindow
             ModelBattlefield.Instance.modelMilitary.CreateMilitary(id, new Vector3(39f, 7f, 0f));
 		};
 
-		UIEventListener.Get (this.btnFour).onClick = (GameObject a) => 
+		UIEventListener.Get (this.btnFour).onClick = a => 
 		{
 			step = 4;
             int id = ModelBattlefield.Instance.AttackID;

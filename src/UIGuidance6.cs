@@ -23,13 +23,13 @@ public class UIGuidance6 : UIBaseWindow
 		this.secondBtn = GameUtility.FindDeepChild (this.gameObject, "Center/Second/Button").gameObject;
 		this.thirdBtn = GameUtility.FindDeepChild (this.gameObject, "Center/Third/Button").gameObject;
 
-		UIEventListener.Get (this.secondBtn).onClick = (GameObject a) =>
+		UIEventListener.Get (this.secondBtn).onClick = a =>
 		{
 			this.secondObj.SetActive(false);
 			this.thirdBtn.transform.parent.gameObject.SetActive(true);
 		};
 	
-		UIEventListener.Get (this.thirdBtn).onClick = (GameObject a) =>
+		UIEventListener.Get (this.thirdBtn).onClick = a =>
 		{
 			UIManager.GetInstance ().HideWindow (WindowID.WindowID_Guidance6, null);
 			GameObject gObj = GameObject.Find("ArcherTower(Clone)");
