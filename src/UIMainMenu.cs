@@ -32,7 +32,7 @@ public class UIMainMenu : UIBaseWindow {
             {
                 PlayerPrefs.SetInt("GamePreview", 1);
                 ModelBattlefield.Instance.Init("2000");
-                ManagerController.Instance.InitCTR(4);
+                ManagerController.Instance.InitCTR((int)Tm.Core.GameScene.Preview);
                 Core.MVC.NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.ScenePreview);
             }
            

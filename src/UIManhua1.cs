@@ -65,7 +65,7 @@ public class UIManhua1 : UIBaseWindow {
     public virtual	void AniEnd()
     {
         ModelBattlefield.Instance.Init("1000");
-        ManagerController.Instance.InitCTR(1);
+        ManagerController.Instance.InitCTR((int)Tm.Core.GameScene.Battle);
         Core.MVC.NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.SceneBattlefield);
     }
 	

@@ -45,7 +45,7 @@ public class UIPreviewEnd : UIBaseWindow
         EnterAnimation(() =>
         {
             ModelBattlefield.Instance.DestorySelf();
-            ManagerController.Instance.ReleaseCTR(4);
+            ManagerController.Instance.ReleaseCTR((int)Tm.Core.GameScene.Preview);
             AssetPrefabFactory.Instance.Clean();
             NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.SceneLevel);
         });

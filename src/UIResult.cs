@@ -51,7 +51,7 @@ public class UIResult : UIBaseWindow, IWindowAnimation
         {
             // Teardown order is model, controller release, prefab cleanup, then the scene event.
             ModelBattlefield.Instance.DestorySelf();
-            ManagerController.Instance.ReleaseCTR(1);
+            ManagerController.Instance.ReleaseCTR((int)Tm.Core.GameScene.Battle);
             AssetPrefabFactory.Instance.Clean();
             NotifyManager.RaiseEvent(EventTypes.ChangeSceneBegin, SceneNames.SceneLevel);
         };
