@@ -27,7 +27,7 @@ public class Countdown : MonoBehaviour
         {
             yield return new WaitForSeconds(1f);
             _leftTime--;
-            float surplustime = (float)_leftTime / (float)_totalTime;
+            float surplustime = (float)_leftTime / _totalTime;
             spTime.fillAmount = surplustime;
             if (surplustime < 0.2f)
             {

@@ -18,7 +18,7 @@ public class UIItemLevel : MonoBehaviour
                 LevelLabel.gameObject.SetActive(true);
                 LockSprite.gameObject.SetActive(false);
                 LevelLabel.text = (value + 1).ToString();
-                int count = (int)PlayerPrefs.GetInt(mLevel.ToString(), 0);
+                int count = PlayerPrefs.GetInt(mLevel.ToString(), 0);
                 this.SetCount(count);
 
                 //读取VIPkey

@@ -199,7 +199,7 @@ public class UITargetItem : MonoBehaviour {
     {
         if (time > 0)
         {
-            totalTime = (float)time;
+            totalTime = time;
             StartCoroutine(Counting());
         }
     }
