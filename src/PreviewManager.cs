@@ -55,8 +55,8 @@ public class PreviewManager : MonoBehaviour
 	void Start () 
 	{
 		// Loads the preview table only if it isn't loaded yet; ReadFinish does nothing.
-		var tpCount = CSVManager.GetInstance ().GetCsv<TemplatePreview> ();
-		if (tpCount == null)
+		var previewTable = CSVManager.GetInstance ().GetCsv<TemplatePreview> ();
+		if (previewTable == null)
 		{
 			CSVTemplate.ReadTemplatePreview(ReadFinish);
 		}
@@ -91,12 +91,12 @@ public class PreviewManager : MonoBehaviour
 			{
 			case STEP.NEXT:
 				step++;
-				var count = CSVManager.GetInstance().GetCsv<TemplatePreview>();
+				var rows = CSVManager.GetInstance().GetCsv<TemplatePreview>();
 				// Going past the last row clamps step and leaves m_nextStep at NONE, so m_step
 				// becomes NONE below and the preview ends.
-				if(step > count.Count)
+				if(step > rows.Count)
 				{
-					step = count.Count;
+					step = rows.Count;
 					m_nextStep = STEP.NONE;
 				}
 				break;
@@ -155,24 +155,24 @@ public class PreviewManager : MonoBehaviour
 					break;
 				}
 				
-				var cstr = temp.create.ToIntArray ();
-				var dstr = temp.postion.ToIntArray ();
+				var creates = temp.create.ToIntArray ();
+				var position = temp.postion.ToIntArray ();
 				// create holds id,count pairs, all placed at the first two values of postion; a
 				// create of a,3,b,1 spawns three of a and one of b.
-				for(int i=0; i<cstr.Length && cstr.Length >= 2; i+=2)
+				for(int i=0; i<creates.Length && creates.Length >= 2; i+=2)
 				{
-					for(int j = 0; j < cstr[i + 1]; ++j)
+					for(int j = 0; j < creates[i + 1]; ++j)
 					{
-						if(ConstantFun.IsMissile(cstr[i]))
+						if(ConstantFun.IsMissile(creates[i]))
 						{
 							// The interval set by the last spawned item carries over to every
 							// later row.
 							_interval = 1f;
-							ModelBattlefield.Instance.modelMilitary.CreateMissile(cstr[i], new Vector3(dstr[0], dstr[1], 0));
+							ModelBattlefield.Instance.modelMilitary.CreateMissile(creates[i], new Vector3(position[0], position[1], 0));
 						}
 						else
 						{
-							ModelBattlefield.Instance.modelMilitary.CreateUnit(cstr[i], new Vector3(dstr[0], dstr[1], 0));
+							ModelBattlefield.Instance.modelMilitary.CreateUnit(creates[i], new Vector3(position[0], position[1], 0));
 							_interval = 0.5f;
 						}
 					}
