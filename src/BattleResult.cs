@@ -33,8 +33,8 @@ public class BattleResult : MonoBehaviour
 
         aniDiamond.transform.gameObject.SetActive(false);
         itemGrid.transform.gameObject.SetActive(false);
-        int SELLit = LevelManager.Instance.SelSmallLevel;
-        int curStar = PlayerPrefs.GetInt(SELLit.ToString(), -1);
+        int selLevel = LevelManager.Instance.SelSmallLevel;
+        int curStar = PlayerPrefs.GetInt(selLevel.ToString(), -1);
 
         foreach(Transform trans in itemGrid.transform)
         {
@@ -62,7 +62,7 @@ public class BattleResult : MonoBehaviour
 
             if (star > curStar)
             {
-                PlayerPrefs.SetInt(SELLit.ToString(), star);
+                PlayerPrefs.SetInt(selLevel.ToString(), star);
             }
 
             diamond.text = string.Format("+{0}", ModelBattlefield.Instance.modelCastle.rewardInfo.diamond);

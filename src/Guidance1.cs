@@ -74,9 +74,9 @@ public class Guidance1 : UIBaseWindow
 			if (i > 0)
 				break;
 			Transform child = militoryListCopy.GetChild (i);
-			AttackSelect ass = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect> ();
+			AttackSelect attackSelect = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect> ();
 			UIBtnListener listener = UIBtnListener.Get (child.gameObject);
-			listener.SetClickListener (this.BtnClick, ass.GetId ());
+			listener.SetClickListener (this.BtnClick, attackSelect.GetId ());
 		}
 	}
 

@@ -119,12 +119,12 @@ public class UIGuidance8 : UIBaseWindow {
 		}
 		step = 2;
 		BtnClick (obj, param);
-		Transform listTrans = GameObject.Find ("BottomLeft/SelectUI/Label").transform;
-		labelCopy = Instantiate (listTrans) as Transform;
+		Transform label = GameObject.Find ("BottomLeft/SelectUI/Label").transform;
+		labelCopy = Instantiate (label) as Transform;
 		labelCopy.parent = selectUI;
-		labelCopy.localPosition = listTrans.localPosition;
-		labelCopy.localRotation = listTrans.localRotation;
-		labelCopy.localScale = listTrans.localScale;
+		labelCopy.localPosition = label.localPosition;
+		labelCopy.localRotation = label.localRotation;
+		labelCopy.localScale = label.localScale;
 			
 		thirdObj.SetActive (true);
 		secondObj.SetActive (false);
