@@ -58,8 +58,8 @@ public class UIGuidance11 : UIBaseWindow
 		{
 			
 			Transform child = this.militoryListCopy.GetChild (i);
-			int item = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect> ().GetId ();
-			child.gameObject.GetComponent<AttackSelect> ().SetId (item);
+			int id = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect> ().GetId ();
+			child.gameObject.GetComponent<AttackSelect> ().SetId (id);
 		}
 
 		this.first.gameObject.SetActive (true);
