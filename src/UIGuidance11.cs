@@ -25,7 +25,7 @@ public class UIGuidance11 : UIBaseWindow
 		selectUI = GameUtility.FindDeepChild(gameObject, "BottomLeft/SelectUI");
 		first = GameUtility.FindDeepChild (this.gameObject, "BottomLeft/First");
 		secondBtn = GameUtility.FindDeepChild (gameObject, "BottomLeft/Second/Button").gameObject;
-		UIEventListener.Get(secondBtn).onClick = (GameObject a) => 
+		UIEventListener.Get(secondBtn).onClick = a => 
 		{
 			UIManager.GetInstance().HideWindow(WindowID.WindowID_Guidance11, null);
 		};
@@ -58,8 +58,8 @@ public class UIGuidance11 : UIBaseWindow
 		{
 			
 			Transform child = this.militoryListCopy.GetChild (i);
-			int item = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect> ().GetId ();
-			child.gameObject.GetComponent<AttackSelect> ().SetId (item);
+			int id = militoryList.GetChild(i).gameObject.GetComponent<AttackSelect> ().GetId ();
+			child.gameObject.GetComponent<AttackSelect> ().SetId (id);
 		}
 
 		this.first.gameObject.SetActive (true);

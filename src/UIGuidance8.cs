@@ -113,18 +113,18 @@ public class UIGuidance8 : UIBaseWindow {
 	private void ThirdStep(GameObject obj, int param)
 	{
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect> ();
-		if (attackSelect.IsSelect () == true)
+		if (attackSelect.IsSelect ())
 		{
 			return;
 		}
 		step = 2;
 		BtnClick (obj, param);
-		Transform listTrans = GameObject.Find ("BottomLeft/SelectUI/Label").transform;
-		labelCopy = Instantiate (listTrans) as Transform;
+		Transform label = GameObject.Find ("BottomLeft/SelectUI/Label").transform;
+		labelCopy = Instantiate (label) as Transform;
 		labelCopy.parent = selectUI;
-		labelCopy.localPosition = listTrans.localPosition;
-		labelCopy.localRotation = listTrans.localRotation;
-		labelCopy.localScale = listTrans.localScale;
+		labelCopy.localPosition = label.localPosition;
+		labelCopy.localRotation = label.localRotation;
+		labelCopy.localScale = label.localScale;
 			
 		thirdObj.SetActive (true);
 		secondObj.SetActive (false);
@@ -148,7 +148,7 @@ public class UIGuidance8 : UIBaseWindow {
 		}
 		
 		AttackSelect attackSelect = obj.GetComponent<AttackSelect> ();
-		if (attackSelect.IsSelect () == true)
+		if (attackSelect.IsSelect ())
 		{
 			return;
 		}
