@@ -24,8 +24,7 @@ public class ViewBombBlock :ViewBlock {
 		_bombSearch = aiSearch;
 		_bombAttack = aiAttack;
 		ModelCoreDefense curModel = _myModel as ModelCoreDefense;
-		int targetLayer = (int)Layers.Military;
-		_bombSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, targetLayer);
+		_bombSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, (int)Layers.Military);
 		_bombAttack.Init(firePos, curModel.modelBullet, curModel.searchRadius, curModel.attackInterval, curModel.attackHeight);
 
 		

@@ -16,9 +16,8 @@ public class ViewCoreDefense : ViewBlock
 		_aiAttack = aiAttack;
 	
 		ModelCoreDefense curModel = _myModel as ModelCoreDefense;
-		int targetLayer = (int)Layers.Military;
 
-		aiSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, targetLayer);
+		aiSearch.Init(firePos, curModel.searchRadius, curModel.attackInterval, (int)Layers.Military);
 		aiAttack.Init (firePos, curModel.modelBullet, curModel.searchRadius, curModel.attackInterval);
 
 		_aiSearch.AddFinishAction(SearchFinish);
