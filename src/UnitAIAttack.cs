@@ -76,11 +76,15 @@ public abstract class UnitAIAttack : UnitAIBase
 
 
     /// <summary>
-    /// A blow or shot still being readied is dropped when the attack stops or its unit goes.
+    /// A blow or shot still being readied is dropped when the attack is stopped or its unit goes;
+    /// one that is due as the attack ends its own job still lands.
     /// </summary>
     void OnDisable()
     {
-        CancelInvoke();
+        if (Time.time - _lastAttackTime <= _interval + _subValue)
+        {
+            CancelInvoke();
+        }
     }
 
     public bool IsSubAttackSpeed

@@ -412,6 +412,23 @@ public class AITests : TestBase
         Assert.Equal(life, obstacle.crtLife);
     }
 
+    // A Bear Boxer dropped in front of level 2's castle walks to its wall and punches it: the punch
+    // lands on the wall point as its attack ends, and the blocks there lose life.
+    [Fact]
+    public void BearBoxerWalksToTheCastleAndItsPunchLandsOnTheWall()
+    {
+        Battle.BuildField(2);
+        Battle.Start(2);
+        NotifyManager.RaiseEvent(EventTypes.ChangeAttackID, 10010002);
+        Listen(EventTypes.UnitPunchAttack);
+        Battle.Tap(38, 2);
+        FramesUntil(EventTypes.UnitPunchAttack, 60);
+        Assert.Equal(1, Count(EventTypes.UnitPunchAttack));
+        SingleGridInfo cell = ModelBattlefield.Instance.modelGrid.GetGridInfoByPos((Vector3)Last(EventTypes.UnitPunchAttack));
+        ModelBlock block = (ModelBlock)cell.ItemList[0].ItemModel;
+        Assert.True(block.crtLife < block.maxLife);
+    }
+
     [Fact]
     public void CastleShakesAndSettlesBackEvenWhenHitAgainMidShake()
     {
