@@ -50,10 +50,18 @@ public abstract class UnitAIAttack : UnitAIBase
     protected abstract void AttackTarget();
 
 
+    /// <summary>
+    /// The interval, with any slowing, has run out since the last attack began.
+    /// </summary>
+    private bool IntervalOver
+    {
+        get { return Time.time - _lastAttackTime > _interval + _subValue; }
+    }
+
     public virtual void Update()
     {
         //攻击间隔cd时间到
-        if (Time.time - _lastAttackTime > _interval + _subValue)
+        if (IntervalOver)
         {
             if (CheckTargetAvailable())
             {
@@ -81,7 +89,7 @@ public abstract class UnitAIAttack : UnitAIBase
     /// </summary>
     void OnDisable()
     {
-        if (Time.time - _lastAttackTime <= _interval + _subValue)
+        if (!IntervalOver)
         {
             CancelInvoke();
         }
